@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-using CocoCommon;
-using CocoCommon.DressOrganization;
-using CocoCommon.SceneManagement;
-using CocoCommon.GlobalCommon;
+using TallenorCommon;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.GlobalCommon;
 
 public class GameConcertSceneManger : GameSceneManagerBase {
 	public GameObject DanceDiffcultPerfab;
@@ -92,7 +92,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	private bool isPlayingCountDown;
 	private bool isPlayingConcert;
 	
-	private CocoDressController mDressController;
+	private TallenorDressController mDressController;
 	private GameScreenshotCapture mGameScreenshotCapture;
 	public string screenshotCaptureObjectPrefabName = "common_screenshot_capture";
 	
@@ -161,7 +161,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		// The main background audio is muted for the concert and turned back on in CleanUI.
 		mGameMainController.GetComponent<AudioSource>().enabled = false;
 		mData = GameData.SharedData;
-		mDressController = CocoDressController.SharedController;
+		mDressController = TallenorDressController.SharedController;
 		// The concert scene is a separate Unity level. InitUI later finds its objects by name.
 		Application.LoadLevel(DanceLevelName);
 	}
@@ -288,28 +288,28 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 			mCharacterTrans.gameObject.SetActive(false);
 		}
 		if (Singer != null) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Singer.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Singer.transform);
 			}
 			Destroy(Singer);
 		}
 		// The Drum and Guitar checks against mCharacterTrans keep the shared player character
 		// alive. It is only deactivated.
 		if (Drum != null && Drum != mCharacterTrans.gameObject) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Drum.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Drum.transform);
 			}
 			Destroy(Drum);
 		}
 		if (Guitar != null && Guitar != mCharacterTrans.gameObject) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Guitar.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Guitar.transform);
 			}
 			Destroy(Guitar);
 		}
 		if (Key != null) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Key.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Key.transform);
 			}
 			Destroy(Key);
 		}
@@ -370,7 +370,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		PSDKAnimationScene("Dance_Scene_Started");
 		mCharacterRootTrans.gameObject.SetActive(true);
 		mCharacterRootTrans.GetComponent<WindowAutoYaw>().enabled = false;
-		mCharacterTrans.GetComponent<CocoRoleIdleAnimationPlayer>().enabled = false;
+		mCharacterTrans.GetComponent<TallenorRoleIdleAnimationPlayer>().enabled = false;
 		mCharacterTrans.gameObject.SetActive(true);
 		mCharacterTrans.localPosition = GuitarPostion; 
 		
@@ -386,7 +386,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 			yield return new WaitForEndOfFrame();
 		}
 		// 歌手
-		Singer = CocoGlobalDefs.AddChild(m3DSceneRoot, dancerPrefab);
+		Singer = TallenorGlobalDefs.AddChild(m3DSceneRoot, dancerPrefab);
 		Singer.transform.localPosition = SingerPostion;
 		Singer.name = "Singer";
         mDressController.SetDressCharacter(Singer.transform, mData.CharacterRootBoneName);
@@ -407,7 +407,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		GameFaceController.SharedController.SetDesignMegaMorph(mData.CurrentPlayerDatas((GamePlayerTypes)randomPlayerType),Singer.transform);
 		
 		// 鼓手
-		Drum = CocoGlobalDefs.AddChild(m3DSceneRoot, dancerPrefab);
+		Drum = TallenorGlobalDefs.AddChild(m3DSceneRoot, dancerPrefab);
 		Drum.transform.localPosition = DrumPostion;
 		Drum.name = "Drum";
         mDressController.SetDressCharacter(Drum.transform, mData.CharacterRootBoneName);
@@ -422,7 +422,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		}
 		GameFaceController.SharedController.SetDesignMegaMorph(mData.CurrentPlayerDatas((GamePlayerTypes)randomPlayerType),Drum.transform);
 		// 键盘手
-		Key = CocoGlobalDefs.AddChild(m3DSceneRoot, keyPerfab);
+		Key = TallenorGlobalDefs.AddChild(m3DSceneRoot, keyPerfab);
 		Key.transform.localPosition = KeyPostion;
 		Key.name = "Key";
 		// Points the dress controller back at the player character after the two random band
@@ -533,7 +533,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		InstrumentObjs.Add((mStickSkinnedMeshRenderer as SkinnedMeshRenderer).gameObject);
 		
 		// drums
-		SkinnedMeshRenderer[] tDrumSkinnedMeshRenderer = CocoGlobalDefs.AddChild(m3DSceneRoot,DrumStickPerfab).GetComponentsInChildren<SkinnedMeshRenderer>();
+		SkinnedMeshRenderer[] tDrumSkinnedMeshRenderer = TallenorGlobalDefs.AddChild(m3DSceneRoot,DrumStickPerfab).GetComponentsInChildren<SkinnedMeshRenderer>();
 		
 		List<Transform> tDrumList =new List<Transform>();
 		Transform[] tDrumItems = Drum.GetComponentsInChildren<Transform>();
@@ -813,7 +813,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 			if (mData.IsSceneReleasedAllowEnter(GameSceneId.Dance)) {
 				RePlay();
 			} else {
-				StartCoroutine(CocoAdRewardController.SharedController.PlayRewardVideo((pResult) => {
+				StartCoroutine(TallenorAdRewardController.SharedController.PlayRewardVideo((pResult) => {
 			        if (pResult) {
 			            RePlay();
 			        }
@@ -957,7 +957,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		PSDKAnimationScene("PopUp_Instrument_Opened");
 		// Each popup registers its buttons for the back key. A later popup with the same button id
 		// replaces the stored reference.
-		GameObject tPanelPopup = CocoGlobalDefs.AddChild(((GameObject)GameMainController.SharedController.ScreenRootTrans.gameObject), Perfab);
+		GameObject tPanelPopup = TallenorGlobalDefs.AddChild(((GameObject)GameMainController.SharedController.ScreenRootTrans.gameObject), Perfab);
 		iTween.ScaleFrom(tPanelPopup, iTween.Hash("scale", Vector3.one * 0.01f, "time", 1f, "easetype", iTween.EaseType.easeOutBounce, "ignoretimescale", true));
 		
 		GameUISpriteIDButton[] buttons = tPanelPopup.GetComponentsInChildren<GameUISpriteIDButton>();
@@ -1018,7 +1018,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	
 	// 弹出难度选择界面
 	IEnumerator ShowDiffcultLevelPopup () {
-		mDanceDiffcultObj = CocoGlobalDefs.AddChild(((GameObject)GameMainController.SharedController.ScreenRootTrans.gameObject), DanceDiffcultPerfab);
+		mDanceDiffcultObj = TallenorGlobalDefs.AddChild(((GameObject)GameMainController.SharedController.ScreenRootTrans.gameObject), DanceDiffcultPerfab);
 		// ignoretimescale lets the popup bounce even when the time scale is paused.
 		iTween.ScaleFrom(mDanceDiffcultObj, iTween.Hash("scale", Vector3.one * 0.01f, "time", 1f, "easetype", iTween.EaseType.easeOutBounce, "ignoretimescale", true));
 		
@@ -1090,7 +1090,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	
 	// 播放音频
 	private void PlayAnimFlowAudio(string pAudioResName, bool pIsLooped = false) {
-		if (!CocoGlobalDefs.Settings_MusicIsOn) {
+		if (!TallenorGlobalDefs.Settings_MusicIsOn) {
             return;
         }
 		// Clip names containing "music" play on the character's source, which the spectrum meter
@@ -1126,7 +1126,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	
 	// 暂停声音
 	private void PauseAudio () {
-		if (!CocoGlobalDefs.Settings_MusicIsOn) {
+		if (!TallenorGlobalDefs.Settings_MusicIsOn) {
 			return;
 		}
 		if (mCharacterTrans != null && mCharacterTrans.GetComponent<AudioSource>() != null &&
@@ -1153,7 +1153,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	
 	// 继续声音
 	private void ResumeAudio () {
-		if (!CocoGlobalDefs.Settings_MusicIsOn) {
+		if (!TallenorGlobalDefs.Settings_MusicIsOn) {
 			return;
 		}
 		// The music clip is restarted with Play, which resumes a paused AudioSource from where it
@@ -1776,7 +1776,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		float tScore = tScoreInt;
 		float tCountScore = 0;
 		AudioSource tAudioSource = tTotalScore.transform.GetComponentInChildren<AudioSource>();
-		if (CocoGlobalDefs.Settings_MusicIsOn) {
+		if (TallenorGlobalDefs.Settings_MusicIsOn) {
 			tAudioSource.Play();
 		}
 		// The count-up always takes about 1.8 seconds, because each frame adds deltaTime times
@@ -2002,7 +2002,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	// 手指按下可以拨动吉他弦
 	protected override void InitSceneGestureTypes() {
 		base.InitSceneGestureTypes();
-		mValidGestureTypes |= CocoGestureType.Down | CocoGestureType.Up;
+		mValidGestureTypes |= TallenorGestureType.Down | TallenorGestureType.Up;
 	}
 
 	protected override bool AllowSceneTouch {
@@ -2015,7 +2015,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		if(base.ProcessScenePress(pDownEvent)) {
 			return true;
 		}
-		GameObject obj = CocoGlobalDefs.PickObject(DanceCamera, pDownEvent.Position, DanceCamera.cullingMask);
+		GameObject obj = TallenorGlobalDefs.PickObject(DanceCamera, pDownEvent.Position, DanceCamera.cullingMask);
 		if(obj != null) {
 			// The track index comes from the single character at position 12 of the picked
 			// object's name, minus one. A name with '3' there gives track 2. A shorter name makes
@@ -2032,7 +2032,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		if(base.ProcessSceneUp(pUpEvent)) {
 			return true;
 		}
-		GameObject obj = CocoGlobalDefs.PickObject(DanceCamera, pUpEvent.Position, DanceCamera.cullingMask);
+		GameObject obj = TallenorGlobalDefs.PickObject(DanceCamera, pUpEvent.Position, DanceCamera.cullingMask);
 		if(obj != null) {
 			// Uses the same name-to-track rule as the press handler, so a release clears the same
 			// track its press set.
@@ -2082,26 +2082,26 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 			mCharacterTrans.gameObject.SetActive(false);
 		}
 		if (Singer != null) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Singer.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Singer.transform);
 			}
 			UnityEngine.Object.Destroy(Singer);
 		}
 		if (Drum != null && Drum != mCharacterTrans.gameObject) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Drum.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Drum.transform);
 			}
 			UnityEngine.Object.Destroy(Drum);
 		}
 		if (Guitar != null && Guitar != mCharacterTrans.gameObject) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Guitar.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Guitar.transform);
 			}
 			UnityEngine.Object.Destroy(Guitar);
 		}
 		if (Key != null) {
-			if (CocoDressController.SharedController != null) {
-				CocoDressController.SharedController.CleanDressCharacter(Key.transform);
+			if (TallenorDressController.SharedController != null) {
+				TallenorDressController.SharedController.CleanDressCharacter(Key.transform);
 			}
 			UnityEngine.Object.Destroy(Key);
 		}

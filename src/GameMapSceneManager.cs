@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CocoCommon.DressOrganization;
-using CocoCommon.GlobalCommon;
-using CocoCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
 using UnityEngine;
 
 [AddComponentMenu("Game/Global/Scene Manager - Map")]
@@ -26,11 +26,11 @@ public class GameMapSceneManager : GameSceneManagerBase
 	private float mAcceleration = 2.0f;
 	#region define , var, func
     private GameMapSceneManager.PlayStatus mPlayStatus;
-    private CocoDressController mDressController;
+    private TallenorDressController mDressController;
     private GameData mData;
     private GameUISpriteIDButton mForParentsButton;
     private GameUISpriteIDButton mTermsOfUseButton;
-	private CocoUITransitionPlayer mSceneTransPlayer;
+	private TallenorUITransitionPlayer mSceneTransPlayer;
     private GameInvitationController mInvitationController;
     private Transform mFingerGestureTrans;
 
@@ -61,7 +61,7 @@ public class GameMapSceneManager : GameSceneManagerBase
     public string backgroundResourceName = "princess_map_bg";
     public string MapLevelName = "Map";
 
-    public override ICocoSceneManagerController MainController
+    public override ITallenorSceneManagerController MainController
     {
         set
         {
@@ -77,7 +77,7 @@ public class GameMapSceneManager : GameSceneManagerBase
     protected override void Init()
     {
         base.Init();
-        mDressController = CocoDressController.SharedController;
+        mDressController = TallenorDressController.SharedController;
         mData = GameData.SharedData;
         // Loads the 3D map level; CleanUI loads "Empty" to leave it.
         Application.LoadLevel(MapLevelName);
@@ -86,7 +86,7 @@ public class GameMapSceneManager : GameSceneManagerBase
     protected override void InitSceneElementTypes()
     {
         base.InitSceneElementTypes();
-        mOwnedSceneElementTypes |= CocoSceneManagerBase.SceneElementType.UI;
+        mOwnedSceneElementTypes |= TallenorSceneManagerBase.SceneElementType.UI;
     }
 
     protected override void InitUI()
@@ -589,7 +589,7 @@ public class GameMapSceneManager : GameSceneManagerBase
             mHasNewsGo.SetActive(true);
             mNoNewsGo.SetActive(false);
             mHasNewsGo.GetComponentInChildren<UIPlayTween>().Play(true);
-            if (CocoGlobalDefs.Settings_MusicIsOn)
+            if (TallenorGlobalDefs.Settings_MusicIsOn)
             {
                 mHasNewsGo.GetComponent<AudioSource>().Play();
             }
@@ -770,7 +770,7 @@ public class GameMapSceneManager : GameSceneManagerBase
                 break;
             case GameButtonId.Main_ForParents:
                 StartCoroutine(VerifyParentalGateAndProcessAction(GamePluginManager.ShareManager.ShowForParents));
-    CocoAdRewardController.SharedController.ActivitiesNumberCount
+    TallenorAdRewardController.SharedController.ActivitiesNumberCount
     (
         "Map",
 	        new Dictionary<string, string>()
@@ -787,7 +787,7 @@ public class GameMapSceneManager : GameSceneManagerBase
                 StartCoroutine(ShowMyBandPopup());
                 break;
             case GameButtonId.Map_PhoneNews:
-                CocoAdRewardController.SharedController.ActivitiesNumberCount
+                TallenorAdRewardController.SharedController.ActivitiesNumberCount
                 (
                     "Map",
                     new Dictionary<string, string>()
@@ -963,7 +963,7 @@ public class GameMapSceneManager : GameSceneManagerBase
         }
     }
 
-    private void OnSceneTransitionAppeared(CocoUITransitionPlayer pPanel)
+    private void OnSceneTransitionAppeared(TallenorUITransitionPlayer pPanel)
     {
         mForParentsButton.gameObject.SetActive(true);
         mTermsOfUseButton.gameObject.SetActive(true);
@@ -976,7 +976,7 @@ public class GameMapSceneManager : GameSceneManagerBase
     protected override void InitSceneGestureTypes()
     {
         base.InitSceneGestureTypes();
-        mValidGestureTypes |= CocoGestureType.Tap | CocoGestureType.Drag | CocoGestureType.Pinch;
+        mValidGestureTypes |= TallenorGestureType.Tap | TallenorGestureType.Drag | TallenorGestureType.Pinch;
     }
 
     protected override bool AllowSceneTouch
@@ -1027,7 +1027,7 @@ public class GameMapSceneManager : GameSceneManagerBase
             GameMapBuildingData tData = tHitInfo.transform.GetComponent<GameMapBuildingData>();
             if (tData != null)
             {
-                if (CocoGlobalDefs.Settings_MusicIsOn)
+                if (TallenorGlobalDefs.Settings_MusicIsOn)
                 {
                     mUiRootTrans.GetComponent<AudioSource>().Play();
                 }
@@ -1326,7 +1326,7 @@ public class GameMapSceneManager : GameSceneManagerBase
         GameObject tSelectFaceButton = null;
         GameObject tPhoneNewsButton = null;
 
-        GameObject tTutorialObj = CocoGlobalDefs.AddChild(mGameMainController.ScreenRootTrans.gameObject, firstGameTutorialPrefab);
+        GameObject tTutorialObj = TallenorGlobalDefs.AddChild(mGameMainController.ScreenRootTrans.gameObject, firstGameTutorialPrefab);
         GameUISpriteIDButton[] tButtons = tTutorialObj.GetComponentsInChildren<GameUISpriteIDButton>();
         foreach (GameUISpriteIDButton tButton in tButtons)
         {
@@ -1388,7 +1388,7 @@ public class GameMapSceneManager : GameSceneManagerBase
 
     private GameButtonId mTutorialClickedButtonId;
 
-    private void OnTutorialButtonClicked(CocoUIWidget<CocoUISpriteButtonData> pButton)
+    private void OnTutorialButtonClicked(TallenorUIWidget<TallenorUISpriteButtonData> pButton)
     {
         IGameUIButtonIdentifier tButton = (IGameUIButtonIdentifier)pButton;
         Debug.LogWarning("TutorialButton : " + tButton.ButtonId);
@@ -1405,7 +1405,7 @@ public class GameMapSceneManager : GameSceneManagerBase
         }
     }
 
-    private void OnTutorialButtonPressed(CocoUIWidget<CocoUISpriteButtonData> pButton, bool pIsDown)
+    private void OnTutorialButtonPressed(TallenorUIWidget<TallenorUISpriteButtonData> pButton, bool pIsDown)
     {
         pButton.Pressed = pIsDown;
     }
@@ -1462,7 +1462,7 @@ public class GameMapSceneManager : GameSceneManagerBase
 		// ShowMyBand keeps scene touch off until the popup coroutine returns.
 		mPlayStatus = GameMapSceneManager.PlayStatus.ShowMyBand;
 
-        CocoAdRewardController.SharedController.ActivitiesNumberCount
+        TallenorAdRewardController.SharedController.ActivitiesNumberCount
         (
             "Map",
 			new Dictionary<string, string>()
@@ -1677,12 +1677,12 @@ public class GameMapSceneManager : GameSceneManagerBase
             return;
         }
 
-        GameObject tBandEffect = CocoGlobalDefs.AddChild(tBandBtn, faceEffect);
+        GameObject tBandEffect = TallenorGlobalDefs.AddChild(tBandBtn, faceEffect);
         // The effect is scaled by 200 because it sits under a UI widget measured in pixels.
         tBandEffect.transform.localPosition = Vector3.zero;
         tBandEffect.transform.localScale = new Vector3(200, 200, 0);
 
-        if (!CocoGlobalDefs.Settings_MusicIsOn)
+        if (!TallenorGlobalDefs.Settings_MusicIsOn)
         {
             AudioSource tAudioSource = tBandEffect.GetComponentInChildren<AudioSource>();
             tAudioSource.enabled = false;
@@ -1704,10 +1704,10 @@ public class GameMapSceneManager : GameSceneManagerBase
 
         yield return new WaitForEndOfFrame();
 			Debug.LogWarning(" pp " + mBandChangeScaleLoop);
-        GameObject tBandEffect = CocoGlobalDefs.AddChild(tBandBtn, faceEffect);
+        GameObject tBandEffect = TallenorGlobalDefs.AddChild(tBandBtn, faceEffect);
         tBandEffect.transform.localPosition = Vector3.zero;
         tBandEffect.transform.localScale = new Vector3(200, 200, 0);
-        if (!CocoGlobalDefs.Settings_MusicIsOn)
+        if (!TallenorGlobalDefs.Settings_MusicIsOn)
         {
             AudioSource tAudioSource = tBandEffect.GetComponentInChildren<AudioSource>();
             tAudioSource.enabled = false;

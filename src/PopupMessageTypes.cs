@@ -26,4 +26,5 @@ public enum PopupMessageTypes
     msg_FansHugeIncrease = 17,
     msg_FirstNew = 18,
     msg_FirstBtnNew = 19,
+    Normal = 20,
 }

@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+public class GameRetaus : MonoBehaviour
+{
+	public bool ProcessBackEvent() { return default(bool); }
+	public event Action onRetausProcessFinished;
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+public class GameUIInstrumentsModelButton : TallenorUISpriteButton
+{
+	public bool IsGetFreeShowed { get; set; }
+	public GameInstrumentsModel ItemInfo { get; set; }
+	public bool Locked { get; set; }
+	public bool Selected { get; set; }
+	public void UpdateLockFlag() { }
+	public GameInstrumentsType inStrumentsType;
+	public GameInstrumentsModel instrumentsModelData;
+	public UISprite selectTarget;
+	public UISprite target;
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+public class GameUISelectFaceButton : TallenorUISpriteButton
+{
+	public event Action<bool> onSelectFacePopupFinished;
+}

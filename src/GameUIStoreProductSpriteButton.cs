@@ -1,0 +1,15 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+public class GameUIStoreProductSpriteButton : GameUISpriteIDButton
+{
+	public TallenorStoreProductItemData StoreProductData { get; set; }
+	public void UpdatePriceLabel() { }
+	public GameStoreProductId storeProductId;
+}

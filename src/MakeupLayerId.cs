@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+public enum MakeupLayerId
+{
+	LayerId_EyeLine,
+	LayerId_EyeShadow,
+	LayerId_LipGloss,
+	LayerId_Rouge,
+}

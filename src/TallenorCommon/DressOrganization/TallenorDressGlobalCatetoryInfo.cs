@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+namespace TallenorCommon.DressOrganization
+{
+	public class TallenorDressGlobalCatetoryInfo
+	{
+		public float focusAngle;
+		public Vector3 focusPos;
+		public float focusScale;
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+namespace TallenorCommon.DressOrganization
+{
+	public class TallenorDressModelPackConfigurationData
+	{
+		public TallenorDressModelPackConfigurationData(bool p1, bool p2) { }
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+namespace TallenorCommon.GlobalCommon
+{
+	public abstract class TallenorStoreProductItemContentBaseData
+	{
+		public abstract bool IsObtained();
+		public abstract void Obtain(bool pIsPurchasedNew);
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+namespace TallenorCommon.GlobalCommon
+{
+	public class TallenorUISpriteButton : TallenorUIWidget<TallenorUISpriteButtonData>
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TallenorCommon.GlobalCommon;
+using TallenorCommon.SceneManagement;
+using TallenorCommon.DressOrganization;
+using TallenorCommon.MakeupSalon;
+
+namespace TallenorCommon.MakeupSalon
+{
+	public class TallenorMakeupPattern
+	{
+		public TallenorMakeupPattern(Texture2D pPattern, TallenorMakeupPattern.FillMode pFillMode) { }
+		public enum FillMode
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for the FingerGestures plug-in, which is not in this repository.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Gesture
+{
+	public Vector2 Position { get; set; }
+	public Vector2 StartPosition { get; set; }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the FingerGestures plug-in, which is not in this repository.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GestureRecognizer : MonoBehaviour
+{
+	public bool IsExclusive;
+	public int RequiredFingerCount { get; set; }
+	public bool UseSendMessage;
+}

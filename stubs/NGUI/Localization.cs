@@ -1,0 +1,10 @@
+// Stand-in for the NGUI plug-in, which is not in this repository.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Localization
+{
+	public static string Get(string key) { return default(string); }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the NGUI plug-in, which is not in this repository.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIPlayTween : MonoBehaviour
+{
+	public void Play(bool forward) { }
+	public bool resetOnPlay;
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine (UnityEngine), which is not in this repository.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Mesh : Object
+	{
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine (UnityEngine), which is not in this repository.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public Texture() { }
+		public int height { get; set; }
+		public int width { get; set; }
+	}
+}
