@@ -396,11 +396,10 @@ public class GameConcertSceneManger : GameSceneManagerBase {
         }
         mDressController.UpdateStyleItems(false, false, true);
 		int curPlayerType = (int)mData.CurrentPlayerType;
-		int randomPlayerType = 0;
+		int randomPlayerType = curPlayerType;
 		GamePlayerTypes SingerGamePlayerTypes = GamePlayerTypes.None;
 		// This picks a random player type from 1 to 4 that differs from the current one, because
-		// Range(1,5) never returns 5. If the current type is 0, the loop does not run and type 0
-		// is used.
+		// Range(1,5) never returns 5.
 		while (randomPlayerType == curPlayerType) {
 			randomPlayerType = UnityEngine.Random.Range(1,5);
 		}
@@ -416,7 +415,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
         	yield return new WaitForEndOfFrame();
         }
         mDressController.UpdateStyleItems(false, false, true);
-		randomPlayerType = 0;
+		randomPlayerType = curPlayerType;
 		while (randomPlayerType == curPlayerType) {
 			randomPlayerType = UnityEngine.Random.Range(1,5);
 		}

@@ -3211,6 +3211,8 @@ public class GameData
 		
 		LoadRemoveAdsState();
 		
+		LoadDrumsState();
+		
 		LoadRateusRecord();
 		
 		foreach (var instance in mStoreProductDatas)

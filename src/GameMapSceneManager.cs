@@ -119,6 +119,7 @@ public class GameMapSceneManager : GameSceneManagerBase
             tButton.onWidgetClicked += OnSpriteButtonClicked;
             tButton.onWidgetPressed += OnSpriteButtonPressed;
         }
+        mSceneTransPlayer = mUiRootTrans.GetComponentInChildren<TallenorUITransitionPlayer>();
 
         mInvitationController.InvitationParentObject = GameObject.Find("Card");
         mInvitationController.onRemainingLabelFinished += OnRemainingLabelFinished;
