@@ -1,20 +1,124 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>
+	/// Plays its clips in game time and moves nothing. A clip that is not here lasts 0 s, so it is over as
+	/// soon as it starts; asking for a clip by name that it does not have gives a blank one.
+	/// </summary>
 	public class Animation : Behaviour, IEnumerable
 	{
-		public IEnumerator GetEnumerator() { yield break; }
-		public AnimationClip GetClip(string name) { return default(AnimationClip); }
-		public bool IsPlaying(string name) { return default(bool); }
-		public bool Play() { return default(bool); }
-		public bool Play(string animation) { return default(bool); }
-		public void Stop() { }
-		public AnimationClip clip { get; set; }
-		public bool isPlaying { get; set; }
-		public AnimationState this[string name] { get { return default(AnimationState); } set { } }
+		public AnimationClip clip;
+		public AnimationClip[] clips = new AnimationClip[0];
+		public bool playAutomatically = true;
+		public bool loop;
+		[System.NonSerialized]
+		private Dictionary<string, AnimationState> mStates;
+
+		internal override void OnEngineAwake()
+		{
+			if (playAutomatically && clip != null)
+			{
+				Play();
+			}
+		}
+
+		private Dictionary<string, AnimationState> States
+		{
+			get
+			{
+				if (mStates == null)
+				{
+					mStates = new Dictionary<string, AnimationState>();
+					if (clip != null)
+					{
+						mStates[clip.name] = new AnimationState(clip);
+					}
+					foreach (AnimationClip tClip in clips)
+					{
+						if (tClip != null && !mStates.ContainsKey(tClip.name))
+						{
+							mStates[tClip.name] = new AnimationState(tClip);
+						}
+					}
+				}
+				return mStates;
+			}
+		}
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState tState;
+				if (!States.TryGetValue(name, out tState))
+				{
+					AnimationClip tClip = new AnimationClip();
+					tClip.name = name;
+					tState = new AnimationState(tClip);
+					States[name] = tState;
+				}
+				return tState;
+			}
+		}
+
+		public AnimationClip GetClip(string name)
+		{
+			AnimationState tState;
+			return States.TryGetValue(name, out tState) ? tState.mClip : null;
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (AnimationState tState in States.Values)
+				{
+					if (tState.IsRunning(loop))
+					{
+						return true;
+					}
+				}
+				return false;
+			}
+		}
+
+		public bool IsPlaying(string name)
+		{
+			AnimationState tState;
+			return States.TryGetValue(name, out tState) && tState.IsRunning(loop);
+		}
+
+		public bool Play()
+		{
+			return clip != null && Play(clip.name);
+		}
+
+		public bool Play(string animation)
+		{
+			AnimationState tState;
+			if (!States.TryGetValue(animation, out tState))
+			{
+				return false;
+			}
+			Stop();
+			tState.Start();
+			return true;
+		}
+
+		public void Stop()
+		{
+			foreach (AnimationState tState in States.Values)
+			{
+				tState.Stop();
+			}
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return new List<AnimationState>(States.Values).GetEnumerator();
+		}
 	}
 }

@@ -1,12 +1,15 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>An animation that is not here: it moves nothing and lasts 0 s.</summary>
 	public class AnimationClip : Object
 	{
-		public float length { get; set; }
+		internal float mLength;
+
+		public float length
+		{
+			get { return mLength; }
+		}
 	}
 }

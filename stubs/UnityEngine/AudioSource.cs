@@ -1,22 +1,88 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>
+	/// Plays nothing aloud; its clock runs in real time while playing. A clip plays to its length, or
+	/// for ever when looping.
+	/// </summary>
 	public class AudioSource : Behaviour
 	{
-		public void Pause() { }
-		public void Play() { }
-		public void PlayOneShot(AudioClip clip) { }
-		public void Stop() { }
-		public AudioClip clip { get; set; }
-		public bool isPlaying { get; set; }
-		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; }
-		public float time { get; set; }
-		public float volume { get; set; }
+		public AudioClip clip;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		public float volume = 1f;
+		[System.NonSerialized]
+		private bool mPlaying;
+		[System.NonSerialized]
+		private float mStartTime;
+		[System.NonSerialized]
+		private float mStartClock;
+
+		internal override void OnEngineAwake()
+		{
+			if (playOnAwake && clip != null)
+			{
+				Play();
+			}
+		}
+
+		public float time
+		{
+			get
+			{
+				float tTime = mPlaying ? mStartTime + Time.realtimeSinceStartup - mStartClock : mStartTime;
+				float tLength = clip != null ? clip.length : 0f;
+				if (tLength <= 0f)
+				{
+					return loop ? 0f : System.Math.Min(tTime, 0f);
+				}
+				return loop ? tTime % tLength : System.Math.Min(tTime, tLength);
+			}
+			set
+			{
+				mStartTime = value;
+				mStartClock = Time.realtimeSinceStartup;
+			}
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				if (!mPlaying || clip == null)
+				{
+					return false;
+				}
+				return loop || mStartTime + Time.realtimeSinceStartup - mStartClock < clip.length;
+			}
+		}
+
+		public void Play()
+		{
+			if (!isPlaying)
+			{
+				mStartTime = 0f;
+			}
+			mPlaying = true;
+			mStartClock = Time.realtimeSinceStartup;
+		}
+
+		public void Pause()
+		{
+			mStartTime = time;
+			mPlaying = false;
+		}
+
+		public void Stop()
+		{
+			mPlaying = false;
+			mStartTime = 0f;
+		}
+
+		public void PlayOneShot(AudioClip clip)
+		{
+		}
 	}
 }

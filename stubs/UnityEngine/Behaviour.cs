@@ -7,6 +7,20 @@ namespace UnityEngine
 {
 	public class Behaviour : Component
 	{
-		public bool enabled { get; set; }
+		internal bool mEnabled = true;
+
+		public bool enabled
+		{
+			get { return mEnabled; }
+			set
+			{
+				if (mEnabled == value)
+				{
+					return;
+				}
+				mEnabled = value;
+				HostLoop.Refresh(this);
+			}
+		}
 	}
 }

@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class BoxCollider : Collider
 	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
 	}
 }

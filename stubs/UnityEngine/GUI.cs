@@ -1,13 +1,14 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>Immediate-mode drawing: nothing is drawn.</summary>
 	public class GUI
 	{
-		public static void DrawTexture(Rect position, Texture image) { }
 		public static Color color { get; set; }
+
+		public static void DrawTexture(Rect position, Texture image)
+		{
+		}
 	}
 }

@@ -7,19 +7,220 @@ namespace UnityEngine
 {
 	public sealed class GameObject : Object
 	{
-		public GameObject(string name) { }
-		public T AddComponent<T>() where T : Component { return default(T); }
-		public static GameObject Find(string name) { return default(GameObject); }
-		public static GameObject FindGameObjectWithTag(string tag) { return default(GameObject); }
-		public static GameObject FindWithTag(string tag) { return default(GameObject); }
-		public T GetComponent<T>() { return default(T); }
-		public T GetComponentInChildren<T>() { return default(T); }
-		public T[] GetComponentsInChildren<T>() { return default(T[]); }
-		public void SetActive(bool value) { }
-		public bool activeInHierarchy { get; set; }
-		public bool activeSelf { get; set; }
-		public GameObject gameObject { get; set; }
-		public int layer { get; set; }
-		public Transform transform { get; set; }
+		internal List<Component> mComponents = new List<Component>();
+		internal Transform mTransform;
+		internal bool mActiveSelf = true;
+		internal bool mInScene;
+		internal bool mPlaceholder;
+		internal bool mKeepOnLoad;
+		private string mTag = "Untagged";
+		private int mLayer;
+
+		public GameObject() : this("New Game Object")
+		{
+		}
+
+		public GameObject(string name) : this(name, true)
+		{
+		}
+
+		internal GameObject(string pName, bool pInScene)
+		{
+			this.name = pName;
+			mInScene = pInScene;
+			mTransform = new Transform();
+			mTransform.mGameObject = this;
+			mComponents.Add(mTransform);
+			if (pInScene)
+			{
+				HostLoop.Register(this);
+			}
+		}
+
+		public Transform transform
+		{
+			get { return mTransform; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
+
+		public string tag
+		{
+			get { return mTag; }
+			set { mTag = value; }
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return mTag == tag;
+		}
+
+		public int layer
+		{
+			get { return mLayer; }
+			set { mLayer = value; }
+		}
+
+		public bool activeSelf
+		{
+			get { return mActiveSelf; }
+		}
+
+		public bool activeInHierarchy
+		{
+			get
+			{
+				Transform tParent = mTransform.mParent;
+				return mActiveSelf && (ReferenceEquals(tParent, null) || tParent.mGameObject.activeInHierarchy);
+			}
+		}
+
+		public void SetActive(bool value)
+		{
+			if (mActiveSelf == value)
+			{
+				return;
+			}
+			mActiveSelf = value;
+			HostLoop.Refresh(this);
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type componentType)
+		{
+			Component tComponent = (Component)Activator.CreateInstance(componentType, true);
+			tComponent.mGameObject = this;
+			mComponents.Add(tComponent);
+			HostLoop.Refresh(tComponent);
+			return tComponent;
+		}
+
+		public T GetComponent<T>()
+		{
+			return (T)(object)GetComponent(typeof(T));
+		}
+
+		public Component GetComponent(Type type)
+		{
+			for (int i = 0; i < mComponents.Count; i++)
+			{
+				if (type.IsInstanceOfType(mComponents[i]) && !mComponents[i].mDestroyed)
+				{
+					return mComponents[i];
+				}
+			}
+			if (mPlaceholder && !type.IsAbstract && typeof(Component).IsAssignableFrom(type))
+			{
+				return AddComponent(type);
+			}
+			return null;
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return mTransform.GetComponentInChildren<T>();
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return mTransform.GetComponentsInChildren<T>(false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return mTransform.GetComponentsInChildren<T>(includeInactive);
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			return mTransform.GetComponentInParent<T>();
+		}
+
+		public void SendMessage(string methodName)
+		{
+			HostLoop.SendMessage(this, methodName, null, false);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			HostLoop.SendMessage(this, methodName, value, true);
+		}
+
+		/// <summary>
+		/// The first active scene object of that name, or of that path ("a/b"); when the scene holds no such
+		/// object at all, a kept blank placeholder stands in for it.
+		/// </summary>
+		public static GameObject Find(string name)
+		{
+			string tPath = name.TrimStart('/');
+			int tSlash = tPath.IndexOf('/');
+			string tRootName = tSlash < 0 ? tPath : tPath.Substring(0, tSlash);
+			bool tAny = false;
+			foreach (GameObject tObject in HostLoop.SceneObjects())
+			{
+				if (tObject.name != tRootName || (tSlash >= 0 && !ReferenceEquals(tObject.mTransform.mParent, null)))
+				{
+					continue;
+				}
+				tAny = true;
+				if (!tObject.activeInHierarchy)
+				{
+					continue;
+				}
+				if (tSlash < 0)
+				{
+					return tObject;
+				}
+				Transform tChild = tObject.mTransform.Find(tPath.Substring(tSlash + 1));
+				if (tChild != null && tChild.gameObject.activeInHierarchy)
+				{
+					return tChild.gameObject;
+				}
+			}
+			if (tAny)
+			{
+				return null;
+			}
+			GameObject tPlaceholder = HostLoop.Placeholder(tRootName, null);
+			if (tSlash < 0)
+			{
+				return tPlaceholder;
+			}
+			return tPlaceholder.mTransform.Find(tPath.Substring(tSlash + 1)).gameObject;
+		}
+
+		public static GameObject FindWithTag(string tag)
+		{
+			bool tAny = false;
+			foreach (GameObject tObject in HostLoop.SceneObjects())
+			{
+				if (tObject.mTag != tag)
+				{
+					continue;
+				}
+				tAny = true;
+				if (tObject.activeInHierarchy)
+				{
+					return tObject;
+				}
+			}
+			if (tAny)
+			{
+				return null;
+			}
+			return HostLoop.Placeholder(tag, tag);
+		}
+
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			return FindWithTag(tag);
+		}
 	}
 }

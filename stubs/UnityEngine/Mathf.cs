@@ -1,23 +1,73 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public static class Mathf
 	{
-		public static float Abs(float f) { return default(float); }
-		public static float Clamp(float value, float min, float max) { return default(float); }
-		public static int Clamp(int value, int min, int max) { return default(int); }
-		public static float Clamp01(float value) { return default(float); }
-		public static float Cos(float f) { return default(float); }
-		public const float Infinity = 0;
-		public static float Lerp(float a, float b, float t) { return default(float); }
-		public static float Max(params float[] values) { return default(float); }
-		public static int Max(int a, int b) { return default(int); }
-		public static int Min(int a, int b) { return default(int); }
-		public const float PI = 0;
-		public static float Sin(float f) { return default(float); }
+		public const float PI = 3.14159274f;
+		public const float Infinity = float.PositiveInfinity;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 180f / PI;
+
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Abs(int value) { return Math.Abs(value); }
+		public static float Sin(float f) { return (float)Math.Sin(f); }
+		public static float Cos(float f) { return (float)Math.Cos(f); }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
+		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+		public static float Round(float f) { return (float)Math.Round(f); }
+		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
+		public static float Max(float a, float b) { return a > b ? a : b; }
+
+		public static float Max(params float[] values)
+		{
+			if (values.Length == 0)
+			{
+				return 0f;
+			}
+			float tMax = values[0];
+			for (int i = 1; i < values.Length; i++)
+			{
+				if (values[i] > tMax)
+				{
+					tMax = values[i];
+				}
+			}
+			return tMax;
+		}
+
+		public static float Clamp(float value, float min, float max)
+		{
+			return value < min ? min : (value > max ? max : value);
+		}
+
+		public static int Clamp(int value, int min, int max)
+		{
+			return value < min ? min : (value > max ? max : value);
+		}
+
+		public static float Clamp01(float value)
+		{
+			return Clamp(value, 0f, 1f);
+		}
+
+		public static float Lerp(float a, float b, float t)
+		{
+			return a + (b - a) * Clamp01(t);
+		}
+
+		public static bool Approximately(float a, float b)
+		{
+			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.1e-44f * 8f);
+		}
 	}
 }

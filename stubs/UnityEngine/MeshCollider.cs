@@ -1,12 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class MeshCollider : Collider
 	{
-		public Mesh sharedMesh { get; set; }
+		public Mesh sharedMesh;
 	}
 }

@@ -2,13 +2,87 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) { return default(Coroutine); }
-		public Coroutine StartCoroutine(string methodName) { return default(Coroutine); }
-		public void StopCoroutine(string methodName) { }
+		internal List<Coroutine> mCoroutines = new List<Coroutine>();
+		internal bool mStarted;
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return StartCoroutine(routine, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo tMethod = HostLoop.FindMessage(GetType(), methodName, value != null);
+			if (tMethod == null)
+			{
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			object[] tArguments = tMethod.GetParameters().Length == 0 ? null : new object[] { value };
+			IEnumerator tRoutine = (IEnumerator)tMethod.Invoke(this, tArguments);
+			return StartCoroutine(tRoutine, methodName);
+		}
+
+		private Coroutine StartCoroutine(IEnumerator pRoutine, string pMethodName)
+		{
+			if (!gameObject.activeInHierarchy || !gameObject.mInScene)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+				return null;
+			}
+			Coroutine tCoroutine = new Coroutine(this, pRoutine, pMethodName);
+			mCoroutines.Add(tCoroutine);
+			tCoroutine.Advance();
+			return tCoroutine;
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine tCoroutine in mCoroutines)
+			{
+				if (tCoroutine.mMethodName == methodName)
+				{
+					tCoroutine.mDone = true;
+				}
+			}
+		}
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (Coroutine tCoroutine in mCoroutines)
+			{
+				if (tCoroutine.mRoutine == routine)
+				{
+					tCoroutine.mDone = true;
+				}
+			}
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null)
+			{
+				routine.mDone = true;
+			}
+		}
+
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine tCoroutine in mCoroutines)
+			{
+				tCoroutine.mDone = true;
+			}
+		}
 	}
 }

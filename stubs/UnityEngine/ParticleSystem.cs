@@ -1,15 +1,31 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>Emits nothing; it only knows whether it is playing.</summary>
 	public class ParticleSystem : Component
 	{
-		public void Pause() { }
-		public void Play() { }
-		public void Stop() { }
-		public bool isPlaying { get; set; }
+		[System.NonSerialized]
+		private bool mPlaying;
+
+		public bool isPlaying
+		{
+			get { return mPlaying; }
+		}
+
+		public void Play()
+		{
+			mPlaying = true;
+		}
+
+		public void Pause()
+		{
+			mPlaying = false;
+		}
+
+		public void Stop()
+		{
+			mPlaying = false;
+		}
 	}
 }

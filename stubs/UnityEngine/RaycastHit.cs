@@ -1,13 +1,14 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public struct RaycastHit
 	{
-		public Vector2 textureCoord { get; set; }
-		public Transform transform { get; set; }
+		public Collider collider { get; internal set; }
+		public Transform transform { get; internal set; }
+		public Vector3 point { get; internal set; }
+
+		/// <summary>Where on the screen the ray started, from 0 to 1 on each side.</summary>
+		public Vector2 textureCoord { get; internal set; }
 	}
 }

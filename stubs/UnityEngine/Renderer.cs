@@ -1,16 +1,59 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>Draws nothing; holds its materials. "material(s)" hands out this renderer's own copies.</summary>
 	public class Renderer : Component
 	{
-		public Renderer() { }
-		public bool enabled { get; set; }
-		public Material material { get; set; }
-		public Material[] materials { get; set; }
-		public Material sharedMaterial { get; set; }
+		public bool enabled = true;
+		public Material[] sharedMaterials = new Material[0];
+		[System.NonSerialized]
+		private bool mInstanced;
+
+		public Renderer()
+		{
+		}
+
+		public Material sharedMaterial
+		{
+			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+			set { sharedMaterials = new Material[] { value }; mInstanced = false; }
+		}
+
+		public Material material
+		{
+			get
+			{
+				Instance();
+				return sharedMaterial;
+			}
+			set { sharedMaterial = value; }
+		}
+
+		public Material[] materials
+		{
+			get
+			{
+				Instance();
+				return (Material[])sharedMaterials.Clone();
+			}
+			set { sharedMaterials = (Material[])value.Clone(); mInstanced = false; }
+		}
+
+		private void Instance()
+		{
+			if (mInstanced)
+			{
+				return;
+			}
+			mInstanced = true;
+			for (int i = 0; i < sharedMaterials.Length; i++)
+			{
+				if (sharedMaterials[i] != null)
+				{
+					sharedMaterials[i] = new Material(sharedMaterials[i]);
+				}
+			}
+		}
 	}
 }

@@ -1,13 +1,14 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		Android,
-		OSXEditor,
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13
 	}
 }

@@ -1,15 +1,15 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class SkinnedMeshRenderer : Renderer
 	{
-		public SkinnedMeshRenderer() { }
-		public Transform[] bones { get; set; }
-		public Mesh sharedMesh { get; set; }
-		public bool updateWhenOffscreen { get; set; }
+		public Transform[] bones = new Transform[0];
+		public Mesh sharedMesh;
+		public bool updateWhenOffscreen;
+
+		public SkinnedMeshRenderer()
+		{
+		}
 	}
 }

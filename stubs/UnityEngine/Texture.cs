@@ -1,14 +1,26 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public Texture() { }
-		public int height { get; set; }
-		public int width { get; set; }
+		internal int mWidth;
+		internal int mHeight;
+
+		public Texture()
+		{
+		}
+
+		public virtual int width
+		{
+			get { return mWidth; }
+			set { mWidth = value; }
+		}
+
+		public virtual int height
+		{
+			get { return mHeight; }
+			set { mHeight = value; }
+		}
 	}
 }

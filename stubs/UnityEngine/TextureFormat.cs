@@ -1,12 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		RGB24,
+		Alpha8 = 1,
+		RGB24 = 3,
+		RGBA32 = 4,
+		ARGB32 = 5
 	}
 }

@@ -1,16 +1,20 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>Game time stepped by HostLoop: 1/30 s a frame (scaled by timeScale; real time is not).</summary>
 	public static class Time
 	{
-		public static float deltaTime { get; set; }
-		public static int frameCount { get; set; }
-		public static float realtimeSinceStartup { get; set; }
-		public static float time { get; set; }
-		public static float timeScale { get; set; }
+		public static float time { get { return HostLoop.sTime; } }
+		public static float deltaTime { get { return HostLoop.sDeltaTime; } }
+		public static float unscaledDeltaTime { get { return HostLoop.FrameTime; } }
+		public static float realtimeSinceStartup { get { return HostLoop.sRealTime; } }
+		public static int frameCount { get { return HostLoop.sFrame; } }
+
+		public static float timeScale
+		{
+			get { return HostLoop.sTimeScale; }
+			set { HostLoop.sTimeScale = value; }
+		}
 	}
 }

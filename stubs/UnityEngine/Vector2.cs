@@ -1,16 +1,87 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public struct Vector2
 	{
-		public Vector2(float x, float y) : this() { }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return default(Vector2); }
 		public float x;
 		public float y;
-		public static Vector2 zero { get; set; }
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero
+		{
+			get { return new Vector2(0f, 0f); }
+		}
+
+		public static Vector2 one
+		{
+			get { return new Vector2(1f, 1f); }
+		}
+
+		public float magnitude
+		{
+			get { return (float)Math.Sqrt(x * x + y * y); }
+		}
+
+		public static Vector2 operator +(Vector2 a, Vector2 b)
+		{
+			return new Vector2(a.x + b.x, a.y + b.y);
+		}
+
+		public static Vector2 operator -(Vector2 a, Vector2 b)
+		{
+			return new Vector2(a.x - b.x, a.y - b.y);
+		}
+
+		public static Vector2 operator *(Vector2 a, float d)
+		{
+			return new Vector2(a.x * d, a.y * d);
+		}
+
+		public static Vector2 operator /(Vector2 a, float d)
+		{
+			return new Vector2(a.x / d, a.y / d);
+		}
+
+		public static bool operator ==(Vector2 a, Vector2 b)
+		{
+			return (a - b).magnitude < 1e-5f;
+		}
+
+		public static bool operator !=(Vector2 a, Vector2 b)
+		{
+			return !(a == b);
+		}
+
+		public static implicit operator Vector3(Vector2 v)
+		{
+			return new Vector3(v.x, v.y, 0f);
+		}
+
+		public static implicit operator Vector2(Vector3 v)
+		{
+			return new Vector2(v.x, v.y);
+		}
+
+		public override bool Equals(object o)
+		{
+			return o is Vector2 && x == ((Vector2)o).x && y == ((Vector2)o).y;
+		}
+
+		public override int GetHashCode()
+		{
+			return x.GetHashCode() ^ (y.GetHashCode() << 2);
+		}
+
+		public override string ToString()
+		{
+			return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")";
+		}
 	}
 }

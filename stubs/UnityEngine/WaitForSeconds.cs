@@ -1,12 +1,14 @@
 // Stand-in for the Unity engine (UnityEngine), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public sealed class WaitForSeconds : YieldInstruction
 	{
-		public WaitForSeconds(float seconds) { }
+		internal float mSeconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			mSeconds = seconds;
+		}
 	}
 }

@@ -1,0 +1,35 @@
+// Stand-in for the Unity engine (UnityEngine), which is not in this repository.
+
+namespace UnityEngine
+{
+	public struct Color32
+	{
+		public byte r;
+		public byte g;
+		public byte b;
+		public byte a;
+
+		public Color32(byte r, byte g, byte b, byte a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public static implicit operator Color(Color32 c)
+		{
+			return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+		}
+
+		public static implicit operator Color32(Color c)
+		{
+			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+		}
+
+		internal static byte ToByte(float pValue)
+		{
+			return (byte)Mathf.Clamp((int)System.Math.Round(pValue * 255f), 0, 255);
+		}
+	}
+}
