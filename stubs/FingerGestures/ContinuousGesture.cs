@@ -1,8 +1,4 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 public class ContinuousGesture : Gesture
 {

@@ -1,13 +1,11 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
+/// <summary>Where a continuous gesture is in its life; Finished is the same moment as Ended.</summary>
 public enum ContinuousGesturePhase
 {
-	Ended,
-	Finished,
+	None,
 	Started,
 	Updated,
+	Ended,
+	Finished = Ended,
 }

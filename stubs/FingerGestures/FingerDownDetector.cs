@@ -1,9 +1,22 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 public class FingerDownDetector : FingerEventDetector<FingerDownEvent>
 {
+	public event FingerEventHandler OnFingerDown;
+
+	protected override string EventMessageName
+	{
+		get
+		{
+			return "OnFingerDown";
+		}
+	}
+
+	protected override void RaiseEvent(FingerDownEvent pEvent)
+	{
+		if (OnFingerDown != null)
+		{
+			OnFingerDown(pEvent);
+		}
+	}
 }

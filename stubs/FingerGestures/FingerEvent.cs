@@ -1,10 +1,8 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class FingerEvent
 {
 	public Vector2 Position { get; set; }
+	public GameObject Selection { get; set; }
 }

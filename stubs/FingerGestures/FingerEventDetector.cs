@@ -1,6 +1,50 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
+using System.Collections.Generic;
 using UnityEngine;
 
-public class FingerEventDetector<T> : MonoBehaviour where T : FingerEvent
+/// <summary>Reports every finger event of type T that the host delivers.</summary>
+public abstract class FingerEventDetector<T> : MonoBehaviour where T : FingerEvent
 {
+	public delegate void FingerEventHandler(T pEvent);
+
+	public bool UseSendMessage = true;
+
+	private static List<FingerEventDetector<T>> sActiveDetectors = new List<FingerEventDetector<T>>();
+
+	/// <summary>The message sent to this detector's object for each event when UseSendMessage is set.</summary>
+	protected abstract string EventMessageName { get; }
+
+	protected abstract void RaiseEvent(T pEvent);
+
+	protected void OnEnable()
+	{
+		if (!sActiveDetectors.Contains(this))
+		{
+			sActiveDetectors.Add(this);
+		}
+	}
+
+	protected void OnDisable()
+	{
+		sActiveDetectors.Remove(this);
+	}
+
+	public static void Detect(T pEvent)
+	{
+		FingerEventDetector<T>[] tDetectors = sActiveDetectors.ToArray();
+		for (int i = 0; i < tDetectors.Length; i++)
+		{
+			FingerEventDetector<T> tDetector = tDetectors[i];
+			if (tDetector == null)
+			{
+				sActiveDetectors.Remove(tDetector);
+				continue;
+			}
+			tDetector.RaiseEvent(pEvent);
+			if (tDetector.UseSendMessage)
+			{
+				tDetector.gameObject.SendMessage(tDetector.EventMessageName, pEvent);
+			}
+		}
+	}
 }

@@ -1,9 +1,81 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The touch input's entry. The host delivers each finger action here with the object under the
+/// finger; it is pointed at (for raycasts) and handed to the active recognizers and detectors.
+/// </summary>
 public class FingerGestures : MonoBehaviour
 {
+	public static void DeliverTap(GameObject pSelection, Vector2 pPosition)
+	{
+		HostLoop.PointAt(pSelection);
+		TapGesture tGesture = new TapGesture();
+		tGesture.Position = pPosition;
+		tGesture.StartPosition = pPosition;
+		tGesture.Selection = pSelection;
+		GestureRecognizerTS<TapGesture>.Recognize(tGesture, 1);
+	}
+
+	/// <summary>
+	/// One finger moves by pDelta from pStart: the drag starts (its first move is pDelta), is
+	/// updated once by pDelta and ends where the finger stops.
+	/// </summary>
+	public static void DeliverDrag(GameObject pSelection, Vector2 pStart, Vector2 pDelta)
+	{
+		HostLoop.PointAt(pSelection);
+		Vector2 tEnd = new Vector2(pStart.x + pDelta.x, pStart.y + pDelta.y);
+		RaiseDrag(pSelection, pStart, pStart, pDelta, ContinuousGesturePhase.Started);
+		RaiseDrag(pSelection, pStart, tEnd, pDelta, ContinuousGesturePhase.Updated);
+		RaiseDrag(pSelection, pStart, tEnd, Vector2.zero, ContinuousGesturePhase.Ended);
+	}
+
+	/// <summary>Two fingers around pCenter move apart by pDelta (together when negative).</summary>
+	public static void DeliverPinch(GameObject pSelection, Vector2 pCenter, float pDelta)
+	{
+		HostLoop.PointAt(pSelection);
+		RaisePinch(pSelection, pCenter, 0f, ContinuousGesturePhase.Started);
+		RaisePinch(pSelection, pCenter, pDelta, ContinuousGesturePhase.Updated);
+		RaisePinch(pSelection, pCenter, 0f, ContinuousGesturePhase.Ended);
+	}
+
+	public static void DeliverFingerDown(GameObject pSelection, Vector2 pPosition)
+	{
+		HostLoop.PointAt(pSelection);
+		FingerDownEvent tEvent = new FingerDownEvent();
+		tEvent.Position = pPosition;
+		tEvent.Selection = pSelection;
+		FingerEventDetector<FingerDownEvent>.Detect(tEvent);
+	}
+
+	public static void DeliverFingerUp(GameObject pSelection, Vector2 pPosition)
+	{
+		HostLoop.PointAt(pSelection);
+		FingerUpEvent tEvent = new FingerUpEvent();
+		tEvent.Position = pPosition;
+		tEvent.Selection = pSelection;
+		FingerEventDetector<FingerUpEvent>.Detect(tEvent);
+	}
+
+	private static void RaiseDrag(GameObject pSelection, Vector2 pStart, Vector2 pPosition, Vector2 pDeltaMove, ContinuousGesturePhase pPhase)
+	{
+		DragGesture tGesture = new DragGesture();
+		tGesture.Selection = pSelection;
+		tGesture.StartPosition = pStart;
+		tGesture.Position = pPosition;
+		tGesture.DeltaMove = pDeltaMove;
+		tGesture.Phase = pPhase;
+		GestureRecognizerTS<DragGesture>.Recognize(tGesture, 1);
+	}
+
+	private static void RaisePinch(GameObject pSelection, Vector2 pCenter, float pDelta, ContinuousGesturePhase pPhase)
+	{
+		PinchGesture tGesture = new PinchGesture();
+		tGesture.Selection = pSelection;
+		tGesture.StartPosition = pCenter;
+		tGesture.Position = pCenter;
+		tGesture.Delta = pDelta;
+		tGesture.Phase = pPhase;
+		GestureRecognizerTS<PinchGesture>.Recognize(tGesture, 2);
+	}
 }

@@ -1,9 +1,22 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 public class FingerUpDetector : FingerEventDetector<FingerUpEvent>
 {
+	public event FingerEventHandler OnFingerUp;
+
+	protected override string EventMessageName
+	{
+		get
+		{
+			return "OnFingerUp";
+		}
+	}
+
+	protected override void RaiseEvent(FingerUpEvent pEvent)
+	{
+		if (OnFingerUp != null)
+		{
+			OnFingerUp(pEvent);
+		}
+	}
 }

@@ -1,18 +1,54 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
+using System.Collections.Generic;
 using UnityEngine;
 
-public class GestureRecognizerTS<T> : GestureRecognizer where T : Gesture
+/// <summary>A recognizer of gestures of type T, raising OnGesture for each one.</summary>
+public abstract class GestureRecognizerTS<T> : GestureRecognizer where T : Gesture
 {
-}
+	public delegate void GestureEventHandler(T pGesture);
 
-public class DiscreteGesture : Gesture
-{
-}
+	public event GestureEventHandler OnGesture;
 
-public class LongPressGesture : DiscreteGesture
-{
-}
+	private static List<GestureRecognizerTS<T>> sActiveRecognizers = new List<GestureRecognizerTS<T>>();
 
-public class SwipeGesture : DiscreteGesture
-{
+	protected void OnEnable()
+	{
+		if (!sActiveRecognizers.Contains(this))
+		{
+			sActiveRecognizers.Add(this);
+		}
+	}
+
+	protected void OnDisable()
+	{
+		sActiveRecognizers.Remove(this);
+	}
+
+	/// <summary>Hands pGesture to every active recognizer of this kind that takes pFingerCount fingers.</summary>
+	public static void Recognize(T pGesture, int pFingerCount)
+	{
+		GestureRecognizerTS<T>[] tRecognizers = sActiveRecognizers.ToArray();
+		for (int i = 0; i < tRecognizers.Length; i++)
+		{
+			GestureRecognizerTS<T> tRecognizer = tRecognizers[i];
+			if (tRecognizer == null)
+			{
+				sActiveRecognizers.Remove(tRecognizer);
+				continue;
+			}
+			if (tRecognizer.AcceptsFingerCount(pFingerCount))
+			{
+				tRecognizer.RaiseGesture(pGesture);
+			}
+		}
+	}
+
+	private void RaiseGesture(T pGesture)
+	{
+		if (OnGesture != null)
+		{
+			OnGesture(pGesture);
+		}
+		SendGestureMessage(pGesture);
+	}
 }

@@ -1,9 +1,12 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 public class LongPressRecognizer : GestureRecognizerTS<LongPressGesture>
 {
+	protected override string EventMessageName
+	{
+		get
+		{
+			return "OnLongPress";
+		}
+	}
 }

@@ -1,10 +1,7 @@
 // Stand-in for the FingerGestures plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 public class PinchGesture : ContinuousGesture
 {
+	/// <summary>Change of the gap between the two fingers since the previous event (positive: apart).</summary>
 	public float Delta { get; set; }
 }

@@ -16,6 +16,8 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return default(T); }
 		public T[] GetComponentsInChildren<T>() { return default(T[]); }
 		public void SetActive(bool value) { }
+		public void SendMessage(string methodName) { }
+		public void SendMessage(string methodName, object value) { }
 		public bool activeInHierarchy { get; set; }
 		public bool activeSelf { get; set; }
 		public GameObject gameObject { get; set; }

@@ -1,0 +1,5 @@
+// Stand-in for the FingerGestures plug-in, which is not in this repository.
+
+public class DiscreteGesture : Gesture
+{
+}
