@@ -1,10 +1,10 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
+/// <summary>No localized texts are shipped, so every key stands for itself.</summary>
 public static class Localization
 {
-	public static string Get(string key) { return default(string); }
+	public static string Get(string pKey)
+	{
+		return pKey;
+	}
 }

@@ -1,13 +1,116 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class NGUITools
 {
-	public static Camera FindCameraForLayer(int layer) { return default(Camera); }
-	public static T FindInParents<T>(GameObject go) where T : Component { return default(T); }
-	public static AudioSource PlaySound(AudioClip clip) { return default(AudioSource); }
-	public static float soundVolume { get; set; }
+	private const string SoundVolumeKey = "Sound";
+
+	private static AudioSource mSoundSource;
+
+	/// <summary>Volume of the UI sounds (0 silences them), kept in PlayerPrefs.</summary>
+	public static float soundVolume
+	{
+		get
+		{
+			if (!PlayerPrefs.HasKey(SoundVolumeKey))
+			{
+				return 1f;
+			}
+			return PlayerPrefs.GetFloat(SoundVolumeKey);
+		}
+		set
+		{
+			PlayerPrefs.SetFloat(SoundVolumeKey, value);
+		}
+	}
+
+	public static AudioSource PlaySound(AudioClip pClip)
+	{
+		return PlaySound(pClip, 1f);
+	}
+
+	/// <summary>Plays pClip once through the UI's own audio source; nothing when the clip is missing or the sound is off.</summary>
+	public static AudioSource PlaySound(AudioClip pClip, float pVolume)
+	{
+		float tVolume = pVolume * soundVolume;
+		if (pClip == null || tVolume <= 0.01f)
+		{
+			return null;
+		}
+		if (mSoundSource == null)
+		{
+			GameObject tSoundObject = new GameObject("NGUI Sound");
+			Object.DontDestroyOnLoad(tSoundObject);
+			mSoundSource = tSoundObject.AddComponent<AudioSource>();
+		}
+		mSoundSource.volume = tVolume;
+		mSoundSource.PlayOneShot(pClip);
+		return mSoundSource;
+	}
+
+	/// <summary>The camera that draws pLayer: a camera of a UI root that sees that layer, else the main camera.</summary>
+	public static Camera FindCameraForLayer(int pLayer)
+	{
+		int tLayerMask = 1 << pLayer;
+		for (int i = 0; i < UIRoot.list.Count; i++)
+		{
+			UIRoot tRoot = UIRoot.list[i];
+			if (tRoot == null)
+			{
+				continue;
+			}
+			Camera[] tCameras = tRoot.GetComponentsInChildren<Camera>(true);
+			for (int j = 0; j < tCameras.Length; j++)
+			{
+				if ((tCameras[j].cullingMask & tLayerMask) != 0)
+				{
+					return tCameras[j];
+				}
+			}
+		}
+		return Camera.main;
+	}
+
+	public static T FindInParents<T>(GameObject pGo) where T : Component
+	{
+		if (pGo == null)
+		{
+			return null;
+		}
+		Transform tTrans = pGo.transform;
+		while (tTrans != null)
+		{
+			T tComponent = tTrans.gameObject.GetComponent<T>();
+			if (tComponent != null)
+			{
+				return tComponent;
+			}
+			tTrans = tTrans.parent;
+		}
+		return null;
+	}
+
+	/// <summary>Instantiates pPrefab under pParent on the parent's layer, at the parent's origin.</summary>
+	public static GameObject AddChild(GameObject pParent, GameObject pPrefab)
+	{
+		GameObject tChild = Object.Instantiate(pPrefab) as GameObject;
+		if (tChild != null && pParent != null)
+		{
+			Transform tTrans = tChild.transform;
+			tTrans.parent = pParent.transform;
+			tTrans.localPosition = Vector3.zero;
+			tTrans.localRotation = Quaternion.identity;
+			tTrans.localScale = Vector3.one;
+			tChild.layer = pParent.layer;
+		}
+		return tChild;
+	}
+
+	public static void SetActive(GameObject pGo, bool pState)
+	{
+		if (pGo != null)
+		{
+			pGo.SetActive(pState);
+		}
+	}
 }

@@ -1,9 +1,13 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class TweenScale : UITweener
 {
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	protected override void OnUpdate(float pFactor, bool pIsFinished)
+	{
+		transform.localScale = Vector3.Lerp(from, to, pFactor);
+	}
 }

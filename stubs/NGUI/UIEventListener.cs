@@ -1,14 +1,48 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>Hands an object's UI messages (OnClick, OnPress, OnDrag) to delegates.</summary>
 public class UIEventListener : MonoBehaviour
 {
-	public static UIEventListener Get(GameObject go) { return default(UIEventListener); }
-	public UIEventListener.VoidDelegate onClick;
-	public UIEventListener.VectorDelegate onDrag;
-	public delegate void VectorDelegate(GameObject go, Vector2 delta);
-	public delegate void VoidDelegate(GameObject go);
+	public delegate void VoidDelegate(GameObject pGo);
+	public delegate void BoolDelegate(GameObject pGo, bool pState);
+	public delegate void VectorDelegate(GameObject pGo, Vector2 pDelta);
+
+	public VoidDelegate onClick;
+	public BoolDelegate onPress;
+	public VectorDelegate onDrag;
+
+	public static UIEventListener Get(GameObject pGo)
+	{
+		UIEventListener tListener = pGo.GetComponent<UIEventListener>();
+		if (tListener == null)
+		{
+			tListener = pGo.AddComponent<UIEventListener>();
+		}
+		return tListener;
+	}
+
+	private void OnClick()
+	{
+		if (onClick != null)
+		{
+			onClick(gameObject);
+		}
+	}
+
+	private void OnPress(bool pIsPressed)
+	{
+		if (onPress != null)
+		{
+			onPress(gameObject, pIsPressed);
+		}
+	}
+
+	private void OnDrag(Vector2 pDelta)
+	{
+		if (onDrag != null)
+		{
+			onDrag(gameObject, pDelta);
+		}
+	}
 }

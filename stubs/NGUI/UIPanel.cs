@@ -1,9 +1,9 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Clips its widgets to baseClipRegion (centre x, y and size z, w), moved by clipOffset.
+/// </summary>
 public class UIPanel : UIRect
 {
 	public Vector4 baseClipRegion { get; set; }

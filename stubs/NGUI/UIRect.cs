@@ -1,10 +1,13 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class UIRect : MonoBehaviour
+public abstract class UIRect : MonoBehaviour
 {
-	public Transform cachedTransform { get; set; }
+	public Transform cachedTransform
+	{
+		get
+		{
+			return transform;
+		}
+	}
 }

@@ -7,6 +7,7 @@ namespace UnityEngine
 {
 	public struct Bounds
 	{
+		public Vector3 center { get; set; }
 		public Vector3 size { get; set; }
 	}
 }

@@ -8,6 +8,9 @@ namespace UnityEngine
 	public struct Vector4
 	{
 		public Vector4(float x, float y, float z, float w) : this() { }
+		public float x;
+		public float y;
+		public float z;
 		public float w;
 	}
 }
