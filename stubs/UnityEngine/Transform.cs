@@ -17,6 +17,7 @@ namespace UnityEngine
 		public void SetParent(Transform parent) { }
 		public Vector3 TransformPoint(Vector3 position) { return default(Vector3); }
 		public int childCount { get; set; }
+		public Vector3 eulerAngles { get; set; }
 		public Vector3 localEulerAngles { get; set; }
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; }
