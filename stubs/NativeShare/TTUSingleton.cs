@@ -1,10 +1,19 @@
 // Stand-in for the native share plug-in, which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
-public class TTUSingleton<T>
+/// <summary>One shared instance of T, made at first use.</summary>
+public class TTUSingleton<T> where T : new()
 {
-	public static T Instance { get; set; }
+	private static T mInstance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (mInstance == null)
+			{
+				mInstance = new T();
+			}
+			return mInstance;
+		}
+	}
 }

@@ -1,14 +1,27 @@
 // Stand-in for the TabTale PSDK plug-in (TabTale.Plugins.PSDK), which is not in this repository.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace TabTale.Plugins.PSDK
 {
+	/// <summary>The SDK shows nothing of its own here, so it never takes the back press.</summary>
 	public class PSDKMgr
 	{
-		public static PSDKMgr Instance { get; set; }
-		public bool OnBackPressed() { return default(bool); }
+		private static PSDKMgr mInstance;
+
+		public static PSDKMgr Instance
+		{
+			get
+			{
+				if (mInstance == null)
+				{
+					mInstance = new PSDKMgr();
+				}
+				return mInstance;
+			}
+		}
+
+		public bool OnBackPressed()
+		{
+			return false;
+		}
 	}
 }
