@@ -6,4 +6,5 @@ using UnityEngine;
 
 public class FingerDownDetector : FingerEventDetector<FingerDownEvent>
 {
+	public event Action<FingerDownEvent> OnFingerDown;
 }

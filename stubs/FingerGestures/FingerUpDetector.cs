@@ -6,4 +6,5 @@ using UnityEngine;
 
 public class FingerUpDetector : FingerEventDetector<FingerUpEvent>
 {
+	public event Action<FingerUpEvent> OnFingerUp;
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public class GestureRecognizerTS<T> : GestureRecognizer where T : Gesture
 {
+	public event System.Action<T> OnGesture;
 }
 
 public class DiscreteGesture : Gesture

@@ -1,34 +1,35 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.SceneManagement
 {
+	/// <summary>
+	/// The owner of the scene managers: it creates them, lends them its roots, camera and gesture
+	/// recognizers, and is told at each step of a scene's life.
+	/// </summary>
 	public interface ITallenorSceneManagerController
 	{
+		TapRecognizer GestureTapRecognizer { get; }
 		DragRecognizer GestureDragRecognizer { get; }
-		FingerDownDetector GestureFingerDownRecognizer { get; }
-		FingerUpDetector GestureFingerUpRecognizer { get; }
+		DragRecognizer GestureTwoFingerDragRecognizer { get; }
 		PinchRecognizer GesturePinchRecognizer { get; }
 		SwipeRecognizer GestureSwipeRecognizer { get; }
-		TapRecognizer GestureTapRecognizer { get; }
-		DragRecognizer GestureTwoFingerDragRecognizer { get; }
-		bool IsReadyForSceneExit { get; }
+		FingerDownDetector GestureFingerDownRecognizer { get; }
+		FingerUpDetector GestureFingerUpRecognizer { get; }
+
+		Transform SceneUIRootTrans { get; }
+		Transform SceneContentRootTrans { get; }
+		Transform SceneBackgroundRootTrans { get; }
+		Camera SceneMainCamera { get; }
+
+		bool MusicIsOn { get; set; }
+
 		bool IsReadyForSceneInit { get; }
 		bool IsReadyForScenePlay { get; }
-		bool MusicIsOn { get; set; }
-		void OnSceneDidEnter(TallenorSceneManagerBase pSceneManager);
-		void OnSceneDidExit(TallenorSceneManagerBase pSceneManager);
+		bool IsReadyForSceneExit { get; }
+
 		void OnSceneWillEnter(TallenorSceneManagerBase pSceneManager);
+		void OnSceneDidEnter(TallenorSceneManagerBase pSceneManager);
 		void OnSceneWillExit(TallenorSceneManagerBase pSceneManager);
-		Transform SceneBackgroundRootTrans { get; }
-		Transform SceneContentRootTrans { get; }
-		Camera SceneMainCamera { get; }
-		Transform SceneUIRootTrans { get; }
+		void OnSceneDidExit(TallenorSceneManagerBase pSceneManager);
 	}
 }

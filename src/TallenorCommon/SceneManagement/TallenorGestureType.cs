@@ -1,22 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.SceneManagement
 {
+	/// <summary>
+	/// The scene gestures a scene manager listens to (mValidGestureTypes).
+	/// </summary>
 	[System.Flags]
 	public enum TallenorGestureType
 	{
 		None = 0,
+		Tap = 1,
 		Drag = 2,
 		Pinch = 4,
-		Tap = 8,
-		Down = 16,
-		Up = 32,
+		Down = 8,
+		Up = 16,
 	}
 }

@@ -1,54 +1,23 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.SceneManagement
 {
+	/// <summary>
+	/// Drives one scene through its life, frame by frame, in step with its controller:
+	/// Init, then (when both sides are ready) the owned parts and OnSceneWillEnter, then (when the
+	/// controller lets it play) PlayStart and OnSceneDidEnter, PlayUpdate every frame, and after
+	/// PlayEnd (OnSceneWillExit) the clean-up and OnSceneDidExit once both sides are ready to exit.
+	/// While it plays, the controller's gesture recognizers named in mValidGestureTypes reach
+	/// ProcessSceneTap/Drag/Pinch/Press/Up.
+	/// </summary>
 	public abstract class TallenorSceneManagerBase : MonoBehaviour
 	{
-		protected virtual bool AllowSceneTouch { get; set; }
-		protected virtual void Clean() { }
-		protected virtual void CleanBackground() { }
-		protected virtual void CleanContent() { }
-		protected virtual void CleanUI() { }
-		public UITexture GenerateBackgroundUiTexture(Vector3 pScale, int pDepth, GameObject pPrefab, string pTextureResName) { return default(UITexture); }
-		protected virtual void Init() { }
-		protected virtual void InitBackground() { }
-		protected virtual void InitBackgroundDistance() { }
-		protected virtual void InitContent() { }
-		protected virtual void InitSceneElementTypes() { }
-		protected virtual void InitSceneGestureTypes() { }
-		protected virtual void InitUI() { }
-		protected virtual bool IsSceneReadyForExit { get; set; }
-		protected virtual bool IsSceneReadyForInitialization { get; set; }
-		public bool IsSceneRetained { get; set; }
-		public virtual ITallenorSceneManagerController MainController { get; set; }
-		protected virtual void PlayEnd() { }
-		protected virtual void PlayStart() { }
-		protected virtual void PlayUpdate() { }
-		public virtual bool ProcessBackEvent() { return default(bool); }
-		protected virtual bool ProcessSceneDragAfterBase(DragGesture pDragGesture) { return default(bool); }
-		protected virtual bool ProcessScenePinchAfterBase(PinchGesture pPinchGesture) { return default(bool); }
-		protected virtual bool ProcessScenePress(FingerDownEvent pDownEvent) { return default(bool); }
-		protected virtual bool ProcessSceneTapAfterBase(TapGesture pTapGesture) { return default(bool); }
-		protected virtual bool ProcessSceneUp(FingerUpEvent pUpEvent) { return default(bool); }
-		protected virtual void ProcessWhenSceneInited() { }
-		protected virtual void RecordInitSceneInfos() { }
-		protected virtual void ResumeInitSceneInfos() { }
-		public virtual void SwitchSceneSound(bool pEnabled) { }
-		public float mBackgroundDistance;
-		public Transform mBackgroundRootTrans;
-		public Transform mContentRootTrans;
-		public Camera mMainCamera;
-		public ITallenorSceneManagerController mMainController;
-		public TallenorSceneManagerBase.SceneElementType mOwnedSceneElementTypes;
-		public Transform mUiRootTrans;
-		public TallenorGestureType mValidGestureTypes;
+		/// <summary>
+		/// The parts of a scene that it owns. An owned part is the scene object's child of that name
+		/// (or a new empty one), moved under the controller's root of that kind for the scene's life;
+		/// a part that is not owned is the controller's root itself.
+		/// </summary>
 		[System.Flags]
 		public enum SceneElementType
 		{
@@ -56,5 +25,602 @@ namespace TallenorCommon.SceneManagement
 			Content = 2,
 			UI = 4,
 		}
+
+		private enum SceneStatus
+		{
+			None,
+			Inited,
+			WillEnter,
+			Play,
+			WillExit,
+			Exited,
+		}
+
+		private const float DefaultBackgroundDistance = 30f;
+
+		protected ITallenorSceneManagerController mMainController;
+		protected Camera mMainCamera;
+		protected SceneElementType mOwnedSceneElementTypes;
+		protected TallenorGestureType mValidGestureTypes;
+		protected Transform mUiRootTrans;
+		protected Transform mContentRootTrans;
+		protected Transform mBackgroundRootTrans;
+		protected float mBackgroundDistance;
+
+		private SceneStatus mSceneStatus = SceneStatus.None;
+		private TallenorGestureType mListenedGestureTypes = TallenorGestureType.None;
+		private Vector3 mContentRootOriginPos;
+		private Quaternion mContentRootOriginRotation;
+		private Vector3 mContentRootOriginScale;
+
+		public virtual ITallenorSceneManagerController MainController
+		{
+			get
+			{
+				return mMainController;
+			}
+			set
+			{
+				mMainController = value;
+			}
+		}
+
+		/// <summary>
+		/// Set by the controller when the scene is left: a retained scene keeps its parts (hidden)
+		/// for a later return instead of cleaning them.
+		/// </summary>
+		public bool IsSceneRetained { get; set; }
+
+		#region life cycle
+		protected void Update()
+		{
+			switch (mSceneStatus)
+			{
+			case SceneStatus.None:
+				Init();
+				mSceneStatus = SceneStatus.Inited;
+				TryEnter();
+				break;
+			case SceneStatus.Inited:
+				TryEnter();
+				break;
+			case SceneStatus.WillEnter:
+				TryPlay();
+				break;
+			case SceneStatus.Play:
+				PlayUpdate();
+				break;
+			case SceneStatus.WillExit:
+				TryExit();
+				break;
+			}
+		}
+
+		protected void OnEnable()
+		{
+			if (mSceneStatus != SceneStatus.Exited)
+			{
+				return;
+			}
+			SetOwnedElementsActive(true);
+			RecordInitSceneInfos();
+			mSceneStatus = SceneStatus.WillEnter;
+			mMainController.OnSceneWillEnter(this);
+		}
+
+		protected void OnDestroy()
+		{
+			ListenGestures(TallenorGestureType.None);
+		}
+
+		private void TryEnter()
+		{
+			if (!mMainController.IsReadyForSceneInit || !IsSceneReadyForInitialization)
+			{
+				return;
+			}
+			RecordInitSceneInfos();
+			if (IsOwned(SceneElementType.Background))
+			{
+				InitBackgroundDistance();
+				InitBackground();
+			}
+			if (IsOwned(SceneElementType.Content))
+			{
+				InitContent();
+			}
+			if (IsOwned(SceneElementType.UI))
+			{
+				InitUI();
+			}
+			ProcessWhenSceneInited();
+			mSceneStatus = SceneStatus.WillEnter;
+			mMainController.OnSceneWillEnter(this);
+		}
+
+		private void TryPlay()
+		{
+			if (!mMainController.IsReadyForScenePlay)
+			{
+				return;
+			}
+			mSceneStatus = SceneStatus.Play;
+			PlayStart();
+			ListenGestures(mValidGestureTypes);
+			mMainController.OnSceneDidEnter(this);
+		}
+
+		private void TryExit()
+		{
+			if (!mMainController.IsReadyForSceneExit || !IsSceneReadyForExit)
+			{
+				return;
+			}
+			mSceneStatus = SceneStatus.Exited;
+			if (IsSceneRetained)
+			{
+				ResumeInitSceneInfos();
+				SetOwnedElementsActive(false);
+			}
+			else
+			{
+				Clean();
+			}
+			mMainController.OnSceneDidExit(this);
+		}
+
+		/// <summary>
+		/// Takes the camera and roots from the controller and asks the scene which parts and
+		/// gestures it has. Runs once, on the scene's first frame.
+		/// </summary>
+		protected virtual void Init()
+		{
+			mMainCamera = mMainController.SceneMainCamera;
+
+			mOwnedSceneElementTypes = 0;
+			InitSceneElementTypes();
+			mValidGestureTypes = TallenorGestureType.None;
+			InitSceneGestureTypes();
+
+			mUiRootTrans = TakeSceneElement(SceneElementType.UI, mMainController.SceneUIRootTrans);
+			mContentRootTrans = TakeSceneElement(SceneElementType.Content, mMainController.SceneContentRootTrans);
+			mBackgroundRootTrans = TakeSceneElement(SceneElementType.Background, mMainController.SceneBackgroundRootTrans);
+		}
+
+		protected virtual void InitSceneElementTypes()
+		{
+		}
+
+		protected virtual void InitSceneGestureTypes()
+		{
+		}
+
+		protected virtual bool IsSceneReadyForInitialization
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		protected virtual bool IsSceneReadyForExit
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		protected virtual void InitBackgroundDistance()
+		{
+			mBackgroundDistance = DefaultBackgroundDistance;
+		}
+
+		/// <summary>
+		/// Places the scene's background part mBackgroundDistance in front of the camera.
+		/// </summary>
+		protected virtual void InitBackground()
+		{
+			mBackgroundRootTrans.localPosition = Vector3.forward * mBackgroundDistance;
+		}
+
+		protected virtual void InitContent()
+		{
+		}
+
+		protected virtual void InitUI()
+		{
+		}
+
+		/// <summary>
+		/// Called once every owned part is built, just before the controller hears OnSceneWillEnter.
+		/// </summary>
+		protected virtual void ProcessWhenSceneInited()
+		{
+		}
+
+		protected virtual void PlayStart()
+		{
+		}
+
+		protected virtual void PlayUpdate()
+		{
+		}
+
+		/// <summary>
+		/// Ends the scene's play: gestures stop reaching it and the controller hears
+		/// OnSceneWillExit, which starts the switch to the scene it was told of.
+		/// </summary>
+		protected virtual void PlayEnd()
+		{
+			if (mSceneStatus != SceneStatus.Play)
+			{
+				return;
+			}
+			ListenGestures(TallenorGestureType.None);
+			mSceneStatus = SceneStatus.WillExit;
+			mMainController.OnSceneWillExit(this);
+		}
+
+		/// <summary>
+		/// Cleans the owned parts in the reverse order of their building, puts back what the scene
+		/// moved and removes the parts from the controller's roots.
+		/// </summary>
+		protected virtual void Clean()
+		{
+			if (IsOwned(SceneElementType.UI))
+			{
+				CleanUI();
+			}
+			if (IsOwned(SceneElementType.Content))
+			{
+				CleanContent();
+			}
+			if (IsOwned(SceneElementType.Background))
+			{
+				CleanBackground();
+			}
+			ResumeInitSceneInfos();
+
+			DestroyOwnedElement(SceneElementType.UI, mUiRootTrans);
+			DestroyOwnedElement(SceneElementType.Content, mContentRootTrans);
+			DestroyOwnedElement(SceneElementType.Background, mBackgroundRootTrans);
+		}
+
+		protected virtual void CleanUI()
+		{
+		}
+
+		protected virtual void CleanContent()
+		{
+		}
+
+		protected virtual void CleanBackground()
+		{
+		}
+
+		/// <summary>
+		/// Remembers the shared content root's placement before the scene changes it.
+		/// </summary>
+		protected virtual void RecordInitSceneInfos()
+		{
+			Transform tRoot = mMainController.SceneContentRootTrans;
+			if (tRoot != null)
+			{
+				mContentRootOriginPos = tRoot.localPosition;
+				mContentRootOriginRotation = tRoot.localRotation;
+				mContentRootOriginScale = tRoot.localScale;
+			}
+		}
+
+		protected virtual void ResumeInitSceneInfos()
+		{
+			Transform tRoot = mMainController.SceneContentRootTrans;
+			if (tRoot != null)
+			{
+				tRoot.localPosition = mContentRootOriginPos;
+				tRoot.localRotation = mContentRootOriginRotation;
+				tRoot.localScale = mContentRootOriginScale;
+			}
+		}
+		#endregion
+
+		#region sound, back key
+		/// <summary>
+		/// Mutes or unmutes the scene's own sounds: those on its object and in its owned parts.
+		/// </summary>
+		public virtual void SwitchSceneSound(bool pEnabled)
+		{
+			MuteSounds(transform, !pEnabled);
+			if (IsOwned(SceneElementType.UI))
+			{
+				MuteSounds(mUiRootTrans, !pEnabled);
+			}
+			if (IsOwned(SceneElementType.Content))
+			{
+				MuteSounds(mContentRootTrans, !pEnabled);
+			}
+			if (IsOwned(SceneElementType.Background))
+			{
+				MuteSounds(mBackgroundRootTrans, !pEnabled);
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the back key is used up here: a scene that is not playing swallows it.
+		/// </summary>
+		public virtual bool ProcessBackEvent()
+		{
+			return mSceneStatus != SceneStatus.Play;
+		}
+		#endregion
+
+		#region gestures
+		protected virtual bool AllowSceneTouch
+		{
+			get
+			{
+				return mSceneStatus == SceneStatus.Play && mMainController.IsReadyForScenePlay;
+			}
+		}
+
+		protected virtual bool ProcessSceneTap(TapGesture pTapGesture)
+		{
+			if (!AllowSceneTouch)
+			{
+				return false;
+			}
+			return ProcessSceneTapAfterBase(pTapGesture);
+		}
+
+		protected virtual bool ProcessSceneTapAfterBase(TapGesture pTapGesture)
+		{
+			return false;
+		}
+
+		protected virtual bool ProcessSceneDrag(DragGesture pDragGesture)
+		{
+			if (!AllowSceneTouch)
+			{
+				return false;
+			}
+			return ProcessSceneDragAfterBase(pDragGesture);
+		}
+
+		protected virtual bool ProcessSceneDragAfterBase(DragGesture pDragGesture)
+		{
+			return false;
+		}
+
+		protected virtual bool ProcessScenePinch(PinchGesture pPinchGesture)
+		{
+			if (!AllowSceneTouch)
+			{
+				return false;
+			}
+			return ProcessScenePinchAfterBase(pPinchGesture);
+		}
+
+		protected virtual bool ProcessScenePinchAfterBase(PinchGesture pPinchGesture)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// A finger went down on the scene; returns true when the base used it (it never does).
+		/// </summary>
+		protected virtual bool ProcessScenePress(FingerDownEvent pDownEvent)
+		{
+			return false;
+		}
+
+		protected virtual bool ProcessSceneUp(FingerUpEvent pUpEvent)
+		{
+			return false;
+		}
+
+		private void OnSceneTap(TapGesture pGesture)
+		{
+			ProcessSceneTap(pGesture);
+		}
+
+		private void OnSceneDrag(DragGesture pGesture)
+		{
+			ProcessSceneDrag(pGesture);
+		}
+
+		private void OnScenePinch(PinchGesture pGesture)
+		{
+			ProcessScenePinch(pGesture);
+		}
+
+		private void OnSceneFingerDown(FingerDownEvent pEvent)
+		{
+			if (AllowSceneTouch)
+			{
+				ProcessScenePress(pEvent);
+			}
+		}
+
+		private void OnSceneFingerUp(FingerUpEvent pEvent)
+		{
+			if (AllowSceneTouch)
+			{
+				ProcessSceneUp(pEvent);
+			}
+		}
+
+		/// <summary>
+		/// Subscribes to the controller's recognizers of the given types and drops the others.
+		/// </summary>
+		private void ListenGestures(TallenorGestureType pTypes)
+		{
+			if (mMainController == null || pTypes == mListenedGestureTypes)
+			{
+				return;
+			}
+			TallenorGestureType tAdded = pTypes & ~mListenedGestureTypes;
+			TallenorGestureType tRemoved = mListenedGestureTypes & ~pTypes;
+			mListenedGestureTypes = pTypes;
+
+			TapRecognizer tTap = mMainController.GestureTapRecognizer;
+			if (tTap != null)
+			{
+				if ((tAdded & TallenorGestureType.Tap) != 0)
+				{
+					tTap.OnGesture += OnSceneTap;
+				}
+				if ((tRemoved & TallenorGestureType.Tap) != 0)
+				{
+					tTap.OnGesture -= OnSceneTap;
+				}
+			}
+			DragRecognizer tDrag = mMainController.GestureDragRecognizer;
+			if (tDrag != null)
+			{
+				if ((tAdded & TallenorGestureType.Drag) != 0)
+				{
+					tDrag.OnGesture += OnSceneDrag;
+				}
+				if ((tRemoved & TallenorGestureType.Drag) != 0)
+				{
+					tDrag.OnGesture -= OnSceneDrag;
+				}
+			}
+			PinchRecognizer tPinch = mMainController.GesturePinchRecognizer;
+			if (tPinch != null)
+			{
+				if ((tAdded & TallenorGestureType.Pinch) != 0)
+				{
+					tPinch.OnGesture += OnScenePinch;
+				}
+				if ((tRemoved & TallenorGestureType.Pinch) != 0)
+				{
+					tPinch.OnGesture -= OnScenePinch;
+				}
+			}
+			FingerDownDetector tDown = mMainController.GestureFingerDownRecognizer;
+			if (tDown != null)
+			{
+				if ((tAdded & TallenorGestureType.Down) != 0)
+				{
+					tDown.OnFingerDown += OnSceneFingerDown;
+				}
+				if ((tRemoved & TallenorGestureType.Down) != 0)
+				{
+					tDown.OnFingerDown -= OnSceneFingerDown;
+				}
+			}
+			FingerUpDetector tUp = mMainController.GestureFingerUpRecognizer;
+			if (tUp != null)
+			{
+				if ((tAdded & TallenorGestureType.Up) != 0)
+				{
+					tUp.OnFingerUp += OnSceneFingerUp;
+				}
+				if ((tRemoved & TallenorGestureType.Up) != 0)
+				{
+					tUp.OnFingerUp -= OnSceneFingerUp;
+				}
+			}
+		}
+		#endregion
+
+		#region scene elements
+		/// <summary>
+		/// Creates a background texture in the scene's background part, sized so that a scale of one
+		/// fills the camera's view at mBackgroundDistance. The texture is 2x2 units; the size is
+		/// carried by its scale.
+		/// </summary>
+		public UITexture GenerateBackgroundUiTexture(Vector3 pScale, int pDepth, GameObject pPrefab, string pTextureResName)
+		{
+			GameObject tTextureObj = TallenorGlobalDefs.AddChild(mBackgroundRootTrans.gameObject, "Background Texture", pPrefab);
+			UITexture tTexture = tTextureObj.GetComponent<UITexture>();
+			if (tTexture == null)
+			{
+				tTexture = tTextureObj.AddComponent<UITexture>();
+			}
+			float tFieldOfView = mMainCamera != null ? mMainCamera.fieldOfView : 60f;
+			float tViewHeight = 2f * mBackgroundDistance * (float)System.Math.Tan(tFieldOfView * System.Math.PI / 360.0);
+			float tAspect = Screen.height > 0 ? (float)Screen.width / Screen.height : 16f / 9f;
+
+			tTexture.depth = pDepth;
+			tTexture.width = 2;
+			tTexture.height = 2;
+			tTextureObj.transform.localPosition = Vector3.zero;
+			tTextureObj.transform.localScale = new Vector3(pScale.x * tViewHeight * tAspect / 2f, pScale.y * tViewHeight / 2f, pScale.z);
+
+			if (!string.IsNullOrEmpty(pTextureResName))
+			{
+				tTexture.mainTexture = TallenorPlatformSpecialSettings.LoadResourceMatchDevice<Texture>(pTextureResName);
+				TallenorGlobalDefs.NormalizeUITextureUVRect(tTexture);
+			}
+			return tTexture;
+		}
+
+		private bool IsOwned(SceneElementType pType)
+		{
+			return (mOwnedSceneElementTypes & pType) != 0;
+		}
+
+		private Transform TakeSceneElement(SceneElementType pType, Transform pControllerRoot)
+		{
+			if (!IsOwned(pType))
+			{
+				return pControllerRoot;
+			}
+			string tName = pType.ToString();
+			Transform tElement = transform.Find(tName);
+			if (tElement == null)
+			{
+				tElement = new GameObject(tName).transform;
+			}
+			Vector3 tPos = tElement.localPosition;
+			Quaternion tRotation = tElement.localRotation;
+			Vector3 tScale = tElement.localScale;
+			tElement.parent = pControllerRoot;
+			tElement.localPosition = tPos;
+			tElement.localRotation = tRotation;
+			tElement.localScale = tScale;
+			return tElement;
+		}
+
+		private void DestroyOwnedElement(SceneElementType pType, Transform pElement)
+		{
+			if (IsOwned(pType) && pElement != null)
+			{
+				Destroy(pElement.gameObject);
+			}
+		}
+
+		private void SetOwnedElementsActive(bool pActive)
+		{
+			if (IsOwned(SceneElementType.UI) && mUiRootTrans != null)
+			{
+				mUiRootTrans.gameObject.SetActive(pActive);
+			}
+			if (IsOwned(SceneElementType.Content) && mContentRootTrans != null)
+			{
+				mContentRootTrans.gameObject.SetActive(pActive);
+			}
+			if (IsOwned(SceneElementType.Background) && mBackgroundRootTrans != null)
+			{
+				mBackgroundRootTrans.gameObject.SetActive(pActive);
+			}
+		}
+
+		private static void MuteSounds(Transform pRoot, bool pMute)
+		{
+			if (pRoot == null)
+			{
+				return;
+			}
+			AudioSource[] tSources = pRoot.GetComponentsInChildren<AudioSource>(true);
+			foreach (AudioSource tSource in tSources)
+			{
+				tSource.mute = pMute;
+			}
+		}
+		#endregion
 	}
 }
