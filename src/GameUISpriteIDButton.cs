@@ -1,15 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
+using UnityEngine;
 
+/// <summary>
+/// A sprite button that tells the scene which button it is (buttonId).
+/// </summary>
 public class GameUISpriteIDButton : TallenorUISpriteButton, IGameUIButtonIdentifier
 {
 	public GameButtonId buttonId;
 
-	public GameButtonId ButtonId { get { return buttonId; } }
+	public GameButtonId ButtonId
+	{
+		get
+		{
+			return buttonId;
+		}
+	}
 }

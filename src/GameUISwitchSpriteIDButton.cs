@@ -1,16 +1,54 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
+using UnityEngine;
 
+/// <summary>
+/// An on/off button that tells the scene which button it is (buttonId). A click flips it before
+/// the click is raised; its sprite follows IsOn.
+/// </summary>
 public class GameUISwitchSpriteIDButton : TallenorUIWidget<TallenorUISwitchSpriteButtonData>, IGameUIButtonIdentifier
 {
 	public GameButtonId buttonId;
-	public bool IsOn { get; set; }
 
-	public GameButtonId ButtonId { get { return buttonId; } }
+	private bool mIsOn = true;
+
+	public GameButtonId ButtonId
+	{
+		get
+		{
+			return buttonId;
+		}
+	}
+
+	public bool IsOn
+	{
+		get
+		{
+			return mIsOn;
+		}
+		set
+		{
+			mIsOn = value;
+			UpdateWidgetLook();
+		}
+	}
+
+	protected override void OnClick()
+	{
+		IsOn = !IsOn;
+		base.OnClick();
+	}
+
+	protected override void UpdateWidgetLook()
+	{
+		UISprite tSprite = GetComponentInChildren<UISprite>();
+		if (tSprite == null || ButtonData == null)
+		{
+			return;
+		}
+		string tSpriteName = mIsOn ? ButtonData.OnSpriteName : ButtonData.OffSpriteName;
+		if (!string.IsNullOrEmpty(tSpriteName))
+		{
+			tSprite.spriteName = tSpriteName;
+		}
+	}
 }

@@ -9,6 +9,7 @@ public class UIWidget : UIRect
 	public virtual void MakePixelPerfect() { }
 	public void SetDimensions(int w, int h) { }
 	public bool autoResizeBoxCollider;
+	public Color color { get; set; }
 	public int depth { get; set; }
 	public int height { get; set; }
 	public int width { get; set; }

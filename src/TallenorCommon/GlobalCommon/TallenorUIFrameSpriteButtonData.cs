@@ -1,16 +1,21 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.GlobalCommon
 {
+	/// <summary>
+	/// The sprites of an icon in a frame, each with its look while the item is selected.
+	/// </summary>
 	public class TallenorUIFrameSpriteButtonData
 	{
-		public TallenorUIFrameSpriteButtonData(string pIcon, string pFrame, string pFrameSelected, string pIconSelected) { }
+		public TallenorUIFrameSpriteButtonData(string pIconSpriteName, string pFrameSpriteName, string pFrameSelectedSpriteName, string pIconSelectedSpriteName)
+		{
+			IconSpriteName = pIconSpriteName;
+			FrameSpriteName = pFrameSpriteName;
+			FrameSelectedSpriteName = pFrameSelectedSpriteName;
+			IconSelectedSpriteName = pIconSelectedSpriteName;
+		}
+
+		public string IconSpriteName { get; private set; }
+		public string FrameSpriteName { get; private set; }
+		public string FrameSelectedSpriteName { get; private set; }
+		public string IconSelectedSpriteName { get; private set; }
 	}
 }

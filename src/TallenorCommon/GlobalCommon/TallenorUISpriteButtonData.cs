@@ -1,16 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.GlobalCommon
 {
+	/// <summary>
+	/// The sprites of a button: one when released, one while pressed.
+	/// </summary>
 	public class TallenorUISpriteButtonData
 	{
-		public TallenorUISpriteButtonData(string pNormalSprite, string pPressedSprite) { }
+		public TallenorUISpriteButtonData(string pNormalSpriteName, string pPressedSpriteName)
+		{
+			NormalSpriteName = pNormalSpriteName;
+			PressedSpriteName = pPressedSpriteName;
+		}
+
+		public string NormalSpriteName { get; private set; }
+		public string PressedSpriteName { get; private set; }
 	}
 }

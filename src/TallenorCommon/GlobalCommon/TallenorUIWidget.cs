@@ -1,18 +1,67 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.GlobalCommon
 {
+	/// <summary>
+	/// A touchable UI element: NGUI's OnPress / OnClick messages on its object are raised as
+	/// onWidgetPressed / onWidgetClicked. It shows its data (T) and its pressed state.
+	/// </summary>
 	public abstract class TallenorUIWidget<T> : MonoBehaviour
 	{
-		public bool Pressed { get; set; }
 		public event Action<TallenorUIWidget<T>> onWidgetClicked;
 		public event Action<TallenorUIWidget<T>, bool> onWidgetPressed;
+
+		private T mButtonData;
+		private bool mPressed;
+
+		public T ButtonData
+		{
+			get
+			{
+				return mButtonData;
+			}
+			set
+			{
+				mButtonData = value;
+				UpdateWidgetLook();
+			}
+		}
+
+		public bool Pressed
+		{
+			get
+			{
+				return mPressed;
+			}
+			set
+			{
+				mPressed = value;
+				UpdateWidgetLook();
+			}
+		}
+
+		/// <summary>
+		/// Shows ButtonData and the current state on the widget's sprites.
+		/// </summary>
+		protected virtual void UpdateWidgetLook()
+		{
+		}
+
+		protected virtual void OnPress(bool pIsDown)
+		{
+			if (onWidgetPressed != null)
+			{
+				onWidgetPressed(this, pIsDown);
+			}
+		}
+
+		protected virtual void OnClick()
+		{
+			if (onWidgetClicked != null)
+			{
+				onWidgetClicked(this);
+			}
+		}
 	}
 }

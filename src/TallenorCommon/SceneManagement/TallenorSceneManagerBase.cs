@@ -534,7 +534,14 @@ namespace TallenorCommon.SceneManagement
 		/// </summary>
 		public UITexture GenerateBackgroundUiTexture(Vector3 pScale, int pDepth, GameObject pPrefab, string pTextureResName)
 		{
-			GameObject tTextureObj = TallenorGlobalDefs.AddChild(mBackgroundRootTrans.gameObject, "Background Texture", pPrefab);
+			GameObject tTextureObj = TallenorGlobalDefs.AddChild(mBackgroundRootTrans.gameObject, pPrefab);
+			if (tTextureObj == null)
+			{
+				tTextureObj = new GameObject("Background Texture");
+				tTextureObj.transform.parent = mBackgroundRootTrans;
+				tTextureObj.transform.localRotation = Quaternion.identity;
+				tTextureObj.layer = mBackgroundRootTrans.gameObject.layer;
+			}
 			UITexture tTexture = tTextureObj.GetComponent<UITexture>();
 			if (tTexture == null)
 			{
