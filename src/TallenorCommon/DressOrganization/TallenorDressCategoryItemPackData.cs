@@ -1,16 +1,20 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// The items of one model pack within one UI category, by item id.
+	/// </summary>
 	public class TallenorDressCategoryItemPackData
 	{
-		public Dictionary<string, TallenorDressIconCategoryItemData> ItemDatas { get; set; }
+		Dictionary<string, TallenorDressIconCategoryItemData> mItemDatas = new Dictionary<string, TallenorDressIconCategoryItemData>();
+
+		public Dictionary<string, TallenorDressIconCategoryItemData> ItemDatas
+		{
+			get
+			{
+				return mItemDatas;
+			}
+		}
 	}
 }

@@ -1,18 +1,21 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// Where the character is placed (local position, uniform scale, turn angle) when a category is focused.
+	/// </summary>
 	public class TallenorDressGlobalCatetoryInfo
 	{
-		public float focusAngle;
 		public Vector3 focusPos;
 		public float focusScale;
+		public float focusAngle;
+
+		public TallenorDressGlobalCatetoryInfo(Vector3 pFocusPos, float pFocusScale, float pFocusAngle)
+		{
+			focusPos = pFocusPos;
+			focusScale = pFocusScale;
+			focusAngle = pFocusAngle;
+		}
 	}
 }

@@ -1,14 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// An item as an icon of a category panel.
+	/// </summary>
 	public class TallenorDressIconCategoryItemData
 	{
 		public TallenorDressItemInfo itemInfo;

@@ -1,16 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// The icon bundle of one model pack; IconPackInfo is its TallenorDressStylePackInfo.
+	/// </summary>
 	public class TallenorDressIconPackBundleData : TallenorAssetBundleRefData
 	{
 		public object IconPackInfo;
+
+		public TallenorDressIconPackBundleData(TallenorDressStylePackInfo pPackInfo)
+		{
+			IconPackInfo = pPackInfo;
+		}
 	}
 }

@@ -1,16 +1,33 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// How a model pack starts: locked until obtained (bought), hidden from the panels.
+	/// </summary>
 	public class TallenorDressModelPackConfigurationData
 	{
-		public TallenorDressModelPackConfigurationData(bool p1, bool p2) { }
+		bool mIsLocked;
+		bool mIsHidden;
+
+		public TallenorDressModelPackConfigurationData(bool pIsLocked, bool pIsHidden)
+		{
+			mIsLocked = pIsLocked;
+			mIsHidden = pIsHidden;
+		}
+
+		public bool IsLocked
+		{
+			get
+			{
+				return mIsLocked;
+			}
+		}
+
+		public bool IsHidden
+		{
+			get
+			{
+				return mIsHidden;
+			}
+		}
 	}
 }

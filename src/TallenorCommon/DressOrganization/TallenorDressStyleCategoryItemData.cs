@@ -1,17 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// A style item of a category with the model item it is dressed on.
+	/// </summary>
 	public class TallenorDressStyleCategoryItemData : TallenorDressIconCategoryItemData
 	{
-		public TallenorDressStyleItemInfo StyleItemInfo { get; set; }
 		public TallenorDressItemInfo linkedModelItemInfo;
+
+		public TallenorDressStyleCategoryItemData(TallenorDressStyleItemInfo pStyleInfo, TallenorDressItemInfo pModelInfo, TallenorDressIconPackBundleData pBundleData)
+		{
+			itemInfo = pStyleInfo;
+			linkedModelItemInfo = pModelInfo;
+			linkedIconPackBundleData = pBundleData;
+		}
+
+		public TallenorDressStyleItemInfo StyleItemInfo
+		{
+			get
+			{
+				return (TallenorDressStyleItemInfo)itemInfo;
+			}
+		}
 	}
 }

@@ -1,15 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// The style pack of one model pack: the items that are unlocked together.
+	/// </summary>
 	public class TallenorDressStylePackInfo
 	{
+		public string name;
+
+		public TallenorDressStylePackInfo(string pName)
+		{
+			name = pName;
+		}
 	}
 }

@@ -1,19 +1,68 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// A category button of the dress panels: its name, button look, the style categories it shows and their item packs.
+	/// </summary>
 	public class TallenorUIDressCategoryData
 	{
-		public string[] Categories { get; set; }
-		public List<TallenorDressCategoryItemPackData> CategoryItemPackDatas { get; set; }
+		string mName;
+		TallenorUIFrameSpriteButtonData mButtonData;
+		string[] mCategories;
+		List<TallenorDressCategoryItemPackData> mCategoryItemPackDatas = new List<TallenorDressCategoryItemPackData>();
+
+		public TallenorUIDressCategoryData(string pName, TallenorUIFrameSpriteButtonData pButtonData, string[] pCategories)
+		{
+			mName = pName;
+			mButtonData = pButtonData;
+			mCategories = pCategories;
+		}
+
+		public string Name
+		{
+			get
+			{
+				return mName;
+			}
+		}
+
+		public TallenorUIFrameSpriteButtonData ButtonData
+		{
+			get
+			{
+				return mButtonData;
+			}
+		}
+
+		public string[] Categories
+		{
+			get
+			{
+				return mCategories;
+			}
+		}
+
+		public List<TallenorDressCategoryItemPackData> CategoryItemPackDatas
+		{
+			get
+			{
+				return mCategoryItemPackDatas;
+			}
+		}
+
 		public bool IsNew { get; set; }
-		public bool ShouldShowInPanel { get; set; }
+
+		/// <summary>
+		/// A category is offered in a panel once it holds items.
+		/// </summary>
+		public bool ShouldShowInPanel
+		{
+			get
+			{
+				return mCategoryItemPackDatas.Count > 0;
+			}
+		}
 	}
 }

@@ -1,16 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.DressOrganization
 {
+	/// <summary>
+	/// A dress panel category whose items are style items.
+	/// </summary>
 	public class TallenorUIDressStyleCategoryData : TallenorUIDressCategoryData
 	{
-		public TallenorUIDressStyleCategoryData(string pName, TallenorUIFrameSpriteButtonData pButtonData, string[] pCategories) { }
+		public TallenorUIDressStyleCategoryData(string pName, TallenorUIFrameSpriteButtonData pButtonData, string[] pCategories)
+			: base(pName, pButtonData, pCategories)
+		{
+		}
 	}
 }
