@@ -45,7 +45,7 @@ namespace TallenorCommon.DressOrganization
 
 		Dictionary<string, List<TallenorDressStyleCategoryItemData>> mCategoryItems;
 		Dictionary<string, TallenorDressGlobalCatetoryInfo> mCategoryInfos = new Dictionary<string, TallenorDressGlobalCatetoryInfo>();
-		Dictionary<string, Mesh> mLoadedModels = new Dictionary<string, Mesh>();
+		Dictionary<string, Material> mLoadedStyleMaterials = new Dictionary<string, Material>();
 
 		public void AddUICategoryData(TallenorUIDressCategoryData pData)
 		{
@@ -333,25 +333,26 @@ namespace TallenorCommon.DressOrganization
 		}
 
 		/// <summary>
-		/// The mesh of a model item, loaded once and kept until CleanAllUnusedModelDatas.
+		/// The material of a style item with the style's texture, loaded once and kept until CleanAllUnusedModelDatas.
 		/// </summary>
-		public Mesh LoadModel(string pModelItem)
+		public Material LoadStyleMaterial(string pStyleId)
 		{
-			Mesh tMesh;
-			if (!mLoadedModels.TryGetValue(pModelItem, out tMesh))
+			Material tMaterial;
+			if (!mLoadedStyleMaterials.TryGetValue(pStyleId, out tMaterial))
 			{
-				tMesh = Resources.Load<Mesh>(pModelItem);
-				mLoadedModels.Add(pModelItem, tMesh);
+				tMaterial = Resources.Load<Material>(pStyleId);
+				tMaterial.mainTexture = Resources.Load<Texture>(pStyleId);
+				mLoadedStyleMaterials.Add(pStyleId, tMaterial);
 			}
-			return tMesh;
+			return tMaterial;
 		}
 
 		/// <summary>
-		/// Drops the kept model meshes; dressed renderers keep theirs.
+		/// Drops the kept style materials; dressed renderers keep theirs.
 		/// </summary>
 		public void CleanAllUnusedModelDatas()
 		{
-			mLoadedModels.Clear();
+			mLoadedStyleMaterials.Clear();
 		}
 
 		/// <summary>

@@ -1,18 +1,33 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.SceneManagement
 {
+	/// <summary>
+	/// The sound played with an idle animation clip.
+	/// </summary>
 	public class TallenorRoleIdleAnimAudioData
 	{
-		public TallenorRoleIdleAnimAudioData(string pAudioResourceName, bool pAudioIsLoop) { }
-		public bool AudioIsLoop { get; set; }
-		public string AudioResourceName { get; set; }
+		string mAudioResourceName;
+		bool mAudioIsLoop;
+
+		public TallenorRoleIdleAnimAudioData(string pAudioResourceName, bool pAudioIsLoop)
+		{
+			mAudioResourceName = pAudioResourceName;
+			mAudioIsLoop = pAudioIsLoop;
+		}
+
+		public string AudioResourceName
+		{
+			get
+			{
+				return mAudioResourceName;
+			}
+		}
+
+		public bool AudioIsLoop
+		{
+			get
+			{
+				return mAudioIsLoop;
+			}
+		}
 	}
 }

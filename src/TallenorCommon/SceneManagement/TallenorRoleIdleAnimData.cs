@@ -1,17 +1,36 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 namespace TallenorCommon.SceneManagement
 {
+	/// <summary>
+	/// One idle animation clip of a character, with its sound.
+	/// </summary>
 	public class TallenorRoleIdleAnimData
 	{
-		public TallenorRoleIdleAnimData(string pAnimName, TallenorRoleIdleAnimAudioData pAudioData, object pThird_TypeUnknown) { }
-		public string AnimName { get; set; }
+		string mAnimName;
+		TallenorRoleIdleAnimAudioData mAudioData;
+
+		/// <summary>
+		/// pEffectData: a further effect of the clip; this game passes none.
+		/// </summary>
+		public TallenorRoleIdleAnimData(string pAnimName, TallenorRoleIdleAnimAudioData pAudioData, object pEffectData)
+		{
+			mAnimName = pAnimName;
+			mAudioData = pAudioData;
+		}
+
+		public string AnimName
+		{
+			get
+			{
+				return mAnimName;
+			}
+		}
+
+		public TallenorRoleIdleAnimAudioData AudioData
+		{
+			get
+			{
+				return mAudioData;
+			}
+		}
 	}
 }
