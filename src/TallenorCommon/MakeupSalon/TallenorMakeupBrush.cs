@@ -1,18 +1,57 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.MakeupSalon
 {
+	/// <summary>
+	/// A brush: its mask's alpha is the shape of one stamp, scaled to a radius of Size canvas pixels.
+	/// A brush without mask pixels stamps a full disc.
+	/// </summary>
 	public class TallenorMakeupBrush
 	{
-		public TallenorMakeupBrush(Texture2D pMask) { }
-		public int MaskWidth { get; set; }
+		Color[] mMaskPixels;
+		int mMaskWidth;
+		int mMaskHeight;
+
+		public TallenorMakeupBrush(Texture2D pMask)
+		{
+			if (pMask != null && pMask.width > 0 && pMask.height > 0)
+			{
+				mMaskWidth = pMask.width;
+				mMaskHeight = pMask.height;
+				mMaskPixels = pMask.GetPixels(0, 0, mMaskWidth, mMaskHeight);
+			}
+			Size = 1f;
+		}
+
+		public int MaskWidth
+		{
+			get
+			{
+				return mMaskWidth;
+			}
+		}
+
+		/// <summary>
+		/// The stamp's radius in canvas pixels.
+		/// </summary>
 		public float Size { get; set; }
+
+		/// <summary>
+		/// The stamp's strength at (pX, pY), both from -1 to 1 across the stamp.
+		/// </summary>
+		public float Alpha(float pX, float pY)
+		{
+			if (mMaskPixels == null)
+			{
+				return pX * pX + pY * pY <= 1f ? 1f : 0f;
+			}
+			if (pX < -1f || pX > 1f || pY < -1f || pY > 1f)
+			{
+				return 0f;
+			}
+			int tX = (int)((pX + 1f) * 0.5f * (mMaskWidth - 1) + 0.5f);
+			int tY = (int)((pY + 1f) * 0.5f * (mMaskHeight - 1) + 0.5f);
+			return mMaskPixels[tY * mMaskWidth + tX].a;
+		}
 	}
 }

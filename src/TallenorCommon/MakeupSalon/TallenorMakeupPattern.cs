@@ -1,19 +1,59 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
 namespace TallenorCommon.MakeupSalon
 {
+	/// <summary>
+	/// The colours that a stroke lays down, taken from the pattern at each canvas pixel.
+	/// A pattern without pixels paints white.
+	/// </summary>
 	public class TallenorMakeupPattern
 	{
-		public TallenorMakeupPattern(Texture2D pPattern, TallenorMakeupPattern.FillMode pFillMode) { }
 		public enum FillMode
 		{
+			/// <summary>The pattern is stretched over the whole canvas.</summary>
+			Stretch,
+			/// <summary>The pattern repeats at its own pixel size.</summary>
+			Tile,
+		}
+
+		Color[] mPixels;
+		int mWidth;
+		int mHeight;
+		FillMode mFillMode;
+
+		public TallenorMakeupPattern(Texture2D pPattern, FillMode pFillMode)
+		{
+			mFillMode = pFillMode;
+			if (pPattern != null && pPattern.width > 0 && pPattern.height > 0)
+			{
+				mWidth = pPattern.width;
+				mHeight = pPattern.height;
+				mPixels = pPattern.GetPixels(0, 0, mWidth, mHeight);
+			}
+		}
+
+		/// <summary>
+		/// The colour at canvas pixel (pX, pY) of a pCanvasWidth x pCanvasHeight canvas.
+		/// </summary>
+		public Color ColorAt(int pX, int pY, int pCanvasWidth, int pCanvasHeight)
+		{
+			if (mPixels == null)
+			{
+				return Color.white;
+			}
+			int tX;
+			int tY;
+			if (mFillMode == FillMode.Tile)
+			{
+				tX = pX % mWidth;
+				tY = pY % mHeight;
+			}
+			else
+			{
+				tX = Mathf.Clamp(pX * mWidth / pCanvasWidth, 0, mWidth - 1);
+				tY = Mathf.Clamp(pY * mHeight / pCanvasHeight, 0, mHeight - 1);
+			}
+			return mPixels[tY * mWidth + tX];
 		}
 	}
 }
