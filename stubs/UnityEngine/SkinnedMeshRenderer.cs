@@ -7,9 +7,23 @@ namespace UnityEngine
 {
 	public class SkinnedMeshRenderer : Renderer
 	{
+		Dictionary<int, float> mBlendShapeWeights = new Dictionary<int, float>();
+
 		public SkinnedMeshRenderer() { }
 		public Transform[] bones { get; set; }
 		public Mesh sharedMesh { get; set; }
 		public bool updateWhenOffscreen { get; set; }
+
+		public void SetBlendShapeWeight(int index, float value)
+		{
+			mBlendShapeWeights[index] = value;
+		}
+
+		public float GetBlendShapeWeight(int index)
+		{
+			float tValue;
+			mBlendShapeWeights.TryGetValue(index, out tValue);
+			return tValue;
+		}
 	}
 }
