@@ -47,15 +47,24 @@ namespace TallenorCommon.DressOrganization
 		Dictionary<string, TallenorDressGlobalCatetoryInfo> mCategoryInfos = new Dictionary<string, TallenorDressGlobalCatetoryInfo>();
 		Dictionary<string, Material> mLoadedStyleMaterials = new Dictionary<string, Material>();
 
+		/// <summary>
+		/// Adds a UI category, replacing one of the same name.
+		/// </summary>
 		public void AddUICategoryData(TallenorUIDressCategoryData pData)
 		{
+			mUICategoryDatas.RemoveAll(delegate(TallenorUIDressCategoryData pOld) { return pOld.Name == pData.Name; });
 			mUICategoryDatas.Add(pData);
 			mCategoryItems = null;
 		}
 
+		/// <summary>
+		/// Sets the model packs' configuration; every pack starts again as configured, until obtained.
+		/// </summary>
 		public void InitConfigurationDatas(Dictionary<string, TallenorDressModelPackConfigurationData> pDatas)
 		{
 			mModelPackConfigurations = new Dictionary<string, TallenorDressModelPackConfigurationData>(pDatas);
+			mUnlockedModelPacks.Clear();
+			mNewUnlockedModelPacks.Clear();
 			mCategoryItems = null;
 		}
 
