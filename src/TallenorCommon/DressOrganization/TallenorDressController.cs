@@ -345,7 +345,9 @@ namespace TallenorCommon.DressOrganization
 			SkinnedMeshRenderer tRenderer = tGo.AddComponent<SkinnedMeshRenderer>();
 			tRenderer.bones = mCharacterBones;
 			tRenderer.updateWhenOffscreen = true;
-			tRenderer.material = TallenorDressAssetManager.SharedManager.LoadStyleMaterial(pItem.StyleItemInfo.id);
+			Material tMaterial = TallenorDressAssetManager.SharedManager.LoadStyleMaterial(pItem.StyleItemInfo.id);
+			tRenderer.sharedMaterial = tMaterial;
+			tRenderer.material = tMaterial;
 			mRendererStyleItems[tGo] = pItem;
 			mDressedSytleItemLinkedRenderers[pItem.StyleItemInfo.category] = tRenderer;
 		}
