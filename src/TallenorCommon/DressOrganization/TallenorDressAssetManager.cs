@@ -8,13 +8,15 @@ namespace TallenorCommon.DressOrganization
 	/// Holds the dress catalog: UI categories, model packs with their lock state, and the items they hold.
 	/// Model packs are named "model_GROUP_NNN". Every group named by a configured pack also has the free
 	/// base pack "model_GROUP_001". A style category belongs to the longest group its name starts with,
-	/// otherwise to "basic". Pack NNN holds, for each of its categories, the model items
-	/// "CATEGORY_MMM" with MMM from (NNN - 1) * ModelItemsPerPack + 1, each with the style "CATEGORY_MMM_001".
+	/// otherwise to "basic". Pack NNN holds, for each of its categories, the models MMM from
+	/// (NNN - 1) * ModelsPerPack + 1 on, each in VariantsPerModel variants VVV: the model items
+	/// "CATEGORY_MMM_VVV", each dressed as the style item of the same id.
 	/// </summary>
 	public class TallenorDressAssetManager
 	{
 		public const string BasicGroup = "basic";
-		public const int ModelItemsPerPack = 6;
+		public const int ModelsPerPack = 10;
+		public const int VariantsPerModel = 4;
 
 		static TallenorDressAssetManager mSharedManager;
 
@@ -257,13 +259,17 @@ namespace TallenorCommon.DressOrganization
 						tBundle = new TallenorDressIconPackBundleData(new TallenorDressStylePackInfo(tPack));
 						tBundles.Add(tPack, tBundle);
 					}
-					for (int i = 1; i <= ModelItemsPerPack; i++)
+					for (int i = 1; i <= ModelsPerPack; i++)
 					{
-						string tModelItem = tCategory + "_" + ((tPackNumber - 1) * ModelItemsPerPack + i).ToString("000");
-						string tAtlas = "uiatlas_icon_" + tCategory;
-						TallenorDressItemInfo tModelInfo = new TallenorDressItemInfo(tModelItem, tModelItem, tAtlas);
-						TallenorDressStyleItemInfo tStyleInfo = new TallenorDressStyleItemInfo(tModelItem + "_001", tCategory, tModelItem, tPack, tAtlas);
-						tItems.Add(new TallenorDressStyleCategoryItemData(tStyleInfo, tModelInfo, tBundle));
+						string tModel = tCategory + "_" + ((tPackNumber - 1) * ModelsPerPack + i).ToString("000");
+						for (int v = 1; v <= VariantsPerModel; v++)
+						{
+							string tModelItem = tModel + "_" + v.ToString("000");
+							string tAtlas = "uiatlas_icon_" + tCategory;
+							TallenorDressItemInfo tModelInfo = new TallenorDressItemInfo(tModelItem, tModelItem, tAtlas);
+							TallenorDressStyleItemInfo tStyleInfo = new TallenorDressStyleItemInfo(tModelItem, tCategory, tModelItem, tPack, tAtlas);
+							tItems.Add(new TallenorDressStyleCategoryItemData(tStyleInfo, tModelInfo, tBundle));
+						}
 					}
 				}
 				mCategoryItems[tCategory] = tItems;
