@@ -1,7 +1,7 @@
 namespace TallenorCommon.DressOrganization
 {
 	/// <summary>
-	/// One dress item: a model item (e.g. "hair_004") or, through TallenorDressStyleItemInfo, one of its styles.
+	/// One dress item, e.g. the model item "hair_004_001"; TallenorDressStyleItemInfo is the style dressed from it.
 	/// </summary>
 	public class TallenorDressItemInfo
 	{

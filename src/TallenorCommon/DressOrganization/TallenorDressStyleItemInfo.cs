@@ -1,7 +1,7 @@
 namespace TallenorCommon.DressOrganization
 {
 	/// <summary>
-	/// A style of a model item (e.g. "hair_004_001"): the texture variant dressed in one category slot.
+	/// A style item: what is dressed in one category slot, with its model item and model pack.
 	/// </summary>
 	public class TallenorDressStyleItemInfo : TallenorDressItemInfo
 	{
