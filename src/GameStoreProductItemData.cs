@@ -1,13 +1,24 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
+/// <summary>
+/// A store product with one more text key, shown beside its title (e.g. "txt_store_no_ads").
+/// </summary>
 public class GameStoreProductItemData : TallenorStoreProductItemData
 {
-	public GameStoreProductItemData(string pEncryptionPrefix, string pBundleId, string pTitleKey, TallenorUISpriteButtonData pIconData, string pDescription, TallenorStoreProductItemContentBaseData[] pContents, string pExtraTextKey) : base(pEncryptionPrefix, pBundleId, pTitleKey, pIconData, pDescription, pContents) { }
+	private string mExtraTextKey;
+
+	public GameStoreProductItemData(string pEncryptionPrefix, string pBundleId, string pTitleKey, TallenorUISpriteButtonData pIconData, string pDescription, TallenorStoreProductItemContentBaseData[] pContents, string pExtraTextKey)
+		: base(pEncryptionPrefix, pBundleId, pTitleKey, pIconData, pDescription, pContents)
+	{
+		mExtraTextKey = pExtraTextKey;
+	}
+
+	public string ExtraTextKey
+	{
+		get
+		{
+			return mExtraTextKey;
+		}
+	}
 }

@@ -7,6 +7,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
+		Escape,
 		T,
 		U,
 	}

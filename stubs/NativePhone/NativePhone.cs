@@ -1,0 +1,73 @@
+// Stand-in for the phone's native dialogs and plug-ins (parental gate, alert views, web views, mail and social sharing, photo album, local notifications).
+using System;
+using UnityEngine;
+
+public static class NativePhone
+{
+	/// <summary>
+	/// Set only by tests: the answers the phone gives. Left alone, the gate is declined, alerts are
+	/// cancelled, and sharing and the photo album are not available.
+	/// </summary>
+	public static bool TestParentalGatePassed;
+	public static bool TestAlertAccepted;
+	public static bool TestSharingAvailable;
+	public static bool TestPhotoAlbumAvailable;
+
+	public static void ParentalGateShow(Action<bool> pOnFinished)
+	{
+		Debug.Log("NativePhone: parental gate " + (TestParentalGatePassed ? "passed" : "declined"));
+		pOnFinished(TestParentalGatePassed);
+	}
+
+	/// <summary>
+	/// Answers true when the first button was chosen.
+	/// </summary>
+	public static void AlertViewShow(string pTitle, string pMessage, string pButton1, string pButton2, Action<bool> pOnClosed)
+	{
+		Debug.Log("NativePhone: alert \"" + pTitle + "\" \"" + pMessage + "\" " + (TestAlertAccepted ? pButton1 : "cancelled"));
+		pOnClosed(TestAlertAccepted);
+	}
+
+	public static void WebViewShow(string pPage)
+	{
+		Debug.Log("NativePhone: web view " + pPage + " not available");
+	}
+
+	public static void MoreAppsShow(bool pShow)
+	{
+		Debug.Log("NativePhone: more apps " + (pShow ? "shown" : "hidden") + " not available");
+	}
+
+	public static bool SharingIsAvailable
+	{
+		get
+		{
+			return TestSharingAvailable;
+		}
+	}
+
+	/// <summary>
+	/// pService is "mail", "facebook" or "sinaweibo"; answers whether the content was sent.
+	/// </summary>
+	public static void ShareContent(string pService, string pImagePath, string pTitle, string pContent, string pToAddress, Action<bool> pOnFinished)
+	{
+		Debug.Log("NativePhone: share by " + pService + " \"" + pTitle + "\" " + (TestSharingAvailable ? "sent" : "not available"));
+		pOnFinished(TestSharingAvailable);
+	}
+
+	public static void PhotoAlbumSaveImage(string pPath, Action<bool> pOnFinished)
+	{
+		Debug.Log("NativePhone: save " + pPath + " to the photo album " + (TestPhotoAlbumAvailable ? "done" : "not available"));
+		pOnFinished(TestPhotoAlbumAvailable);
+	}
+
+	public static void ScheduleLocalNotification(DateTime pFireDate, string pMessage)
+	{
+		Debug.Log("NativePhone: local notification at " + pFireDate.ToString("s") + ": " + pMessage);
+	}
+
+	public static void CancelLocalNotifications()
+	{
+		Debug.Log("NativePhone: local notifications cancelled");
+	}
+}
