@@ -1,17 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
 public enum GameCharacterAnimType
 {
 	Common_Idle,
-	Dress_Pos,
 	Dress_Shang,
 	Dress_Xia,
+	Dress_Pos,
 	Photo_SinglePos,
 }

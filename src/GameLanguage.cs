@@ -11,4 +11,5 @@ public enum GameLanguage
 {
 	ChineseSimplified,
 	ChineseTraditional,
+	English,
 }

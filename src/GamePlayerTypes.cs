@@ -1,19 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// The six player faces; the values 1 to 6 are used as numbers (random senders, face indexes).
+/// </summary>
 public enum GamePlayerTypes
 {
-	Face1,
-	Face2,
-	Face3,
-	Face4,
-	Face5,
-	Face6,
-	None,
+	None = 0,
+	Face1 = 1,
+	Face2 = 2,
+	Face3 = 3,
+	Face4 = 4,
+	Face5 = 5,
+	Face6 = 6,
 }

@@ -1,12 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// What a locked scene offers first: the lock popup or the mini store.
+/// </summary>
 public enum GameSceneLockMaskType
 {
 	ShowLockFirst,

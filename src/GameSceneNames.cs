@@ -1,16 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// The scenes whose worn items are scored.
+/// </summary>
 public enum GameSceneNames
 {
+	None = 0,
 	DressUp,
 	MakeUp,
-	None,
 	SPA,
 }

@@ -1,16 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// The paint layers of the face, bottom to top.
+/// </summary>
 public enum MakeupLayerId
 {
-	LayerId_EyeLine,
-	LayerId_EyeShadow,
-	LayerId_LipGloss,
 	LayerId_Rouge,
+	LayerId_EyeShadow,
+	LayerId_EyeLine,
+	LayerId_LipGloss,
 }

@@ -1,18 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// The makeup step a dress category paints; None for categories that are dressed, not painted.
+/// </summary>
 public enum MakeupStepType
 {
-	EyeLine,
-	EyeShadow,
+	None = 0,
 	LipGloss,
 	LipStick,
-	None,
 	Rouge,
+	EyeShadow,
+	EyeLine,
 }

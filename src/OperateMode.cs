@@ -1,12 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// How a spa tool works on the face: it paints (or erases) through its mask, or it is only placed.
+/// </summary>
 public enum OperateMode
 {
+	Paint,
+	Place,
 }

@@ -1,18 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// Phone messages are shown highest value first.
+/// </summary>
 public enum PopupMessagePriority
 {
-	Default,
-	Priority_1,
-	Priority_2,
-	Priority_3,
-	Priority_4,
-	Priority_5,
+	Default = 0,
+	Priority_1 = 1,
+	Priority_2 = 2,
+	Priority_3 = 3,
+	Priority_4 = 4,
+	Priority_5 = 5,
 }

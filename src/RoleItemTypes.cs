@@ -1,21 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// The face morphs: face size, eye height and width, nose height, width and depth, lip fullness and
+/// width, chin length.
+/// </summary>
 public enum RoleItemTypes
 {
-	BiZiGaoDi,
-	BiZiKuanZhai,
-	BiZiShangXia,
 	LianDaXiao,
-	XiaBaChangDuan,
-	YanKuanZhai,
 	YanShangXia,
+	YanKuanZhai,
+	BiZiShangXia,
+	BiZiKuanZhai,
+	BiZiGaoDi,
 	ZuiHouBao,
 	ZuiKuanZhai,
+	XiaBaChangDuan,
 }

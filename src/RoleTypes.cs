@@ -1,19 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
-
+/// <summary>
+/// What a role icon changes: a face part (morph), the skin colour or the whole dress (face type).
+/// </summary>
 public enum RoleTypes
 {
-	BiZi,
-	Dress,
 	Lian,
-	SkinColor,
-	XiaBa,
 	Yan,
+	BiZi,
 	Zui,
+	XiaBa,
+	SkinColor,
+	Dress,
 }
