@@ -1,15 +1,54 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
+using UnityEngine;
 
+/// <summary>
+/// An instrument category of the instruments scene: its sprite shows the category's icon, selected
+/// or not.
+/// </summary>
 public class GameInstrumentsCatagoryButton : TallenorUIWidget<TallenorUIFrameSpriteButtonData>
 {
-	public InstrumentsCategory ItemInfo { get; set; }
-	public bool Selected { get; set; }
 	public GameInstrumentsType inStrumentsType;
+
+	private InstrumentsCategory mItemInfo;
+	private bool mSelected;
+
+	public InstrumentsCategory ItemInfo
+	{
+		get
+		{
+			return mItemInfo;
+		}
+		set
+		{
+			mItemInfo = value;
+			UpdateLook();
+		}
+	}
+
+	public bool Selected
+	{
+		get
+		{
+			return mSelected;
+		}
+		set
+		{
+			mSelected = value;
+			if (mItemInfo != null)
+			{
+				mItemInfo.isSelected = value;
+			}
+			UpdateLook();
+		}
+	}
+
+	private void UpdateLook()
+	{
+		UISprite tSprite = GetComponent<UISprite>();
+		if (tSprite == null || mItemInfo == null)
+		{
+			return;
+		}
+		tSprite.spriteName = mSelected ? mItemInfo.selectIconName : mItemInfo.normalIconName;
+	}
 }

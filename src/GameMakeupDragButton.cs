@@ -1,13 +1,44 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
+/// <summary>
+/// A makeup icon that is dragged onto the face. While AllowDrag is off (a locked item) its drags
+/// are ignored and it stays where it is.
+/// </summary>
 public class GameMakeupDragButton : MonoBehaviour
 {
-	public bool AllowDrag { get; set; }
+	private bool mAllowDrag = true;
+	private Vector3 mStartPosition;
+
+	public bool AllowDrag
+	{
+		get
+		{
+			return mAllowDrag;
+		}
+		set
+		{
+			mAllowDrag = value;
+		}
+	}
+
+	void OnPress(bool pIsDown)
+	{
+		if (pIsDown)
+		{
+			mStartPosition = transform.localPosition;
+		}
+		else
+		{
+			transform.localPosition = mStartPosition;
+		}
+	}
+
+	void OnDrag(Vector2 pDelta)
+	{
+		if (!mAllowDrag)
+		{
+			return;
+		}
+		transform.localPosition = transform.localPosition + new Vector3(pDelta.x, pDelta.y, 0);
+	}
 }
