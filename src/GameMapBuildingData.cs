@@ -1,12 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
+/// <summary>
+/// A building of the 3D map: tapping it flies the camera in and enters targetSceneId.
+/// </summary>
 public class GameMapBuildingData : MonoBehaviour
 {
 	public GameSceneId targetSceneId;

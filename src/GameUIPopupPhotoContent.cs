@@ -1,13 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
+/// <summary>
+/// The photo of the photo preview popup: the texture is shown by the UITexture on this object.
+/// </summary>
 public class GameUIPopupPhotoContent : MonoBehaviour
 {
-	public Texture TextureContent { get; set; }
+	public Texture TextureContent
+	{
+		get
+		{
+			return GetComponent<UITexture>().mainTexture;
+		}
+		set
+		{
+			GetComponent<UITexture>().mainTexture = value;
+		}
+	}
 }

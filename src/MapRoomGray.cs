@@ -1,15 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using TallenorCommon.GlobalCommon;
-using TallenorCommon.SceneManagement;
-using TallenorCommon.DressOrganization;
-using TallenorCommon.MakeupSalon;
 
+/// <summary>
+/// The grey overlays of the locked map buildings (object "Cube" of the map level). Each overlay's
+/// second material is faded out once its scene may be entered.
+/// </summary>
 public class MapRoomGray : MonoBehaviour
 {
-	public GameObject[] DanceGray;
 	public GameObject[] PhotoGray;
 	public GameObject[] SpaGray;
+	public GameObject[] DanceGray;
 }
