@@ -115,6 +115,20 @@ namespace UnityEngine
 			sPointed = pTarget;
 		}
 
+		/// <summary>The newest active object of that name in the scene, or null; no placeholder is made.</summary>
+		public static GameObject FindActive(string pName)
+		{
+			for (int i = sObjects.Count - 1; i >= 0; i--)
+			{
+				GameObject tObject = sObjects[i];
+				if (!tObject.mDestroyed && tObject.name == pName && tObject.activeInHierarchy)
+				{
+					return tObject;
+				}
+			}
+			return null;
+		}
+
 		/// <summary>Makes Input.GetKeyDown(pKey) true during the next frame.</summary>
 		public static void PressKey(KeyCode pKey)
 		{
