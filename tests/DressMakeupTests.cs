@@ -1,9 +1,54 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using TallenorCommon.DressOrganization;
+using UnityEngine;
 using Xunit;
 
-public class DressMakeupTests
+public class DressMakeupTests : IDisposable
 {
+	public void Dispose()
+	{
+		HostLoop.Reset();
+		typeof(GameData).GetField("mSharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		typeof(GameScoreManager).GetField("mSharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	[Fact]
+	public void TheFirstSceneSwitchDressesTheCharacterAndTheDressScoreCountsIt()
+	{
+		Dispose();
+		GameObject tMainObj = new GameObject("GameMainController");
+		tMainObj.AddComponent<AudioSource>();
+		GameObject tGestureObj = new GameObject("FingerGestures");
+		tGestureObj.transform.parent = tMainObj.transform;
+		tGestureObj.AddComponent<FingerGestures>();
+		tMainObj.AddComponent<GameMainController>();
+		new GameObject("GameStoreController").AddComponent<GameStoreController>();
+		HostLoop.Run(2f);
+		GameMainController tController = GameMainController.SharedController;
+		Assert.Empty(TallenorDressController.SharedController.mDressedSytleItemLinkedRenderers);
+
+		foreach (GameUISpriteIDButton tButton in GameObject.FindWithTag("UI_Root").GetComponentsInChildren<GameUISpriteIDButton>())
+		{
+			if (tButton.ButtonId == GameButtonId.Main_Start)
+			{
+				tButton.gameObject.SendMessage("OnPress", true);
+				tButton.gameObject.SendMessage("OnPress", false);
+				tButton.gameObject.SendMessage("OnClick");
+			}
+		}
+		HostLoop.Run(10f);
+
+		Assert.True(TallenorDressController.SharedController.AllBasicDressPrepareIsReady);
+		Assert.Equal(GameSceneId.Map, tController.CurSceneId);
+		List<string> tDressed = new List<string>(TallenorDressController.SharedController.mDressedSytleItemLinkedRenderers.Keys);
+		Assert.Contains("body", tDressed);
+		Assert.Contains("dress", tDressed);
+		Assert.Same(tController.SceneCharacterTrans, TallenorDressController.SharedController.mDressedSytleItemLinkedRenderers["dress"].transform.parent);
+		Assert.True(GameScoreManager.SharedScore.SceneScore(GameSceneNames.DressUp) > 0);
+	}
+
 	[Fact]
 	public void DressModelPackStaysLockedUntilAPurchaseObtainsIt()
 	{
@@ -32,5 +77,69 @@ public class DressMakeupTests
 		Assert.True(tContent.IsObtained());
 		Assert.False(tManager.DressModelPackIsLocked("model_role_002"));
 		Assert.True(tManager.DressModelPackIsLocked("model_hair_002"));
+	}
+
+	[Fact]
+	public void AMakeupStrokePaintsTheFaceTextureOnlyInsideTheMask()
+	{
+		HostLoop.Reset();
+		GameData.SharedData.mMakeupTexture = null;
+		GameMakeupController tMakeup = new GameObject("makeup").AddComponent<GameMakeupController>();
+		HostLoop.Step();
+
+		GameObject tFace = new GameObject("face");
+		SkinnedMeshRenderer tRenderer = tFace.AddComponent<SkinnedMeshRenderer>();
+		tRenderer.material = Resources.Load<Material>("face_material");
+		Texture2D tSkin = Filled(64, 64, new Color(0.9f, 0.8f, 0.7f, 1f), 64);
+		tRenderer.material.mainTexture = tSkin;
+		Color[] tBefore = tSkin.GetPixels(0, 0, 64, 64);
+
+		tMakeup.SetMakeupTarget(tFace.transform);
+		MakeupStepData tStep = new MakeupStepData();
+		tStep.layerId = (int)MakeupLayerId.LayerId_LipGloss;
+		tStep.brushMask = Filled(16, 16, Color.white, 16);
+		tStep.canvasMask = Filled(64, 64, Color.white, 32);
+		tStep.patternMask = Filled(4, 4, new Color(1f, 0f, 0f, 1f), 4);
+		tMakeup.SetMakeupData(tStep);
+		tMakeup.UpdateBrushSize(40f);
+
+		HostLoop.PointAt(tFace);
+		tMakeup.ProcessMakeupUpdate(new Vector3(Screen.width * 0.25f, Screen.height * 0.5f, 0f));
+		tMakeup.ProcessMakeupEnd();
+
+		Color[] tAfter = tSkin.GetPixels(0, 0, 64, 64);
+		int tPainted = 0;
+		for (int i = 0; i < tAfter.Length; i++)
+		{
+			bool tChanged = tAfter[i] != tBefore[i];
+			if (i % 64 >= 32)
+			{
+				Assert.False(tChanged);
+			}
+			else if (tChanged && tAfter[i].r > 0.99f && tAfter[i].g < 0.01f)
+			{
+				tPainted++;
+			}
+		}
+		Assert.True(tPainted > 0);
+
+		tMakeup.ResetAll();
+		Assert.Equal(tBefore, tSkin.GetPixels(0, 0, 64, 64));
+	}
+
+	/// <summary>
+	/// A texture of pColor in its first pOpaqueColumns columns and clear elsewhere.
+	/// </summary>
+	static Texture2D Filled(int pWidth, int pHeight, Color pColor, int pOpaqueColumns)
+	{
+		Texture2D tTexture = new Texture2D(pWidth, pHeight, TextureFormat.RGB24, false);
+		Color[] tPixels = new Color[pWidth * pHeight];
+		for (int i = 0; i < tPixels.Length; i++)
+		{
+			tPixels[i] = i % pWidth < pOpaqueColumns ? pColor : Color.clear;
+		}
+		tTexture.SetPixels(0, 0, pWidth, pHeight, tPixels);
+		tTexture.Apply();
+		return tTexture;
 	}
 }

@@ -28,14 +28,6 @@ namespace TallenorCommon.DressOrganization
 			}
 		}
 
-		public TallenorUIFrameSpriteButtonData ButtonData
-		{
-			get
-			{
-				return mButtonData;
-			}
-		}
-
 		public string[] Categories
 		{
 			get
@@ -55,13 +47,13 @@ namespace TallenorCommon.DressOrganization
 		public bool IsNew { get; set; }
 
 		/// <summary>
-		/// A category is offered in a panel once it holds items.
+		/// A category is offered in a panel when it has a button icon and holds items.
 		/// </summary>
 		public bool ShouldShowInPanel
 		{
 			get
 			{
-				return mCategoryItemPackDatas.Count > 0;
+				return mButtonData != null && !string.IsNullOrEmpty(mButtonData.IconSpriteName) && mCategoryItemPackDatas.Count > 0;
 			}
 		}
 	}
