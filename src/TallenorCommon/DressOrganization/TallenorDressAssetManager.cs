@@ -173,6 +173,9 @@ namespace TallenorCommon.DressOrganization
 			return null;
 		}
 
+		/// <summary>
+		/// Where a category is looked at: every category shows the whole character where the dress scenes place it.
+		/// </summary>
 		public TallenorDressGlobalCatetoryInfo GetDressCategoryInfo(string pCategory)
 		{
 			TallenorDressGlobalCatetoryInfo tInfo;
@@ -196,26 +199,6 @@ namespace TallenorCommon.DressOrganization
 				return new List<TallenorDressStyleCategoryItemData>();
 			}
 			return tItems;
-		}
-
-		public TallenorDressStyleCategoryItemData FindStyleItem(string pCategory, string pStyleId)
-		{
-			foreach (TallenorDressStyleCategoryItemData tItem in CategoryStyleItems(pCategory))
-			{
-				if (tItem.StyleItemInfo.id == pStyleId)
-				{
-					return tItem;
-				}
-			}
-			return null;
-		}
-
-		public bool ItemDatasArePrepared
-		{
-			get
-			{
-				return mCategoryItems != null;
-			}
 		}
 
 		/// <summary>

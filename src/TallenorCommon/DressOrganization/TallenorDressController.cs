@@ -14,7 +14,7 @@ namespace TallenorCommon.DressOrganization
 		/// <summary>
 		/// Outfit slots that the basic dress fills with their first free item and a random outfit fills at random.
 		/// </summary>
-		public static readonly string[] OutfitCategories = new string[] { "hair", "dress", "shoes" };
+		static readonly string[] OutfitCategories = new string[] { "hair", "dress", "shoes" };
 
 		static TallenorDressController mSharedController;
 
