@@ -3,8 +3,8 @@ using TallenorCommon.GlobalCommon;
 using UnityEngine;
 
 /// <summary>
-/// A category button of the role panel: its sprite takes its icon from ItemUiAtlas and the child
-/// "Select" shows while it is the current category.
+/// A category button of the role panel: its sprite shows the category's icon from ItemUiAtlas, the
+/// child "Frame" its frame, each in its selected look while it is the current category.
 /// </summary>
 public class GameUIDressCategoryFrameSpriteButton : TallenorUIWidget<TallenorUIFrameSpriteButtonData>
 {
@@ -21,6 +21,7 @@ public class GameUIDressCategoryFrameSpriteButton : TallenorUIWidget<TallenorUIF
 		set
 		{
 			mItemData = value;
+			ButtonData = value != null ? value.ButtonData : null;
 			UpdateLook();
 		}
 	}
@@ -53,15 +54,23 @@ public class GameUIDressCategoryFrameSpriteButton : TallenorUIWidget<TallenorUIF
 
 	private void UpdateLook()
 	{
+		TallenorUIFrameSpriteButtonData tData = ButtonData;
 		UISprite tSprite = GetComponent<UISprite>();
-		if (tSprite != null && mItemUiAtlas != null)
+		if (tSprite != null)
 		{
-			tSprite.atlas = mItemUiAtlas;
+			if (mItemUiAtlas != null)
+			{
+				tSprite.atlas = mItemUiAtlas;
+			}
+			if (tData != null)
+			{
+				tSprite.spriteName = mSelected ? tData.IconSelectedSpriteName : tData.IconSpriteName;
+			}
 		}
-		Transform tSelect = transform.Find("Select");
-		if (tSelect != null)
+		Transform tFrame = transform.Find("Frame");
+		if (tFrame != null && tData != null)
 		{
-			tSelect.gameObject.SetActive(mSelected);
+			tFrame.GetComponent<UISprite>().spriteName = mSelected ? tData.FrameSelectedSpriteName : tData.FrameSpriteName;
 		}
 	}
 }

@@ -91,4 +91,19 @@ public class GameClassesTests
 			GuitarGamePlay.SongFinish -= tOnFinish;
 		}
 	}
+
+	[Fact]
+	public void SpaToolsAreReadFromTheirConfiguration()
+	{
+		SpaPropManager tManager = new SpaPropManager();
+		Assert.Equal(2, tManager.CategoryItemNum("cleanser"));
+		SpaCategoryPropModel tPimple = tManager.SpaCategoryPropModels()[2];
+		SpaItemPropModel tTool = tPimple.Items[0];
+		Assert.Equal("pimple_01", tTool.name);
+		Assert.True(tTool.erase);
+		Assert.Equal(3, tTool.layer);
+		Assert.Equal(0.3f, tTool.brushSize);
+		Assert.Same(tPimple, tTool.mSpaCategoryPropModel);
+		Assert.Equal(OperateMode.Place, tManager.SpaCategoryPropModels()[4].Items[0].operateMode);
+	}
 }
