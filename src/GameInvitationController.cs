@@ -10,8 +10,8 @@ using UnityEngine;
 /// (msg_FirstFromCover, msg_Invitation) comes as a present of one invitation through
 /// invitationPresentPrefab. The tapped button of the popup is reported by onInvitationFinished,
 /// after the message flags are cleared. While the Dance timer runs, the card
-/// (InvitationParentObject) counts down in its label; when it runs out onRemainingLabelFinished is
-/// raised.
+/// (InvitationParentObject) counts down in its label "RemainingTime"; when it runs out
+/// onRemainingLabelFinished is raised.
 /// </summary>
 public class GameInvitationController : MonoBehaviour
 {
@@ -174,7 +174,12 @@ public class GameInvitationController : MonoBehaviour
 		{
 			return;
 		}
-		UILabel tLabel = InvitationParentObject.GetComponentInChildren<UILabel>();
+		Transform tLabelTrans = InvitationParentObject.transform.Find("RemainingTime");
+		if (tLabelTrans == null)
+		{
+			return;
+		}
+		UILabel tLabel = tLabelTrans.GetComponent<UILabel>();
 		bool tShowTime = !mData.IsSceneReleasedAllowEnter(GameSceneId.Dance) && mData.UnlockRemainingTimespan.TotalSeconds > 0;
 		tLabel.gameObject.SetActive(tShowTime);
 		if (tShowTime && !mRemainingTimeIsCounting)

@@ -61,6 +61,7 @@ public class SongPlayer : MonoBehaviour
 		GuitarAudioSource.loop = false;
 		SmoothAudioTime = 0;
 		mLastAudioTime = 0;
+		mGuitarIsPlaying = true;
 	}
 
 	private float ReadBeatsPerMinute(string pName)
@@ -85,9 +86,15 @@ public class SongPlayer : MonoBehaviour
 		bgAudioScource.time = SmoothAudioTime;
 		bgAudioScource.Play();
 		mLastAudioTime = bgAudioScource.time;
-		StartGuitarAudio();
+		if (mGuitarIsPlaying)
+		{
+			StartGuitarAudio();
+		}
 	}
 
+	/// <summary>
+	/// The guitar track comes back with the song when it was playing.
+	/// </summary>
 	public void Pause()
 	{
 		mIsPlaying = false;
