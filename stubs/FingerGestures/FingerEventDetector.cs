@@ -29,7 +29,7 @@ public abstract class FingerEventDetector<T> : MonoBehaviour where T : FingerEve
 		sActiveDetectors.Remove(this);
 	}
 
-	public static void Detect(T pEvent)
+	internal static void Detect(T pEvent)
 	{
 		FingerEventDetector<T>[] tDetectors = sActiveDetectors.ToArray();
 		for (int i = 0; i < tDetectors.Length; i++)

@@ -27,7 +27,7 @@ public abstract class GestureRecognizer : MonoBehaviour
 	/// <summary>The message sent to this recognizer's object for each gesture when UseSendMessage is set.</summary>
 	protected abstract string EventMessageName { get; }
 
-	public bool AcceptsFingerCount(int pFingerCount)
+	protected bool AcceptsFingerCount(int pFingerCount)
 	{
 		if (pFingerCount == RequiredFingerCount)
 		{

@@ -25,7 +25,7 @@ public abstract class GestureRecognizerTS<T> : GestureRecognizer where T : Gestu
 	}
 
 	/// <summary>Hands pGesture to every active recognizer of this kind that takes pFingerCount fingers.</summary>
-	public static void Recognize(T pGesture, int pFingerCount)
+	internal static void Recognize(T pGesture, int pFingerCount)
 	{
 		GestureRecognizerTS<T>[] tRecognizers = sActiveRecognizers.ToArray();
 		for (int i = 0; i < tRecognizers.Length; i++)

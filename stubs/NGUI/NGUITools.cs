@@ -89,28 +89,4 @@ public static class NGUITools
 		}
 		return null;
 	}
-
-	/// <summary>Instantiates pPrefab under pParent on the parent's layer, at the parent's origin.</summary>
-	public static GameObject AddChild(GameObject pParent, GameObject pPrefab)
-	{
-		GameObject tChild = Object.Instantiate(pPrefab) as GameObject;
-		if (tChild != null && pParent != null)
-		{
-			Transform tTrans = tChild.transform;
-			tTrans.parent = pParent.transform;
-			tTrans.localPosition = Vector3.zero;
-			tTrans.localRotation = Quaternion.identity;
-			tTrans.localScale = Vector3.one;
-			tChild.layer = pParent.layer;
-		}
-		return tChild;
-	}
-
-	public static void SetActive(GameObject pGo, bool pState)
-	{
-		if (pGo != null)
-		{
-			pGo.SetActive(pState);
-		}
-	}
 }

@@ -3,23 +3,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Lays its active children out in cells, maxPerLine to a line (0: one line), in child order.
+/// Lays its active children out in rows of cells, maxPerLine to a row (0: one row), in child order.
 /// Reposition runs at Start and in the next Update after repositionNow is set.
 /// </summary>
 public class UIGrid : UIWidgetContainer
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
 	public enum Sorting
 	{
 		None,
 	}
 
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public Sorting sorting = Sorting.None;
 	public int maxPerLine;
 	public float cellWidth = 200f;
@@ -56,14 +49,7 @@ public class UIGrid : UIWidgetContainer
 			int tLine = maxPerLine > 0 ? i / maxPerLine : 0;
 			Transform tChild = tChildren[i];
 			float tDepth = tChild.localPosition.z;
-			if (arrangement == Arrangement.Horizontal)
-			{
-				tChild.localPosition = new Vector3(cellWidth * tAlong, -cellHeight * tLine, tDepth);
-			}
-			else
-			{
-				tChild.localPosition = new Vector3(cellWidth * tLine, -cellHeight * tAlong, tDepth);
-			}
+			tChild.localPosition = new Vector3(cellWidth * tAlong, -cellHeight * tLine, tDepth);
 		}
 	}
 }

@@ -2,20 +2,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Scrolls the panel on its object: the panel moves and its clip offset moves back by the same
-/// amount, so the content slides through the clipped area.
+/// Scrolls the panel on its object up and down: the panel moves and its clip offset moves back by
+/// the same amount, so the content slides through the clipped area.
 /// </summary>
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Movement movement = Movement.Vertical;
-
-	/// <summary>Scrolls by pDelta clip sizes (a whole visible area per 1); positive moves the content up or right.</summary>
+	/// <summary>Scrolls by pDelta clip heights (a whole visible area per 1); positive moves the content up.</summary>
 	public void Scroll(float pDelta)
 	{
 		if (!enabled || !gameObject.activeInHierarchy)
@@ -23,24 +15,13 @@ public class UIScrollView : MonoBehaviour
 			return;
 		}
 		UIPanel tPanel = GetComponent<UIPanel>();
-		Vector4 tClip = tPanel != null ? tPanel.baseClipRegion : new Vector4(0f, 0f, 0f, 0f);
-		if (movement == Movement.Vertical)
+		if (tPanel == null)
 		{
-			MoveRelative(new Vector3(0f, pDelta * tClip.w, 0f), tPanel);
+			return;
 		}
-		else
-		{
-			MoveRelative(new Vector3(pDelta * tClip.z, 0f, 0f), tPanel);
-		}
-	}
-
-	private void MoveRelative(Vector3 pOffset, UIPanel pPanel)
-	{
-		transform.localPosition = transform.localPosition + pOffset;
-		if (pPanel != null)
-		{
-			Vector2 tClipOffset = pPanel.clipOffset;
-			pPanel.clipOffset = new Vector2(tClipOffset.x - pOffset.x, tClipOffset.y - pOffset.y);
-		}
+		float tOffset = pDelta * tPanel.baseClipRegion.w;
+		transform.localPosition = transform.localPosition + new Vector3(0f, tOffset, 0f);
+		Vector2 tClipOffset = tPanel.clipOffset;
+		tPanel.clipOffset = new Vector2(tClipOffset.x, tClipOffset.y - tOffset);
 	}
 }

@@ -29,18 +29,6 @@ public abstract class UITweener : MonoBehaviour
 	private float mDelayLeft;
 	private float mLastRealTime;
 
-	public float tweenFactor
-	{
-		get
-		{
-			return mFactor;
-		}
-		set
-		{
-			mFactor = Mathf.Clamp01(value);
-		}
-	}
-
 	protected void OnEnable()
 	{
 		mLastRealTime = Time.realtimeSinceStartup;

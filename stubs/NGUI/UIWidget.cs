@@ -59,18 +59,6 @@ public class UIWidget : UIRect
 		}
 	}
 
-	public float alpha
-	{
-		get
-		{
-			return mColor.a;
-		}
-		set
-		{
-			mColor.a = value;
-		}
-	}
-
 	public void SetDimensions(int pWidth, int pHeight)
 	{
 		mWidth = pWidth;
