@@ -145,8 +145,8 @@ namespace TallenorCommon.SceneManagement
 				return;
 			}
 			mSceneStatus = SceneStatus.Play;
-			PlayStart();
 			ListenGestures(mValidGestureTypes);
+			PlayStart();
 			mMainController.OnSceneDidEnter(this);
 		}
 
