@@ -29,6 +29,7 @@ namespace TallenorCommon.SceneManagement
 		private enum SceneStatus
 		{
 			None,
+			Initializing,
 			Inited,
 			WillEnter,
 			Play,
@@ -77,6 +78,7 @@ namespace TallenorCommon.SceneManagement
 			switch (mSceneStatus)
 			{
 			case SceneStatus.None:
+				mSceneStatus = SceneStatus.Initializing;
 				Init();
 				mSceneStatus = SceneStatus.Inited;
 				TryEnter();
@@ -119,6 +121,7 @@ namespace TallenorCommon.SceneManagement
 			{
 				return;
 			}
+			mSceneStatus = SceneStatus.Initializing;
 			RecordInitSceneInfos();
 			if (IsOwned(SceneElementType.Background))
 			{
