@@ -3,26 +3,10 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	private const string SoundVolumeKey = "Sound";
-
 	private static AudioSource mSoundSource;
 
-	/// <summary>Volume of the UI sounds (0 silences them), kept in PlayerPrefs.</summary>
-	public static float soundVolume
-	{
-		get
-		{
-			if (!PlayerPrefs.HasKey(SoundVolumeKey))
-			{
-				return 1f;
-			}
-			return PlayerPrefs.GetFloat(SoundVolumeKey);
-		}
-		set
-		{
-			PlayerPrefs.SetFloat(SoundVolumeKey, value);
-		}
-	}
+	/// <summary>Volume of the UI sounds (0 silences them).</summary>
+	public static float soundVolume = 1f;
 
 	public static AudioSource PlaySound(AudioClip pClip)
 	{
