@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using TallenorCommon.GlobalCommon;
 using UnityEngine;
@@ -9,18 +10,26 @@ public class StoreTests : IDisposable
 	public StoreTests()
 	{
 		HostLoop.Reset();
+		DropGameData();
 		AppStoreBilling.TestPurchaseSucceeds = false;
 	}
 
 	public void Dispose()
 	{
 		AppStoreBilling.TestPurchaseSucceeds = false;
+		NativePhone.TestParentalGatePassed = false;
 		HostLoop.Reset();
+		DropGameData();
+	}
+
+	private static void DropGameData()
+	{
+		typeof(GameData).GetField("mSharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	private static GameData NewGameData()
 	{
-		typeof(GameData).GetField("mSharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		DropGameData();
 		GameData.SharedData.Init();
 		return GameData.SharedData;
 	}
@@ -39,6 +48,26 @@ public class StoreTests : IDisposable
 		tPurchase.StartCoroutine(tPurchase.ProcessPreviewPurchase(pProduct));
 		HostLoop.Run(0.5f);
 		return tFinished;
+	}
+
+	private static void Click(string pName)
+	{
+		GameObject tButton = GameObject.Find(pName);
+		tButton.SendMessage("OnPress", true);
+		tButton.SendMessage("OnPress", false);
+		tButton.SendMessage("OnClick");
+	}
+
+	private static void BootGame()
+	{
+		GameObject tMain = new GameObject("GameMainController");
+		tMain.AddComponent<AudioSource>();
+		GameObject tFingerGestures = new GameObject("FingerGestures");
+		tFingerGestures.transform.parent = tMain.transform;
+		tFingerGestures.AddComponent<FingerGestures>();
+		tMain.AddComponent<GameMainController>();
+		new GameObject("GameStoreController").AddComponent<GameStoreController>();
+		HostLoop.Run(5f);
 	}
 
 	[Fact]
@@ -83,5 +112,35 @@ public class StoreTests : IDisposable
 		Assert.True(BuyThroughStore(Product(GameStoreProductId.Drum)));
 		Assert.True(tData.DrumIsUnlock);
 		Assert.False(tData.AdsIsRemoved);
+	}
+
+	[Fact]
+	public void StoreAndLockMaskPurchasesEndUnpaid()
+	{
+		BootGame();
+		GameStoreController tStore = GameStoreController.SharedController;
+		List<GameStoreController.EventState> tEvents = new List<GameStoreController.EventState>();
+		tStore.onStoreEvent += delegate(GameStoreController.EventState pState) { tEvents.Add(pState); };
+
+		NativePhone.TestParentalGatePassed = true;
+		tStore.StartCoroutine(tStore.UpdateProductInfosAndEnterStore(true));
+		HostLoop.Run(2f);
+		Assert.True(tStore.StoreManager is GameNormalStoreManager);
+		Click("Drum");
+		HostLoop.Run(1f);
+		Click("Store_Close");
+		HostLoop.Run(2f);
+		Assert.Equal(new GameStoreController.EventState[] { GameStoreController.EventState.BuyFailed, GameStoreController.EventState.Closed }, tEvents.ToArray());
+		Assert.False(tStore.StoreIsProcessing);
+		Assert.False(GameData.SharedData.DrumIsUnlock);
+
+		GameSceneLockMask tLockMask = (UnityEngine.Object.Instantiate(Resources.Load("common_scene_lock_mask")) as GameObject).GetComponent<GameSceneLockMask>();
+		tLockMask.OwenerSceneId = GameSceneId.Dance;
+		HostLoop.Run(1f);
+		Click("SceneLock_UnLock");
+		HostLoop.Run(1f);
+		Assert.True(tLockMask.SceneLockMaskIsProcessing);
+		Assert.False(GameData.SharedData.IsSceneReleasedAllowEnter(GameSceneId.Dance));
+		Assert.Equal(0, HostLoop.ExceptionCount);
 	}
 }
