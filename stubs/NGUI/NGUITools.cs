@@ -3,26 +3,10 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	private const string SoundVolumeKey = "Sound";
-
 	private static AudioSource mSoundSource;
 
-	/// <summary>Volume of the UI sounds (0 silences them), kept in PlayerPrefs.</summary>
-	public static float soundVolume
-	{
-		get
-		{
-			if (!PlayerPrefs.HasKey(SoundVolumeKey))
-			{
-				return 1f;
-			}
-			return PlayerPrefs.GetFloat(SoundVolumeKey);
-		}
-		set
-		{
-			PlayerPrefs.SetFloat(SoundVolumeKey, value);
-		}
-	}
+	/// <summary>Volume of the UI sounds (0 silences them).</summary>
+	public static float soundVolume = 1f;
 
 	public static AudioSource PlaySound(AudioClip pClip)
 	{
@@ -88,29 +72,5 @@ public static class NGUITools
 			tTrans = tTrans.parent;
 		}
 		return null;
-	}
-
-	/// <summary>Instantiates pPrefab under pParent on the parent's layer, at the parent's origin.</summary>
-	public static GameObject AddChild(GameObject pParent, GameObject pPrefab)
-	{
-		GameObject tChild = Object.Instantiate(pPrefab) as GameObject;
-		if (tChild != null && pParent != null)
-		{
-			Transform tTrans = tChild.transform;
-			tTrans.parent = pParent.transform;
-			tTrans.localPosition = Vector3.zero;
-			tTrans.localRotation = Quaternion.identity;
-			tTrans.localScale = Vector3.one;
-			tChild.layer = pParent.layer;
-		}
-		return tChild;
-	}
-
-	public static void SetActive(GameObject pGo, bool pState)
-	{
-		if (pGo != null)
-		{
-			pGo.SetActive(pState);
-		}
 	}
 }
