@@ -36,7 +36,7 @@ namespace UnityEngine
 				float tLength = clip != null ? clip.length : 0f;
 				if (tLength <= 0f)
 				{
-					return loop ? 0f : System.Math.Min(tTime, 0f);
+					return loop ? tTime : 0f;
 				}
 				return loop ? tTime % tLength : System.Math.Min(tTime, tLength);
 			}

@@ -107,12 +107,11 @@ namespace UnityEngine
 
 		public override bool Equals(object o)
 		{
-			Object tOther = o as Object;
 			if (ReferenceEquals(o, null))
 			{
 				return !IsAlive(this);
 			}
-			return !ReferenceEquals(tOther, null) && this == tOther;
+			return ReferenceEquals(this, o);
 		}
 
 		public override int GetHashCode()
