@@ -222,6 +222,7 @@ namespace UnityEngine
 			pPart.Length = 0;
 		}
 
+		/// <summary>A component class by name, from the loaded assemblies and the ones they reference.</summary>
 		internal static Type FindType(string pName)
 		{
 			Type tType;
@@ -229,6 +230,33 @@ namespace UnityEngine
 			{
 				return tType;
 			}
+			tType = SearchLoaded(pName);
+			if (tType == null)
+			{
+				foreach (Assembly tAssembly in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					foreach (AssemblyName tReference in tAssembly.GetReferencedAssemblies())
+					{
+						try
+						{
+							Assembly.Load(tReference);
+						}
+						catch (Exception)
+						{
+						}
+					}
+				}
+				tType = SearchLoaded(pName);
+			}
+			if (tType != null)
+			{
+				sTypes[pName] = tType;
+			}
+			return tType;
+		}
+
+		private static Type SearchLoaded(string pName)
+		{
 			foreach (Assembly tAssembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] tTypes;
@@ -245,17 +273,11 @@ namespace UnityEngine
 					if (tCandidate != null && (tCandidate.Name == pName || tCandidate.FullName == pName)
 						&& typeof(Component).IsAssignableFrom(tCandidate) && !tCandidate.IsAbstract)
 					{
-						tType = tCandidate;
-						break;
+						return tCandidate;
 					}
 				}
-				if (tType != null)
-				{
-					break;
-				}
 			}
-			sTypes[pName] = tType;
-			return tType;
+			return null;
 		}
 
 		private static void Assign(GameObject pRoot, Assignment pAssignment, string pPath)
