@@ -31,6 +31,12 @@ namespace UnityEngine
 			{
 				tObject = tComponent.mGameObject;
 			}
+			if (pOriginal is Material)
+			{
+				Material tMaterial = new Material((Material)pOriginal);
+				tMaterial.name = pOriginal.name + "(Clone)";
+				return tMaterial;
+			}
 			if (tObject == null)
 			{
 				Object tCopy = (Object)Activator.CreateInstance(pOriginal.GetType(), true);

@@ -16,7 +16,11 @@ namespace UnityEngine
 
 		public Material sharedMaterial
 		{
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+			get
+			{
+				Blank();
+				return sharedMaterials.Length > 0 ? sharedMaterials[0] : null;
+			}
 			set { sharedMaterials = new Material[] { value }; mInstanced = false; }
 		}
 
@@ -34,10 +38,22 @@ namespace UnityEngine
 		{
 			get
 			{
+				Blank();
 				Instance();
 				return (Material[])sharedMaterials.Clone();
 			}
 			set { sharedMaterials = (Material[])value.Clone(); mInstanced = false; }
+		}
+
+		/// <summary>A renderer of missing art (on a placeholder) has one blank material.</summary>
+		private void Blank()
+		{
+			if (sharedMaterials.Length == 0 && !ReferenceEquals(mGameObject, null) && mGameObject.mPlaceholder)
+			{
+				Material tMaterial = new Material();
+				tMaterial.name = "Default-Material";
+				sharedMaterials = new Material[] { tMaterial };
+			}
 		}
 
 		private void Instance()
