@@ -95,11 +95,33 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
+			foreach (RequireComponent tRequire in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				foreach (Type tRequired in tRequire.mTypes)
+				{
+					if (!HasComponent(tRequired))
+					{
+						AddComponent(tRequired);
+					}
+				}
+			}
 			Component tComponent = (Component)Activator.CreateInstance(componentType, true);
 			tComponent.mGameObject = this;
 			mComponents.Add(tComponent);
 			HostLoop.Refresh(tComponent);
 			return tComponent;
+		}
+
+		private bool HasComponent(Type pType)
+		{
+			foreach (Component tComponent in mComponents)
+			{
+				if (pType.IsInstanceOfType(tComponent) && !tComponent.mDestroyed)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		public T GetComponent<T>()

@@ -106,8 +106,25 @@ namespace UnityEngine
 			return tObject;
 		}
 
+		/// <summary>
+		/// A component of that class that the object already holds and that no earlier word of the line
+		/// named (its Transform, or one that a RequireComponent added).
+		/// </summary>
+		private static Component Unclaimed(GameObject pObject, Type pType, List<Component> pClaimed)
+		{
+			foreach (Component tComponent in pObject.mComponents)
+			{
+				if (tComponent.GetType() == pType && !pClaimed.Contains(tComponent))
+				{
+					return tComponent;
+				}
+			}
+			return null;
+		}
+
 		private static void AddComponents(GameObject pObject, string pText, List<Assignment> pAssignments, string pPath)
 		{
+			List<Component> tClaimed = new List<Component>();
 			int i = 0;
 			while (i < pText.Length)
 			{
@@ -135,7 +152,12 @@ namespace UnityEngine
 					Debug.LogWarning("Prefab " + pPath + ": no component class " + tClassName);
 					continue;
 				}
-				Component tComponent = tType == typeof(Transform) ? pObject.mTransform : pObject.AddComponent(tType);
+				Component tComponent = Unclaimed(pObject, tType, tClaimed);
+				if (tComponent == null)
+				{
+					tComponent = pObject.AddComponent(tType);
+				}
+				tClaimed.Add(tComponent);
 				foreach (string tArgument in Split(tArguments, ','))
 				{
 					int tEquals = tArgument.IndexOf('=');
