@@ -270,10 +270,7 @@ namespace UnityEngine
 				}
 				tType = SearchLoaded(pName);
 			}
-			if (tType != null)
-			{
-				sTypes[pName] = tType;
-			}
+			sTypes[pName] = tType;
 			return tType;
 		}
 
