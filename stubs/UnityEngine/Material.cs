@@ -30,12 +30,19 @@ namespace UnityEngine
 
 		public Texture mainTexture
 		{
-			get
-			{
-				Texture tTexture;
-				return mTextures.TryGetValue("_MainTex", out tTexture) ? tTexture : null;
-			}
-			set { mTextures["_MainTex"] = value; }
+			get { return GetTexture("_MainTex"); }
+			set { SetTexture("_MainTex", value); }
+		}
+
+		public Texture GetTexture(string name)
+		{
+			Texture tTexture;
+			return mTextures.TryGetValue(name, out tTexture) ? tTexture : null;
+		}
+
+		public void SetTexture(string name, Texture value)
+		{
+			mTextures[name] = value;
 		}
 
 		public Color GetColor(string name)
