@@ -176,8 +176,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The first active scene object of that name, or of that path ("a/b"); when the scene holds no such
-		/// object at all, a kept blank placeholder stands in for it.
+		/// The first active scene object of that name, or of that path ("a/b"). When the scene holds no
+		/// such object at all, a kept blank placeholder stands in for it; an object that the game made
+		/// later goes before that placeholder.
 		/// </summary>
 		public static GameObject Find(string name)
 		{
@@ -185,10 +186,16 @@ namespace UnityEngine
 			int tSlash = tPath.IndexOf('/');
 			string tRootName = tSlash < 0 ? tPath : tPath.Substring(0, tSlash);
 			bool tAny = false;
+			GameObject tPlaceholder = null;
 			foreach (GameObject tObject in HostLoop.SceneObjects())
 			{
 				if (tObject.name != tRootName || (tSlash >= 0 && !ReferenceEquals(tObject.mTransform.mParent, null)))
 				{
+					continue;
+				}
+				if (tObject.mPlaceholder && ReferenceEquals(tObject.mTransform.mParent, null))
+				{
+					tPlaceholder = tObject;
 					continue;
 				}
 				tAny = true;
@@ -210,7 +217,10 @@ namespace UnityEngine
 			{
 				return null;
 			}
-			GameObject tPlaceholder = HostLoop.Placeholder(tRootName, null);
+			if (tPlaceholder == null)
+			{
+				tPlaceholder = HostLoop.Placeholder(tRootName, null);
+			}
 			if (tSlash < 0)
 			{
 				return tPlaceholder;
@@ -221,10 +231,16 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag)
 		{
 			bool tAny = false;
+			GameObject tPlaceholder = null;
 			foreach (GameObject tObject in HostLoop.SceneObjects())
 			{
 				if (tObject.mTag != tag)
 				{
+					continue;
+				}
+				if (tObject.mPlaceholder && ReferenceEquals(tObject.mTransform.mParent, null))
+				{
+					tPlaceholder = tObject;
 					continue;
 				}
 				tAny = true;
@@ -237,7 +253,7 @@ namespace UnityEngine
 			{
 				return null;
 			}
-			return HostLoop.Placeholder(tag, tag);
+			return tPlaceholder ?? HostLoop.Placeholder(tag, tag);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)

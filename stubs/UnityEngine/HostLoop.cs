@@ -126,7 +126,10 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour tBehaviour in LiveBehaviours())
 			{
-				Call(tBehaviour, "OnApplicationPause", pPaused, true);
+				if (tBehaviour.mEnabledState)
+				{
+					Call(tBehaviour, "OnApplicationPause", pPaused, true);
+				}
 			}
 		}
 
