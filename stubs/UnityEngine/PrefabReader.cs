@@ -106,8 +106,25 @@ namespace UnityEngine
 			return tObject;
 		}
 
+		/// <summary>
+		/// A component of that class that the object already holds and that no earlier word of the line
+		/// named (its Transform, or one that a RequireComponent added).
+		/// </summary>
+		private static Component Unclaimed(GameObject pObject, Type pType, List<Component> pClaimed)
+		{
+			foreach (Component tComponent in pObject.mComponents)
+			{
+				if (tComponent.GetType() == pType && !pClaimed.Contains(tComponent))
+				{
+					return tComponent;
+				}
+			}
+			return null;
+		}
+
 		private static void AddComponents(GameObject pObject, string pText, List<Assignment> pAssignments, string pPath)
 		{
+			List<Component> tClaimed = new List<Component>();
 			int i = 0;
 			while (i < pText.Length)
 			{
@@ -135,7 +152,12 @@ namespace UnityEngine
 					Debug.LogWarning("Prefab " + pPath + ": no component class " + tClassName);
 					continue;
 				}
-				Component tComponent = tType == typeof(Transform) ? pObject.mTransform : pObject.AddComponent(tType);
+				Component tComponent = Unclaimed(pObject, tType, tClaimed);
+				if (tComponent == null)
+				{
+					tComponent = pObject.AddComponent(tType);
+				}
+				tClaimed.Add(tComponent);
 				foreach (string tArgument in Split(tArguments, ','))
 				{
 					int tEquals = tArgument.IndexOf('=');
@@ -222,6 +244,7 @@ namespace UnityEngine
 			pPart.Length = 0;
 		}
 
+		/// <summary>A component class by name, from the loaded assemblies and the ones they reference.</summary>
 		internal static Type FindType(string pName)
 		{
 			Type tType;
@@ -229,6 +252,30 @@ namespace UnityEngine
 			{
 				return tType;
 			}
+			tType = SearchLoaded(pName);
+			if (tType == null)
+			{
+				foreach (Assembly tAssembly in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					foreach (AssemblyName tReference in tAssembly.GetReferencedAssemblies())
+					{
+						try
+						{
+							Assembly.Load(tReference);
+						}
+						catch (Exception)
+						{
+						}
+					}
+				}
+				tType = SearchLoaded(pName);
+			}
+			sTypes[pName] = tType;
+			return tType;
+		}
+
+		private static Type SearchLoaded(string pName)
+		{
 			foreach (Assembly tAssembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] tTypes;
@@ -245,17 +292,11 @@ namespace UnityEngine
 					if (tCandidate != null && (tCandidate.Name == pName || tCandidate.FullName == pName)
 						&& typeof(Component).IsAssignableFrom(tCandidate) && !tCandidate.IsAbstract)
 					{
-						tType = tCandidate;
-						break;
+						return tCandidate;
 					}
 				}
-				if (tType != null)
-				{
-					break;
-				}
 			}
-			sTypes[pName] = tType;
-			return tType;
+			return null;
 		}
 
 		private static void Assign(GameObject pRoot, Assignment pAssignment, string pPath)
