@@ -36,6 +36,10 @@ public static class Program
 				Console.WriteLine(Usage);
 			}
 		}
+		if (HostLoop.QuitRequested)
+		{
+			Console.WriteLine("The game quit.");
+		}
 		HostLoop.Pause(true);
 		return 0;
 	}
