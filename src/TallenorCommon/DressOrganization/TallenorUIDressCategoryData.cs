@@ -28,6 +28,14 @@ namespace TallenorCommon.DressOrganization
 			}
 		}
 
+		public TallenorUIFrameSpriteButtonData ButtonData
+		{
+			get
+			{
+				return mButtonData;
+			}
+		}
+
 		public string[] Categories
 		{
 			get
