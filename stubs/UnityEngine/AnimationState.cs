@@ -2,7 +2,7 @@
 
 namespace UnityEngine
 {
-	/// <summary>One clip of an Animation: its playhead, which runs in game time times speed while playing.</summary>
+	/// <summary>One clip of an Animation: its playhead, which runs in game time times speed while playing; a clip plays at least during the frame it was started in.</summary>
 	public class AnimationState
 	{
 		internal AnimationClip mClip;
@@ -10,6 +10,7 @@ namespace UnityEngine
 		private float mTime;
 		private float mSince;
 		private float mSpeed = 1f;
+		private int mStartFrame = -1;
 
 		internal AnimationState(AnimationClip pClip)
 		{
@@ -54,12 +55,13 @@ namespace UnityEngine
 				return false;
 			}
 			float tTime = time;
-			return pLoop && length > 0f || (tTime >= 0f && tTime < length);
+			return pLoop && length > 0f || (tTime >= 0f && tTime < length) || mStartFrame == HostLoop.sFrame;
 		}
 
 		internal void Start()
 		{
 			mPlaying = true;
+			mStartFrame = HostLoop.sFrame;
 			time = 0f;
 		}
 
