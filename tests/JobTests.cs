@@ -50,4 +50,215 @@ public class JobTests : IDisposable
 		Assert.True(tMusic.isPlaying);
 		Assert.Equal(1f, NGUITools.soundVolume);
 	}
+
+	[Fact]
+	public void J4_TappingAMapBuildingFliesInAndEntersItsScene()
+	{
+		GameMainController tController = GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		GameObject tBuilding = new GameObject("Building Instruments");
+		tBuilding.AddComponent<BoxCollider>();
+		tBuilding.AddComponent<GameMapBuildingData>().targetSceneId = GameSceneId.Instruments;
+
+		FingerGestures.DeliverTap(tBuilding, new Vector2(Screen.width / 2f, Screen.height / 2f));
+
+		Assert.True(GameHarness.WaitScene(GameSceneId.Instruments));
+		Assert.True(PlayerPrefs.HasKey("isOpenFirstBtnNew".GetHashCode().ToString()));
+	}
+
+	[Fact]
+	public void J5_TheFirstPhoneMessageOnTheMapAnswersIntoTheHomeScene()
+	{
+		GameHarness.BootToMap();
+		HostLoop.Run(1f);
+		Assert.True(PlayerPrefs.HasKey("isOpenFirstNewUsed".GetHashCode().ToString()));
+		Assert.True(GameHarness.Click("Invitation_Home"));
+
+		Assert.True(GameHarness.WaitScene(GameSceneId.Role));
+	}
+
+	[Fact]
+	public void J6_AnInvitationPresentCreditsItsInvitationsWhenClosed()
+	{
+		GameMainController tController = GameHarness.Boot();
+		int tBefore = GameData.SharedData.InvitationRemainingTimes;
+		GameObject tPresentObject = TallenorCommon.GlobalCommon.TallenorGlobalDefs.AddChild(tController.gameObject, Resources.Load<GameObject>("common_invitation_present"));
+		GameButtonId tClosedWith = GameButtonId.Common_Map;
+		GameInvitationPresent tPresent = tPresentObject.GetComponent<GameInvitationPresent>();
+		tPresent.StartCoroutine(tPresent.PresentInvitation(2, Vector3.zero, delegate(GameButtonId pId) { tClosedWith = pId; }, PopupMessageTypes.msg_Invitation));
+		HostLoop.Run(1f);
+		Assert.Equal(tBefore, GameData.SharedData.InvitationRemainingTimes);
+
+		Assert.True(GameHarness.Click("Invitation_Close"));
+		HostLoop.Run(2f);
+
+		Assert.Equal(GameButtonId.Invitation_Close, tClosedWith);
+		Assert.Equal(tBefore + 2, PlayerPrefs.GetInt("invitation_remaining_times".GetHashCode().ToString()));
+		Assert.Null(HostLoop.FindActive("Invitation_Close"));
+	}
+
+	[Fact]
+	public void J11_PickingADressInHomeChoosesThePlayersFace()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		GameHarness.Click("Map_Role");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Role));
+		GameUIDressIconSpriteButton tThird = null;
+		foreach (GameUIDressIconSpriteButton tIcon in GameObject.FindWithTag("UIPanel_RoleIcon").GetComponentsInChildren<GameUIDressIconSpriteButton>())
+		{
+			RoleItemData tItem = tIcon.GetComponent<RoleItemData>();
+			if (tItem.RoleType == RoleTypes.Dress && tItem.index == 2)
+			{
+				tThird = tIcon;
+			}
+		}
+
+		GameHarness.Click(tThird.gameObject);
+		HostLoop.Run(1f);
+
+		Assert.Equal(GamePlayerTypes.Face3, GameData.SharedData.CurrentPlayerType);
+		Assert.True(GameData.SharedData.canShootPhoto);
+	}
+
+	[Fact]
+	public void J13_PickingAnInstrumentFinishRecordsItForTheConcert()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		GameHarness.Click("Map_Instruments");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Instruments));
+		GameHarness.Click("InstrumentTip_Close");
+		HostLoop.Run(1f);
+		Assert.True(PlayerPrefs.HasKey("InstrumentsTipShowed".GetHashCode().ToString()));
+		GameUIInstrumentsTextureIconSpriteButton tPick = null;
+		foreach (GameUIInstrumentsTextureIconSpriteButton tButton in GameObject.FindWithTag("UIPanel_InstrumentsTex").GetComponentsInChildren<GameUIInstrumentsTextureIconSpriteButton>())
+		{
+			if (!tButton.Locked && !tButton.ItemInfo.isSelect)
+			{
+				tPick = tButton;
+			}
+		}
+
+		GameHarness.Click(tPick.gameObject);
+		HostLoop.Run(1f);
+
+		Assert.True(tPick.ItemInfo.isSelect);
+		bool tRecorded = false;
+		foreach (GameInstrumentsType tType in Enum.GetValues(typeof(GameInstrumentsType)))
+		{
+			tRecorded |= tType != GameInstrumentsType.Non && GameData.SharedData.GetRecordMaterial(tType) == tPick.ItemInfo;
+		}
+		Assert.True(tRecorded);
+		Assert.True(GameData.SharedData.canShootPhoto);
+	}
+
+	[Fact]
+	public void J15_TheStoreOpensOnlyPastTheParentalGateAndAnUnpaidPurchaseUnlocksNothing()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		GameHarness.Click("Map_Store");
+		HostLoop.Run(2f);
+		Assert.Null(HostLoop.FindActive("Store_Close"));
+
+		NativePhone.TestParentalGatePassed = true;
+		GameHarness.Click("Map_Store");
+		HostLoop.Run(2f);
+		GameHarness.Click("Dresses");
+		HostLoop.Run(2f);
+		Assert.True(GameData.SharedData.isLockedInstrumentsItem);
+		Assert.True(TallenorCommon.DressOrganization.TallenorDressAssetManager.SharedManager.DressModelPackIsLocked("model_role_002"));
+
+		AppStoreBilling.TestPurchaseSucceeds = true;
+		GameHarness.Click("Dresses");
+		HostLoop.Run(2f);
+		Assert.False(GameData.SharedData.isLockedInstrumentsItem);
+		Assert.False(TallenorCommon.DressOrganization.TallenorDressAssetManager.SharedManager.DressModelPackIsLocked("model_role_002"));
+		GameHarness.Click("Store_Close");
+		HostLoop.Run(2f);
+		Assert.Null(HostLoop.FindActive("Store_Close"));
+	}
+
+	[Fact]
+	public void J18_BuyingRemoveAdsIsKeptVerifiedAcrossARestart()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		NativePhone.TestParentalGatePassed = true;
+		AppStoreBilling.TestPurchaseSucceeds = true;
+		GameHarness.Click("Map_Store");
+		HostLoop.Run(2f);
+		GameHarness.Click("RemoveAds");
+		HostLoop.Run(2f);
+		Assert.True(GameData.SharedData.AdsIsRemoved);
+		PlayerPrefs.Save();
+
+		GameHarness.Relaunch();
+		GameHarness.Boot();
+		Assert.True(GameData.SharedData.AdsIsRemoved);
+	}
+
+	[Fact]
+	public void J20_ForParentsOpensOnlyPastTheParentalGate()
+	{
+		GameHarness.Boot();
+		TextWriter tConsole = Console.Out;
+		StringWriter tDeclined = new StringWriter();
+		StringWriter tPassed = new StringWriter();
+		try
+		{
+			Console.SetOut(tDeclined);
+			GameHarness.Click("Main_ForParents");
+			HostLoop.Run(1f);
+			NativePhone.TestParentalGatePassed = true;
+			Console.SetOut(tPassed);
+			GameHarness.Click("Main_ForParents");
+			HostLoop.Run(1f);
+		}
+		finally
+		{
+			Console.SetOut(tConsole);
+		}
+
+		Assert.DoesNotContain("web view ForParents", tDeclined.ToString());
+		Assert.Contains("web view ForParents", tPassed.ToString());
+	}
+
+	[Fact]
+	public void J21_BackOnTheMapReturnsToTheCoverAndBackOnTheCoverQuits()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		GameHarness.Back();
+		Assert.True(GameHarness.WaitScene(GameSceneId.Main));
+		Assert.False(HostLoop.QuitRequested);
+
+		GameHarness.Back();
+		Assert.True(HostLoop.QuitRequested);
+	}
+
+	[Fact]
+	public void J22_ProgressIsLoadedOnTheNextStartAndMusicIsOnAgain()
+	{
+		GameMainController tController = GameHarness.Boot();
+		GameHarness.Click("Common_Music");
+		HostLoop.Run(61f);
+		HostLoop.Pause(true);
+		Assert.False(tController.MusicIsOn);
+
+		GameHarness.Relaunch();
+		tController = GameHarness.Boot();
+
+		Assert.Equal(1f, GameData.SharedData.GameDuration);
+		Assert.Equal(1, GameData.SharedData.InvitationRemainingTimes);
+		Assert.True(tController.MusicIsOn);
+		Assert.True(tController.GetComponent<AudioSource>().isPlaying);
+	}
 }
