@@ -1,12 +1,9 @@
-using TallenorCommon.GlobalCommon;
-using UnityEngine;
-
 /// <summary>
 /// An instrument model of the instruments scene: target shows its icon and selectTarget its
 /// background, selected or not; the child "Lock" shows while it is locked and the child "GetFree"
 /// while it offers a free unlock.
 /// </summary>
-public class GameUIInstrumentsModelButton : TallenorUISpriteButton
+public class GameUIInstrumentsModelButton : GameUILockableSpriteButton
 {
 	public GameInstrumentsType inStrumentsType;
 	public GameInstrumentsModel instrumentsModelData;
@@ -14,7 +11,6 @@ public class GameUIInstrumentsModelButton : TallenorUISpriteButton
 	public UISprite selectTarget;
 
 	private bool mSelected;
-	private bool mLocked;
 
 	public GameInstrumentsModel ItemInfo
 	{
@@ -46,49 +42,11 @@ public class GameUIInstrumentsModelButton : TallenorUISpriteButton
 		}
 	}
 
-	public bool Locked
+	protected override bool LockedByData
 	{
 		get
 		{
-			return mLocked;
-		}
-		set
-		{
-			mLocked = value;
-			UpdateLockBadges();
-		}
-	}
-
-	/// <summary>
-	/// A locked model offers the free unlock (a reward video, then the store).
-	/// </summary>
-	public bool IsGetFreeShowed { get; set; }
-
-	/// <summary>
-	/// Takes the lock from the model's data again, e.g. after a purchase.
-	/// </summary>
-	public void UpdateLockFlag()
-	{
-		if (instrumentsModelData != null)
-		{
-			mLocked = instrumentsModelData.Locked;
-		}
-		UpdateLockBadges();
-	}
-
-	private void UpdateLockBadges()
-	{
-		IsGetFreeShowed = mLocked;
-		ShowChild("Lock", mLocked);
-		ShowChild("GetFree", IsGetFreeShowed);
-	}
-
-	private void ShowChild(string pName, bool pShow)
-	{
-		Transform tChild = transform.Find(pName);
-		if (tChild != null)
-		{
-			tChild.gameObject.SetActive(pShow);
+			return instrumentsModelData != null ? instrumentsModelData.Locked : Locked;
 		}
 	}
 

@@ -48,6 +48,18 @@ namespace TallenorCommon.GlobalCommon
 		{
 		}
 
+		/// <summary>
+		/// Shows or hides the child pName (a badge such as "Lock" or "Select"), where there is one.
+		/// </summary>
+		protected void ShowChild(string pName, bool pShow)
+		{
+			Transform tChild = transform.Find(pName);
+			if (tChild != null)
+			{
+				tChild.gameObject.SetActive(pShow);
+			}
+		}
+
 		protected virtual void OnPress(bool pIsDown)
 		{
 			if (onWidgetPressed != null)
