@@ -41,20 +41,21 @@ public class FingerGestures : MonoBehaviour
 
 	public static void DeliverFingerDown(GameObject pSelection, Vector2 pPosition)
 	{
-		HostLoop.PointAt(pSelection);
-		FingerDownEvent tEvent = new FingerDownEvent();
-		tEvent.Position = pPosition;
-		tEvent.Selection = pSelection;
-		FingerEventDetector<FingerDownEvent>.Detect(tEvent);
+		DeliverFingerEvent<FingerDownEvent>(pSelection, pPosition);
 	}
 
 	public static void DeliverFingerUp(GameObject pSelection, Vector2 pPosition)
 	{
+		DeliverFingerEvent<FingerUpEvent>(pSelection, pPosition);
+	}
+
+	private static void DeliverFingerEvent<T>(GameObject pSelection, Vector2 pPosition) where T : FingerEvent, new()
+	{
 		HostLoop.PointAt(pSelection);
-		FingerUpEvent tEvent = new FingerUpEvent();
+		T tEvent = new T();
 		tEvent.Position = pPosition;
 		tEvent.Selection = pSelection;
-		FingerEventDetector<FingerUpEvent>.Detect(tEvent);
+		FingerEventDetector<T>.Detect(tEvent);
 	}
 
 	private static void RaiseDrag(GameObject pSelection, Vector2 pStart, Vector2 pPosition, Vector2 pDeltaMove, ContinuousGesturePhase pPhase)

@@ -181,25 +181,30 @@ namespace UnityEngine
 			bool tQuoted = false;
 			for (int i = pOpen; i < pText.Length; i++)
 			{
-				char tChar = pText[i];
-				if (tChar == '"')
+				Follow(pText[i], ref tQuoted, ref tDepth);
+				if (tDepth == 0)
 				{
-					tQuoted = !tQuoted;
-				}
-				else if (!tQuoted && (tChar == '(' || tChar == '['))
-				{
-					tDepth++;
-				}
-				else if (!tQuoted && (tChar == ')' || tChar == ']'))
-				{
-					tDepth--;
-					if (tDepth == 0)
-					{
-						return i;
-					}
+					return i;
 				}
 			}
 			return pText.Length - 1;
+		}
+
+		/// <summary>Keeps track of quotes and bracket depth over the text's characters.</summary>
+		private static void Follow(char pChar, ref bool pQuoted, ref int pDepth)
+		{
+			if (pChar == '"')
+			{
+				pQuoted = !pQuoted;
+			}
+			else if (!pQuoted && (pChar == '(' || pChar == '['))
+			{
+				pDepth++;
+			}
+			else if (!pQuoted && (pChar == ')' || pChar == ']'))
+			{
+				pDepth--;
+			}
 		}
 
 		/// <summary>Splits at pSeparator outside quotes and brackets; empty parts are dropped.</summary>
@@ -211,18 +216,7 @@ namespace UnityEngine
 			StringBuilder tPart = new StringBuilder();
 			foreach (char tChar in pText)
 			{
-				if (tChar == '"')
-				{
-					tQuoted = !tQuoted;
-				}
-				else if (!tQuoted && (tChar == '(' || tChar == '['))
-				{
-					tDepth++;
-				}
-				else if (!tQuoted && (tChar == ')' || tChar == ']'))
-				{
-					tDepth--;
-				}
+				Follow(tChar, ref tQuoted, ref tDepth);
 				if (tChar == pSeparator && !tQuoted && tDepth == 0)
 				{
 					AddPart(tParts, tPart);
