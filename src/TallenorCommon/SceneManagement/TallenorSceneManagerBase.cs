@@ -466,42 +466,9 @@ namespace TallenorCommon.SceneManagement
 			TallenorGestureType tRemoved = mListenedGestureTypes & ~pTypes;
 			mListenedGestureTypes = pTypes;
 
-			TapRecognizer tTap = mMainController.GestureTapRecognizer;
-			if (tTap != null)
-			{
-				if ((tAdded & TallenorGestureType.Tap) != 0)
-				{
-					tTap.OnGesture += OnSceneTap;
-				}
-				if ((tRemoved & TallenorGestureType.Tap) != 0)
-				{
-					tTap.OnGesture -= OnSceneTap;
-				}
-			}
-			DragRecognizer tDrag = mMainController.GestureDragRecognizer;
-			if (tDrag != null)
-			{
-				if ((tAdded & TallenorGestureType.Drag) != 0)
-				{
-					tDrag.OnGesture += OnSceneDrag;
-				}
-				if ((tRemoved & TallenorGestureType.Drag) != 0)
-				{
-					tDrag.OnGesture -= OnSceneDrag;
-				}
-			}
-			PinchRecognizer tPinch = mMainController.GesturePinchRecognizer;
-			if (tPinch != null)
-			{
-				if ((tAdded & TallenorGestureType.Pinch) != 0)
-				{
-					tPinch.OnGesture += OnScenePinch;
-				}
-				if ((tRemoved & TallenorGestureType.Pinch) != 0)
-				{
-					tPinch.OnGesture -= OnScenePinch;
-				}
-			}
+			ListenRecognizer(mMainController.GestureTapRecognizer, TallenorGestureType.Tap, OnSceneTap, tAdded, tRemoved);
+			ListenRecognizer(mMainController.GestureDragRecognizer, TallenorGestureType.Drag, OnSceneDrag, tAdded, tRemoved);
+			ListenRecognizer(mMainController.GesturePinchRecognizer, TallenorGestureType.Pinch, OnScenePinch, tAdded, tRemoved);
 			FingerDownDetector tDown = mMainController.GestureFingerDownRecognizer;
 			if (tDown != null)
 			{
@@ -525,6 +492,22 @@ namespace TallenorCommon.SceneManagement
 				{
 					tUp.OnFingerUp -= OnSceneFingerUp;
 				}
+			}
+		}
+
+		private static void ListenRecognizer<T>(GestureRecognizerTS<T> pRecognizer, TallenorGestureType pType, GestureRecognizerTS<T>.GestureEventHandler pHandler, TallenorGestureType pAdded, TallenorGestureType pRemoved) where T : Gesture
+		{
+			if (pRecognizer == null)
+			{
+				return;
+			}
+			if ((pAdded & pType) != 0)
+			{
+				pRecognizer.OnGesture += pHandler;
+			}
+			if ((pRemoved & pType) != 0)
+			{
+				pRecognizer.OnGesture -= pHandler;
 			}
 		}
 		#endregion
