@@ -356,14 +356,18 @@ public class GamePluginManager
 	}
 
 	/// <summary>
-	/// Asks the app store to sell the product and waits for its answer in WorkProcessResult. The
-	/// purchased contents are not obtained here: the caller does that on success.
+	/// Asks the app store to sell the product and waits for its answer in WorkProcessResult; a paid
+	/// product's contents are obtained (the scene lock mask relies on this).
 	/// </summary>
 	public IEnumerator StoreKitPurchaseProduct(string pBundleId)
 	{
 		mWorkProcessResult = WORK_PROCESS_RUNNING;
 		AppStoreBilling.Purchase(pBundleId, delegate(bool pPaid)
 		{
+			if (pPaid)
+			{
+				GameData.SharedData.PurchaseStoreProduct(pBundleId);
+			}
 			mWorkProcessResult = pPaid ? WORK_PROCESS_SUCCEEDED : WORK_PROCESS_FAILED;
 		});
 		while (mWorkProcessResult == WORK_PROCESS_RUNNING)

@@ -16,14 +16,7 @@ public class GameStoreProductPurchase : MonoBehaviour
 	/// </summary>
 	public IEnumerator ProcessPreviewPurchase(TallenorStoreProductItemData pData)
 	{
-		GamePluginManager tPluginManager = GamePluginManager.ShareManager;
-		yield return tPluginManager.StoreKitPurchaseProduct(pData.BundleId);
-
-		if (tPluginManager.WorkProcessResult == 1)
-		{
-			pData.Purchase();
-			GameData.SharedData.SaveRecord();
-		}
+		yield return GamePluginManager.ShareManager.StoreKitPurchaseProduct(pData.BundleId);
 		Finish();
 	}
 
