@@ -261,4 +261,125 @@ public class JobTests : IDisposable
 		Assert.True(tController.MusicIsOn);
 		Assert.True(tController.GetComponent<AudioSource>().isPlaying);
 	}
+
+	[Fact]
+	public void J7_StartingAShowSetsTheSixHourDanceTimerThatOutlastsARestart()
+	{
+		StartShow();
+		TimeSpan tLeft = GameData.SharedData.UnlockRemainingTimespan;
+		Assert.InRange(tLeft.TotalHours, 5.9, 6.0);
+		Assert.True(PlayerPrefs.HasKey("daily_present_next_date".GetHashCode().ToString()));
+		PlayerPrefs.Save();
+
+		GameHarness.Relaunch();
+		GameHarness.Boot();
+		Assert.InRange(GameData.SharedData.UnlockRemainingTimespan.TotalHours, 5.9, 6.0);
+	}
+
+	[Fact(Skip = "the old scene exits the frame after the capture object is made, so the photo is saved under the next scene's name (Map.png): see the report")]
+	public void J9_LeavingHomeAfterAChoiceSavesTheBandPhotoOfTheScene()
+	{
+		GameMainController tController = GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		GameHarness.Click("Map_Role");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Role));
+		string tPath = tController.BandPhotoPath(GameSceneId.Role);
+		File.Delete(tPath);
+		GameHarness.Click(GameObject.FindWithTag("UIPanel_RoleIcon").GetComponentInChildren<GameUIDressIconSpriteButton>().gameObject);
+
+		GameHarness.Click("Common_Map");
+		HostLoop.Run(3f);
+
+		Assert.True(File.Exists(tPath));
+		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new List<byte>(File.ReadAllBytes(tPath)).GetRange(0, 4).ToArray());
+		Assert.True(PlayerPrefs.HasKey("band_photo_" + tPath));
+		Assert.False(GameData.SharedData.canShootPhoto);
+	}
+
+	[Fact]
+	public void J14_AConcertWithNoNoteHitFailsAndStillCountsTheShowAndItsFans()
+	{
+		StartShow();
+		int tFansBefore = GameData.SharedData.PoolBandAddFans;
+		HostLoop.Run(35f);
+
+		Assert.NotNull(HostLoop.FindActive("Dance_TryAgain"));
+		Assert.Equal(1, GameData.SharedData.bandConcerts);
+		Assert.InRange(GameData.SharedData.PoolBandAddFans - tFansBefore, 30000, 50000);
+
+		GameHarness.Click("Common_Map");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Map));
+		Assert.Equal(0, GameData.SharedData.InvitationRemainingTimes);
+	}
+
+	[Fact]
+	public void J16_TheLockedDrumsOpenTheMiniStoreAndOnlyAPaidDrumEnablesThem()
+	{
+		EnterDance();
+		AppStoreBilling.TestPurchaseSucceeds = true;
+		GameHarness.Click("SceneLock_UnLock");
+		HostLoop.Run(2f);
+		AppStoreBilling.TestPurchaseSucceeds = false;
+		NativePhone.TestParentalGatePassed = true;
+
+		GameHarness.Click("Button_Drums_lock");
+		HostLoop.Run(2f);
+		GameHarness.Click("Store_Mini_Product");
+		HostLoop.Run(2f);
+		Assert.False(GameData.SharedData.DrumIsUnlock);
+
+		AppStoreBilling.TestPurchaseSucceeds = true;
+		GameHarness.Click("Store_Mini_Product");
+		HostLoop.Run(2f);
+		Assert.True(GameData.SharedData.DrumIsUnlock);
+		Assert.Null(HostLoop.FindActive("Button_Drums_lock"));
+		Assert.True(HostLoop.FindActive("Button_Drums").GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void J17_TheLockedConcertOpensOnlyAfterAPaidUnlock()
+	{
+		EnterDance();
+		Assert.False(GameData.SharedData.IsSceneAllowEnter(GameSceneId.Dance));
+		Assert.Null(HostLoop.FindActive("Dance_ChooseGuitar"));
+
+		GameHarness.Click("SceneLock_UnLock");
+		HostLoop.Run(2f);
+		Assert.NotNull(HostLoop.FindActive("SceneLock_UnLock"));
+		Assert.Null(HostLoop.FindActive("Dance_ChooseGuitar"));
+
+		AppStoreBilling.TestPurchaseSucceeds = true;
+		GameHarness.Click("SceneLock_UnLock");
+		HostLoop.Run(2f);
+		Assert.True(GameData.SharedData.IsSceneAllowEnter(GameSceneId.Dance));
+		Assert.Null(HostLoop.FindActive("SceneLock_UnLock"));
+		Assert.NotNull(HostLoop.FindActive("Dance_ChooseGuitar"));
+	}
+
+	/// <summary>From the map into the concert, which is still locked, until its lock mask shows.</summary>
+	private static void EnterDance()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		HostLoop.Run(1f);
+		GameHarness.Click("Map_Dance");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Dance));
+		HostLoop.Run(5f);
+	}
+
+	/// <summary>Into the concert, unlocked by a paid purchase, and starts a guitar show.</summary>
+	private static void StartShow()
+	{
+		EnterDance();
+		AppStoreBilling.TestPurchaseSucceeds = true;
+		GameHarness.Click("SceneLock_UnLock");
+		HostLoop.Run(2f);
+		GameHarness.Click("Dance_ChooseGuitar");
+		HostLoop.Run(2f);
+		GameHarness.Click("Dance_Tutorial_Close");
+		HostLoop.Run(2f);
+		GameHarness.Click("Dance_Start");
+		HostLoop.Run(1f);
+	}
 }
