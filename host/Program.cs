@@ -74,6 +74,12 @@ public static class Program
 		switch (tCommand)
 		{
 		case "click":
+			Collider tCollider = tTarget.GetComponent<Collider>();
+			if (tCollider != null && !tCollider.enabled)
+			{
+				Console.WriteLine(tName + " does not take touches now");
+				return true;
+			}
 			tTarget.SendMessage("OnPress", true);
 			tTarget.SendMessage("OnPress", false);
 			tTarget.SendMessage("OnClick");
