@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MapRoomGray : MonoBehaviour
 {
-	public GameObject[] PhotoGray;
-	public GameObject[] SpaGray;
-	public GameObject[] DanceGray;
+	public GameObject[] PhotoGray = new GameObject[0];
+	public GameObject[] SpaGray = new GameObject[0];
+	public GameObject[] DanceGray = new GameObject[0];
 }

@@ -5,21 +5,39 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Plays its clips in game time and moves nothing. A clip that is not here lasts 0 s, so it is over as
-	/// soon as it starts; asking for a clip by name that it does not have gives a blank one.
+	/// Plays its clips in game time and moves nothing. A clip that is not here is blank and lasts 1 s;
+	/// asking for a clip by name that it does not have gives a blank one, and so does the default clip of
+	/// a scene placeholder.
 	/// </summary>
 	public class Animation : Behaviour, IEnumerable
 	{
-		public AnimationClip clip;
+		private AnimationClip mClip;
 		public AnimationClip[] clips = new AnimationClip[0];
 		public bool playAutomatically = true;
 		public bool loop;
 		[System.NonSerialized]
 		private Dictionary<string, AnimationState> mStates;
 
+		public AnimationClip clip
+		{
+			get
+			{
+				if (mClip == null && !ReferenceEquals(mGameObject, null) && mGameObject.mPlaceholder)
+				{
+					mClip = new AnimationClip();
+					mClip.name = mGameObject.name;
+				}
+				return mClip;
+			}
+			set
+			{
+				mClip = value;
+			}
+		}
+
 		internal override void OnEngineAwake()
 		{
-			if (playAutomatically && clip != null)
+			if (playAutomatically && mClip != null)
 			{
 				Play();
 			}

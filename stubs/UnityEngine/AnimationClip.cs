@@ -2,10 +2,10 @@
 
 namespace UnityEngine
 {
-	/// <summary>An animation that is not here: it moves nothing and lasts 0 s.</summary>
+	/// <summary>An animation that is not here: it moves nothing and lasts 1 s.</summary>
 	public class AnimationClip : Object
 	{
-		internal float mLength;
+		internal float mLength = 1f;
 
 		public float length
 		{
