@@ -66,10 +66,15 @@ public static class GameHarness
 		return tController;
 	}
 
-	/// <summary>Clicks the newest active object of that name; false when there is none.</summary>
+	/// <summary>Clicks the newest active object of that name once it shows (within 10 s); false when it does not.</summary>
 	public static bool Click(string pName)
 	{
 		GameObject tTarget = HostLoop.FindActive(pName);
+		for (float t = 0f; tTarget == null && t < 10f; t += HostLoop.FrameTime)
+		{
+			HostLoop.Step();
+			tTarget = HostLoop.FindActive(pName);
+		}
 		if (tTarget == null)
 		{
 			return false;
