@@ -276,7 +276,7 @@ public class JobTests : IDisposable
 		Assert.InRange(GameData.SharedData.UnlockRemainingTimespan.TotalHours, 5.9, 6.0);
 	}
 
-	[Fact(Skip = "the old scene exits the frame after the capture object is made, so the photo is saved under the next scene's name (Map.png): see the report")]
+	[Fact(Skip = "fault: the old scene exits in the frame after the capture object is made, so the photo is saved under the next scene's name (Map.png)")]
 	public void J9_LeavingHomeAfterAChoiceSavesTheBandPhotoOfTheScene()
 	{
 		GameMainController tController = GameHarness.BootToMap();
@@ -289,7 +289,7 @@ public class JobTests : IDisposable
 		GameHarness.Click(GameObject.FindWithTag("UIPanel_RoleIcon").GetComponentInChildren<GameUIDressIconSpriteButton>().gameObject);
 
 		GameHarness.Click("Common_Map");
-		HostLoop.Run(3f);
+		HostLoop.Run(6f);
 
 		Assert.True(File.Exists(tPath));
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new List<byte>(File.ReadAllBytes(tPath)).GetRange(0, 4).ToArray());
