@@ -99,6 +99,22 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
+	public void J10_APhotoIsWrittenAndPreviewedUntilThePreviewIsClosed()
+	{
+		GameMainController tController = GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		File.Delete(tController.ScreenshotPath);
+		UnityEngine.Object.Instantiate(Resources.Load("common_screenshot_capture"));
+		HostLoop.Run(2f);
+
+		Assert.True(File.Exists(tController.ScreenshotPath));
+		Assert.Equal((byte)0x89, File.ReadAllBytes(tController.ScreenshotPath)[0]);
+		Assert.True(GameHarness.Click("Share_Closed"));
+		HostLoop.Run(2f);
+		Assert.Null(HostLoop.FindActive("Share_Closed"));
+	}
+
+	[Fact]
 	public void J11_PickingADressInHomeChoosesThePlayersFace()
 	{
 		GameHarness.BootToMap();
@@ -355,6 +371,53 @@ public class JobTests : IDisposable
 		Assert.True(GameData.SharedData.IsSceneAllowEnter(GameSceneId.Dance));
 		Assert.Null(HostLoop.FindActive("SceneLock_UnLock"));
 		Assert.NotNull(HostLoop.FindActive("Dance_ChooseGuitar"));
+	}
+
+	[Fact]
+	public void J8_MyBandRanksTheBandAmongTheOthersUntilClosed()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		GameHarness.Click("Map_MyBand");
+		HostLoop.Run(1f);
+
+		List<string> tNames = new List<string>();
+		foreach (UILabel tLabel in HostLoop.FindActive("Ranking").GetComponentsInChildren<UILabel>())
+		{
+			if (tLabel.name == "Name")
+			{
+				tNames.Add(tLabel.text);
+			}
+		}
+		Assert.Equal(11, tNames.Count);
+		Assert.Contains("My Band", tNames);
+		Assert.Contains("Blue Eyes", tNames);
+
+		GameHarness.Click("MyBand_Close");
+		HostLoop.Run(1f);
+		Assert.Null(HostLoop.FindActive("Ranking"));
+		Assert.False(GameMainController.SharedController.MainScreenMask.ColliderEnabled);
+	}
+
+	[Fact]
+	public void J19_BackOnTheMapAfterASecondShowTheRateUsPopupShowsOnceAndClearsTheVisits()
+	{
+		GameHarness.BootToMap();
+		GameHarness.Click("Invitation_Close");
+		GameHarness.Click("Map_Role");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Role));
+		GameData.SharedData.IsEndFromDance = true;
+		Assert.Null(HostLoop.FindActive("Gutaus_Close"));
+
+		GameHarness.Click("Common_Map");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Map));
+		Assert.Contains(GameSceneId.Role, GameData.SharedData.RateusSceneList);
+		Assert.True(GameHarness.Click("Gutaus_Close"));
+		HostLoop.Run(1f);
+
+		Assert.Null(HostLoop.FindActive("Gutaus_Close"));
+		Assert.Empty(GameData.SharedData.RateusSceneList);
+		Assert.False(GameData.SharedData.IsShowRateus());
 	}
 
 	/// <summary>From the map into the concert, which is still locked, until its lock mask shows.</summary>
