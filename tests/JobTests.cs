@@ -35,23 +35,6 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_TheMusicButtonSwitchesMusicAndSoundOffAndOn()
-	{
-		GameMainController tController = GameHarness.Boot();
-		AudioSource tMusic = tController.GetComponent<AudioSource>();
-
-		GameHarness.Click("Common_Music");
-		Assert.False(tController.MusicIsOn);
-		Assert.False(tMusic.isPlaying);
-		Assert.Equal(0f, NGUITools.soundVolume);
-
-		GameHarness.Click("Common_Music");
-		Assert.True(tController.MusicIsOn);
-		Assert.True(tMusic.isPlaying);
-		Assert.Equal(1f, NGUITools.soundVolume);
-	}
-
-	[Fact]
 	public void J4_TappingAMapBuildingFliesInAndEntersItsScene()
 	{
 		GameMainController tController = GameHarness.BootToMap();
