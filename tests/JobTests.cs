@@ -275,7 +275,7 @@ public class JobTests : IDisposable
 		Assert.InRange(GameData.SharedData.UnlockRemainingTimespan.TotalHours, 5.9, 6.0);
 	}
 
-	[Fact(Skip = "fault: the old scene exits in the frame after the capture object is made, so the photo is saved under the next scene's name (Map.png)")]
+	[Fact]
 	public void J9_LeavingHomeAfterAChoiceSavesTheBandPhotoOfTheScene()
 	{
 		GameMainController tController = GameHarness.BootToMap();

@@ -34,6 +34,7 @@ namespace TallenorCommon.SceneManagement
 			WillEnter,
 			Play,
 			WillExit,
+			Exiting,
 			Exited,
 		}
 
@@ -95,6 +96,9 @@ namespace TallenorCommon.SceneManagement
 			case SceneStatus.WillExit:
 				TryExit();
 				break;
+			case SceneStatus.Exiting:
+				Exit();
+				break;
 			}
 		}
 
@@ -153,12 +157,20 @@ namespace TallenorCommon.SceneManagement
 			mMainController.OnSceneDidEnter(this);
 		}
 
+		/// <summary>
+		/// Once the controller and the scene are ready, the scene is left on the next frame, so that
+		/// what the controller does at the end of this frame still finds it current.
+		/// </summary>
 		private void TryExit()
 		{
-			if (!mMainController.IsReadyForSceneExit || !IsSceneReadyForExit)
+			if (mMainController.IsReadyForSceneExit && IsSceneReadyForExit)
 			{
-				return;
+				mSceneStatus = SceneStatus.Exiting;
 			}
+		}
+
+		private void Exit()
+		{
 			mSceneStatus = SceneStatus.Exited;
 			if (IsSceneRetained)
 			{
