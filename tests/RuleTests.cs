@@ -63,9 +63,16 @@ public class RuleTests : IDisposable
 		string tPhotoKey = Key("scene_allow_enter_id_Photo");
 		PlayerPrefs.SetInt(Key(tPhotoKey + "_verification"), PlayerPrefs.GetInt(Key(tPhotoKey + "_verification")) + 1);
 
+		tData.SetNextDailyPresentStartTime();
+		tData.FirstFromCover = true;
+		tData.ReleaseSceneAllowEnter(new GameSceneId[] { GameSceneId.Dance }, true);
+		Assert.True(tData.IsSceneAllowEnter(GameSceneId.Dance));
+		Assert.False(tData.FirstFromCover);
+
 		tData = Reload();
 		Assert.True(tData.IsSceneAllowEnter(GameSceneId.Spa));
 		Assert.False(tData.IsSceneAllowEnter(GameSceneId.Photo));
+		Assert.True(tData.IsSceneReleasedAllowEnter(GameSceneId.Dance));
 	}
 
 	[Fact]
@@ -130,7 +137,7 @@ public class RuleTests : IDisposable
 	}
 
 	[Fact]
-	public void ConcertHitsBuildComboAndFeverTenMissesInARowFailAndTheScoreLevelsRiseByThreshold()
+	public void ConcertHitsBuildComboAndFeverTenMissesInARowFailAndTheScoreLevelSetsTheFans()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -168,9 +175,6 @@ public class RuleTests : IDisposable
 		Hits(tConcert, 3f, 1);
 		Hits(tConcert, 0f, 9);
 		Assert.False(Field<bool>(tConcert, "isLose"));
-		Hits(tConcert, 0f, 1);
-		HostLoop.Run(10f);
-		Assert.NotNull(HostLoop.FindActive("Dance_TryAgain"));
 
 		MethodInfo tCalculate = typeof(GameConcertSceneManger).GetMethod("CalculateScore", BindingFlags.Instance | BindingFlags.NonPublic);
 		FieldInfo tRawScore = typeof(GameConcertSceneManger).GetField("Score", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -184,22 +188,42 @@ public class RuleTests : IDisposable
 			tCalculate.Invoke(tConcert, null);
 			Assert.Equal(i + 1, Field<int>(tConcert, "mScoreLevel"));
 		}
+
+		tRawScore.SetValue(tConcert, (float)(201 - tStyling));
+		int tFansBefore = GameData.SharedData.PoolBandAddFans;
+		Hits(tConcert, 0f, 1);
+		HostLoop.Run(10f);
+		Assert.NotNull(HostLoop.FindActive("Dance_TryAgain"));
+		Assert.InRange(GameData.SharedData.PoolBandAddFans - tFansBefore, 100001, 200000);
 	}
 
 	[Fact]
-	public void BackIsSwallowedByATransitionThenTakenByTheLockMaskThenTheStoreThenTheScene()
+	public void BackIsSwallowedByATransitionThenTakenByTheLockMaskThenByTheStoreBeforeTheScene()
 	{
 		GameMainController tController = GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
 		HostLoop.Run(1f);
-		GameHarness.Click("Map_Dance");
+		GameHarness.Click("Map_Instruments");
+		FieldInfo tStatus = typeof(TallenorCommon.SceneManagement.TallenorSceneManagerBase).GetField("mSceneStatus", BindingFlags.Instance | BindingFlags.NonPublic);
+		for (float t = 0f; t < 20f && !(tController.CurSceneId == GameSceneId.Instruments && tStatus.GetValue(tController.GetComponentInChildren<GameInstrumentsSceneManager>()).ToString() == "Play"); t += HostLoop.FrameTime)
+		{
+			HostLoop.Step();
+		}
+		Assert.False(tController.SceneSwitchTransitionFinished);
 		GameHarness.Back();
+		HostLoop.Run(5f);
+		Assert.Equal(GameSceneId.Instruments, tController.CurSceneId);
+		Assert.NotNull(HostLoop.FindActive("InstrumentTip_Close"));
+		GameHarness.Click("Common_Map");
+		Assert.True(GameHarness.WaitScene(GameSceneId.Map));
+
+		GameHarness.Click("Map_Dance");
 		Assert.True(GameHarness.WaitScene(GameSceneId.Dance));
 		HostLoop.Run(5f);
 		Assert.NotNull(HostLoop.FindActive("SceneLock_UnLock"));
-
 		GameHarness.Back();
 		Assert.True(GameHarness.WaitScene(GameSceneId.Map));
+
 		NativePhone.TestParentalGatePassed = true;
 		GameHarness.Click("Map_Store");
 		HostLoop.Run(2f);
@@ -208,9 +232,6 @@ public class RuleTests : IDisposable
 		HostLoop.Run(2f);
 		Assert.Null(HostLoop.FindActive("Store_Close"));
 		Assert.Equal(GameSceneId.Map, tController.CurSceneId);
-
-		GameHarness.Back();
-		Assert.True(GameHarness.WaitScene(GameSceneId.Main));
 	}
 
 	private static void Hits(GameConcertSceneManger pConcert, float pScore, int pCount)
