@@ -9,35 +9,17 @@ public class DressMakeupTests : IDisposable
 {
 	public void Dispose()
 	{
-		HostLoop.Reset();
-		typeof(GameData).GetField("mSharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		typeof(GameScoreManager).GetField("mSharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		GameHarness.Fresh();
 	}
 
 	[Fact]
 	public void TheFirstSceneSwitchDressesTheCharacterAndTheDressScoreCountsIt()
 	{
-		Dispose();
-		GameObject tMainObj = new GameObject("GameMainController");
-		tMainObj.AddComponent<AudioSource>();
-		GameObject tGestureObj = new GameObject("FingerGestures");
-		tGestureObj.transform.parent = tMainObj.transform;
-		tGestureObj.AddComponent<FingerGestures>();
-		tMainObj.AddComponent<GameMainController>();
-		new GameObject("GameStoreController").AddComponent<GameStoreController>();
-		HostLoop.Run(2f);
-		GameMainController tController = GameMainController.SharedController;
+		GameHarness.Fresh();
+		GameMainController tController = GameHarness.Boot();
 		Assert.Empty(TallenorDressController.SharedController.mDressedSytleItemLinkedRenderers);
 
-		foreach (GameUISpriteIDButton tButton in GameObject.FindWithTag("UI_Root").GetComponentsInChildren<GameUISpriteIDButton>())
-		{
-			if (tButton.ButtonId == GameButtonId.Main_Start)
-			{
-				tButton.gameObject.SendMessage("OnPress", true);
-				tButton.gameObject.SendMessage("OnPress", false);
-				tButton.gameObject.SendMessage("OnClick");
-			}
-		}
+		GameHarness.Click("Main_Start");
 		HostLoop.Run(10f);
 
 		Assert.True(TallenorDressController.SharedController.AllBasicDressPrepareIsReady);

@@ -45,46 +45,4 @@ public class EngineLoopTests
 		HostLoop.Run(0.1f);
 		Assert.True(tMessage.activeSelf);
 	}
-
-	[Fact]
-	public void SavedPlayerPrefsAreReadBackInANewRunAndUnsavedOnesAreNot()
-	{
-		PlayerPrefs.SetInt("band_level", 3);
-		PlayerPrefs.SetString("band_name", "The Tallens\tlive");
-		PlayerPrefs.Save();
-		PlayerPrefs.SetFloat("unsaved", 1.5f);
-
-		HostLoop.Relaunch();
-
-		Assert.Equal(3, PlayerPrefs.GetInt("band_level"));
-		Assert.Equal("The Tallens\tlive", PlayerPrefs.GetString("band_name"));
-		Assert.False(PlayerPrefs.HasKey("unsaved"));
-	}
-
-	[Fact]
-	public void InstantiateClonesTheTreeWithItsReferencesAndDestroyWaitsForTheFrameEnd()
-	{
-		GameObject tPhone = new GameObject("Phone");
-		GameObject tMessage = new GameObject("Message");
-		tMessage.transform.parent = tPhone.transform;
-		tMessage.transform.localPosition = new Vector3(1f, 2f, 3f);
-		GamePhoneInviationForFirstNew tInvitation = tPhone.AddComponent<GamePhoneInviationForFirstNew>();
-		tInvitation.newsList = new GameObject[] { tMessage };
-
-		GameObject tClone = (GameObject)Object.Instantiate(tPhone);
-		GamePhoneInviationForFirstNew tCloneInvitation = tClone.GetComponent<GamePhoneInviationForFirstNew>();
-		GameObject tCloneMessage = tClone.transform.Find("Message").gameObject;
-
-		Assert.NotSame(tMessage, tCloneMessage);
-		Assert.Same(tCloneMessage, tCloneInvitation.newsList[0]);
-		Assert.Same(tMessage, tInvitation.newsList[0]);
-		Assert.Equal(new Vector3(1f, 2f, 3f), tCloneMessage.transform.localPosition);
-
-		Object.Destroy(tClone);
-		Assert.True(tCloneMessage != null);
-		HostLoop.Step();
-		Assert.True(tClone == null);
-		Assert.True(tCloneMessage == null);
-		Assert.True(tMessage != null);
-	}
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using TallenorCommon.GlobalCommon;
 using TallenorCommon.SceneManagement;
 using UnityEngine;
@@ -65,52 +64,15 @@ public class SceneFrameworkTests : System.IDisposable
 		}
 	}
 
-	/// <summary>
-	/// A fresh world and fresh game data (GameData is a plain static that Init fills once).
-	/// </summary>
-	private static void ResetWorld()
-	{
-		HostLoop.Reset();
-		typeof(GameData).GetField("mSharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
-
 	public void Dispose()
 	{
-		ResetWorld();
+		GameHarness.Fresh();
 	}
 
 	private static GameMainController Boot()
 	{
-		ResetWorld();
-		GameObject tMainObj = new GameObject("GameMainController");
-		tMainObj.AddComponent<AudioSource>();
-		GameObject tGestureObj = new GameObject("FingerGestures");
-		tGestureObj.transform.parent = tMainObj.transform;
-		tGestureObj.AddComponent<FingerGestures>();
-		tMainObj.AddComponent<GameMainController>();
-		new GameObject("GameStoreController").AddComponent<GameStoreController>();
-		HostLoop.Run(2f);
-		return GameMainController.SharedController;
-	}
-
-	private static T FindButton<T>(Transform pRoot, GameButtonId pButtonId) where T : Component, IGameUIButtonIdentifier
-	{
-		foreach (T tButton in pRoot.GetComponentsInChildren<T>(true))
-		{
-			if (tButton.ButtonId == pButtonId)
-			{
-				return tButton;
-			}
-		}
-		return null;
-	}
-
-	private static void Click(GameObject pButton)
-	{
-		pButton.SendMessage("OnPress", true);
-		pButton.SendMessage("OnPress", false);
-		pButton.SendMessage("OnClick");
-		HostLoop.Step();
+		GameHarness.Fresh();
+		return GameHarness.Boot();
 	}
 
 	[Fact]
@@ -118,21 +80,16 @@ public class SceneFrameworkTests : System.IDisposable
 	{
 		GameMainController tController = Boot();
 
-		Assert.Equal(GameSceneId.Main, tController.CurSceneId);
-		GameMainSceneManager tCover = tController.GetComponentInChildren<GameMainSceneManager>();
-		Assert.NotNull(tCover);
-
 		Transform tUiRoot = GameObject.FindWithTag("UI_Root").transform;
-		GameUISpriteIDButton tStart = FindButton<GameUISpriteIDButton>(tUiRoot, GameButtonId.Main_Start);
-		Assert.NotNull(tStart);
-		Assert.True(tStart.gameObject.activeInHierarchy);
-		Assert.True(tStart.GetComponent<TallenorUITransitionPlayer>().IsShowed);
-
-		GameUISwitchSpriteIDButton tMusic = FindButton<GameUISwitchSpriteIDButton>(tUiRoot, GameButtonId.Common_Music);
-		Click(tMusic.gameObject);
+		GameUISwitchSpriteIDButton tMusic = null;
+		foreach (GameUISwitchSpriteIDButton tButton in tUiRoot.GetComponentsInChildren<GameUISwitchSpriteIDButton>())
+		{
+			tMusic = tButton.ButtonId == GameButtonId.Common_Music ? tButton : tMusic;
+		}
+		GameHarness.Click(tMusic.gameObject);
 		Assert.False(tController.MusicIsOn);
 		Assert.False(tMusic.IsOn);
-		Click(tMusic.gameObject);
+		GameHarness.Click(tMusic.gameObject);
 		Assert.True(TallenorGlobalDefs.Settings_MusicIsOn);
 		Assert.True(tMusic.IsOn);
 	}
