@@ -30,15 +30,6 @@ public class FingerGestures : MonoBehaviour
 		RaiseDrag(pSelection, pStart, tEnd, Vector2.zero, ContinuousGesturePhase.Ended);
 	}
 
-	/// <summary>Two fingers around pCenter move apart by pDelta (together when negative).</summary>
-	public static void DeliverPinch(GameObject pSelection, Vector2 pCenter, float pDelta)
-	{
-		HostLoop.PointAt(pSelection);
-		RaisePinch(pSelection, pCenter, 0f, ContinuousGesturePhase.Started);
-		RaisePinch(pSelection, pCenter, pDelta, ContinuousGesturePhase.Updated);
-		RaisePinch(pSelection, pCenter, 0f, ContinuousGesturePhase.Ended);
-	}
-
 	public static void DeliverFingerDown(GameObject pSelection, Vector2 pPosition)
 	{
 		DeliverFingerEvent<FingerDownEvent>(pSelection, pPosition);
@@ -67,16 +58,5 @@ public class FingerGestures : MonoBehaviour
 		tGesture.DeltaMove = pDeltaMove;
 		tGesture.Phase = pPhase;
 		GestureRecognizerTS<DragGesture>.Recognize(tGesture, 1);
-	}
-
-	private static void RaisePinch(GameObject pSelection, Vector2 pCenter, float pDelta, ContinuousGesturePhase pPhase)
-	{
-		PinchGesture tGesture = new PinchGesture();
-		tGesture.Selection = pSelection;
-		tGesture.StartPosition = pCenter;
-		tGesture.Position = pCenter;
-		tGesture.Delta = pDelta;
-		tGesture.Phase = pPhase;
-		GestureRecognizerTS<PinchGesture>.Recognize(tGesture, 2);
 	}
 }

@@ -82,16 +82,6 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	public void PlayForward()
-	{
-		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
-	}
-
 	/// <summary>Puts the tween back at its start (the "from" end when forward) to play again.</summary>
 	public void ResetToBeginning()
 	{

@@ -34,15 +34,5 @@ namespace UnityEngine
 		public Vector3 min { get { return mCenter - mExtents; } }
 		public Vector3 max { get { return mCenter + mExtents; } }
 
-		/// <summary>Grows the box to hold the point.</summary>
-		public void Encapsulate(Vector3 point)
-		{
-			Vector3 tMin = min;
-			Vector3 tMax = max;
-			tMin = new Vector3(System.Math.Min(tMin.x, point.x), System.Math.Min(tMin.y, point.y), System.Math.Min(tMin.z, point.z));
-			tMax = new Vector3(System.Math.Max(tMax.x, point.x), System.Math.Max(tMax.y, point.y), System.Math.Max(tMax.z, point.z));
-			mCenter = (tMin + tMax) * 0.5f;
-			mExtents = (tMax - tMin) * 0.5f;
-		}
 	}
 }

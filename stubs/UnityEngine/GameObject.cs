@@ -53,11 +53,6 @@ namespace UnityEngine
 			set { mTag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return mTag == tag;
-		}
-
 		public int layer
 		{
 			get { return mLayer; }

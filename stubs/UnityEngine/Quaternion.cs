@@ -144,11 +144,6 @@ namespace UnityEngine
 			return new Quaternion(tResult.x / tLength, tResult.y / tLength, tResult.z / tLength, tResult.w / tLength);
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			return Lerp(a, b, t);
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(

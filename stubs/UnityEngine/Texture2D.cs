@@ -88,14 +88,6 @@ namespace UnityEngine
 		{
 		}
 
-		public bool Resize(int width, int height)
-		{
-			mWidth = width;
-			mHeight = height;
-			mPixels = new Color[width * height];
-			return true;
-		}
-
 		/// <summary>Reads the screen (or the active render texture): nothing was drawn, so black.</summary>
 		public void ReadPixels(Rect source, int destX, int destY)
 		{

@@ -81,11 +81,6 @@ namespace UnityEngine
 			get { return mChildren.Count; }
 		}
 
-		public Transform GetChild(int index)
-		{
-			return mChildren[index];
-		}
-
 		public void SetParent(Transform parent)
 		{
 			SetParent(parent, true);
@@ -174,20 +169,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(mChildren).GetEnumerator();
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			Transform tTransform = this;
-			while (!ReferenceEquals(tTransform, null))
-			{
-				if (ReferenceEquals(tTransform, parent))
-				{
-					return true;
-				}
-				tTransform = tTransform.mParent;
-			}
-			return false;
 		}
 
 		public void LookAt(Transform target)
