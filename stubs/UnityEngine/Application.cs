@@ -5,8 +5,6 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		internal static string sLoadedLevelName = "";
-
 		/// <summary>A folder "persistent" under the working directory.</summary>
 		public static string persistentDataPath
 		{
@@ -24,15 +22,9 @@ namespace UnityEngine
 			get { return RuntimePlatform.LinuxPlayer; }
 		}
 
-		public static string loadedLevelName
-		{
-			get { return sLoadedLevelName; }
-		}
-
 		/// <summary>Levels are engine scenes that are not here: loading one only clears the scene.</summary>
 		public static void LoadLevel(string name)
 		{
-			sLoadedLevelName = name;
 			HostLoop.UnloadScene();
 		}
 

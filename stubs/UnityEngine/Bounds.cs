@@ -25,14 +25,7 @@ namespace UnityEngine
 			set { mExtents = value * 0.5f; }
 		}
 
-		public Vector3 extents
-		{
-			get { return mExtents; }
-			set { mExtents = value; }
-		}
-
 		public Vector3 min { get { return mCenter - mExtents; } }
 		public Vector3 max { get { return mCenter + mExtents; } }
-
 	}
 }

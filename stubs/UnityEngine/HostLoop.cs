@@ -106,7 +106,6 @@ namespace UnityEngine
 			PlayerPrefs.Unload();
 			Resources.Clear();
 			Random.InitState(0);
-			Application.sLoadedLevelName = "";
 		}
 
 		/// <summary>Sets the object under the pointer or finger: picking hits only it (null = nothing).</summary>

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static float time { get { return HostLoop.sTime; } }
 		public static float deltaTime { get { return HostLoop.sDeltaTime; } }
-		public static float unscaledDeltaTime { get { return HostLoop.FrameTime; } }
 		public static float realtimeSinceStartup { get { return HostLoop.sRealTime; } }
 		public static int frameCount { get { return HostLoop.sFrame; } }
 
