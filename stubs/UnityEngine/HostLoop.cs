@@ -29,9 +29,6 @@ namespace UnityEngine
 		/// <summary>True once the game called Application.Quit().</summary>
 		public static bool QuitRequested { get; internal set; }
 
-		/// <summary>How many exceptions the game's scripts threw (each was logged and the loop went on).</summary>
-		public static int ExceptionCount { get; private set; }
-
 		/// <summary>Runs one frame: Start, Update, coroutines, LateUpdate, end-of-frame coroutines, destroys.</summary>
 		public static void Step()
 		{
@@ -102,7 +99,6 @@ namespace UnityEngine
 			sTimeScale = 1f;
 			sFrame = 0;
 			QuitRequested = false;
-			ExceptionCount = 0;
 			PlayerPrefs.Unload();
 			Resources.Clear();
 			Random.InitState(0);
@@ -368,7 +364,6 @@ namespace UnityEngine
 
 		internal static void LogException(Exception pException)
 		{
-			ExceptionCount++;
 			Console.WriteLine(pException.ToString());
 		}
 

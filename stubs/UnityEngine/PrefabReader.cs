@@ -78,23 +78,17 @@ namespace UnityEngine
 
 		private static GameObject NewObject(string pNamePart)
 		{
-			bool tInactive = false;
 			string tTag = null;
 			string tName = pNamePart;
-			if (tName.EndsWith("!"))
-			{
-				tInactive = true;
-				tName = tName.Substring(0, tName.Length - 1).TrimEnd();
-			}
 			int tSpace = tName.LastIndexOf(' ');
 			if (tSpace >= 0 && tName.Length > tSpace + 1 && tName[tSpace + 1] == '#')
 			{
 				tTag = tName.Substring(tSpace + 2);
 				tName = tName.Substring(0, tSpace).TrimEnd();
 			}
-			if (tName.EndsWith("!"))
+			bool tInactive = tName.EndsWith("!");
+			if (tInactive)
 			{
-				tInactive = true;
 				tName = tName.Substring(0, tName.Length - 1).TrimEnd();
 			}
 			GameObject tObject = new GameObject(tName, false);
