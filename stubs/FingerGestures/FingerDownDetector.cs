@@ -4,14 +4,6 @@ public class FingerDownDetector : FingerEventDetector<FingerDownEvent>
 {
 	public event FingerEventHandler OnFingerDown;
 
-	protected override string EventMessageName
-	{
-		get
-		{
-			return "OnFingerDown";
-		}
-	}
-
 	protected override void RaiseEvent(FingerDownEvent pEvent)
 	{
 		if (OnFingerDown != null)

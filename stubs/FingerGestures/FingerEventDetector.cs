@@ -7,12 +7,7 @@ public abstract class FingerEventDetector<T> : MonoBehaviour where T : FingerEve
 {
 	public delegate void FingerEventHandler(T pEvent);
 
-	public bool UseSendMessage = true;
-
 	private static List<FingerEventDetector<T>> sActiveDetectors = new List<FingerEventDetector<T>>();
-
-	/// <summary>The message sent to this detector's object for each event when UseSendMessage is set.</summary>
-	protected abstract string EventMessageName { get; }
 
 	protected abstract void RaiseEvent(T pEvent);
 
@@ -41,10 +36,6 @@ public abstract class FingerEventDetector<T> : MonoBehaviour where T : FingerEve
 				continue;
 			}
 			tDetector.RaiseEvent(pEvent);
-			if (tDetector.UseSendMessage)
-			{
-				tDetector.gameObject.SendMessage(tDetector.EventMessageName, pEvent);
-			}
 		}
 	}
 }

@@ -4,14 +4,6 @@ public class FingerUpDetector : FingerEventDetector<FingerUpEvent>
 {
 	public event FingerEventHandler OnFingerUp;
 
-	protected override string EventMessageName
-	{
-		get
-		{
-			return "OnFingerUp";
-		}
-	}
-
 	protected override void RaiseEvent(FingerUpEvent pEvent)
 	{
 		if (OnFingerUp != null)

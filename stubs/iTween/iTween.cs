@@ -34,14 +34,12 @@ public class iTween : MonoBehaviour
 	private Vector3 mEnd;
 	private Vector3[] mPath;
 	private float mTime;
-	private float mDelay;
 	private float mElapsed;
 	private EaseType mEaseType;
 	private bool mIgnoreTimeScale;
 	private float mLastRealTime;
 	private string mOnComplete;
 	private GameObject mOnCompleteTarget;
-	private object mOnCompleteParams;
 
 	/// <summary>Makes the argument table from key, value pairs.</summary>
 	public static Hashtable Hash(params object[] pArgs)
@@ -104,7 +102,6 @@ public class iTween : MonoBehaviour
 		mKind = pKind;
 		mIsLocal = pKind == TweenKind.Scale || GetBool(pArgs, "islocal");
 		mTime = GetFloat(pArgs, "time", 1f);
-		mDelay = GetFloat(pArgs, "delay", 0f);
 		mEaseType = GetEaseType(pArgs);
 		mIgnoreTimeScale = GetBool(pArgs, "ignoretimescale");
 		mLastRealTime = Time.realtimeSinceStartup;
@@ -114,7 +111,6 @@ public class iTween : MonoBehaviour
 		{
 			mOnCompleteTarget = gameObject;
 		}
-		mOnCompleteParams = pArgs["oncompleteparams"];
 
 		Vector3 tCurrent = ReadCurrent();
 		string tValueKey = pKind == TweenKind.Move ? "position" : (pKind == TweenKind.Rotate ? "rotation" : "scale");
@@ -153,16 +149,6 @@ public class iTween : MonoBehaviour
 			tDelta = tNow - mLastRealTime;
 			mLastRealTime = tNow;
 		}
-		if (mDelay > 0f)
-		{
-			mDelay -= tDelta;
-			if (mDelay > 0f)
-			{
-				return;
-			}
-			tDelta = -mDelay;
-			mDelay = 0f;
-		}
 		mElapsed += tDelta;
 		float tProgress = mTime > 0f ? Mathf.Clamp01(mElapsed / mTime) : 1f;
 		float tEased = Ease(mEaseType, tProgress);
@@ -180,14 +166,7 @@ public class iTween : MonoBehaviour
 			Destroy(this);
 			if (!string.IsNullOrEmpty(mOnComplete) && mOnCompleteTarget != null)
 			{
-				if (mOnCompleteParams != null)
-				{
-					mOnCompleteTarget.SendMessage(mOnComplete, mOnCompleteParams);
-				}
-				else
-				{
-					mOnCompleteTarget.SendMessage(mOnComplete);
-				}
+				mOnCompleteTarget.SendMessage(mOnComplete);
 			}
 		}
 	}
@@ -332,31 +311,14 @@ public class iTween : MonoBehaviour
 	private static EaseType GetEaseType(Hashtable pArgs)
 	{
 		object tValue = pArgs["easetype"];
-		if (tValue is EaseType)
-		{
-			return (EaseType)tValue;
-		}
-		if (tValue is string)
-		{
-			return (EaseType)Enum.Parse(typeof(EaseType), (string)tValue, true);
-		}
-		return EaseType.linear;
+		return tValue is EaseType ? (EaseType)tValue : EaseType.linear;
 	}
 
-	/// <summary>The vector under pKey (a Vector3 or a Transform's matching value), with any single "x", "y", "z" laid over it.</summary>
-	private Vector3 GetVector(Hashtable pArgs, string pKey, Vector3 pCurrent)
+	/// <summary>The vector under pKey, with any single "x", "y", "z" laid over it.</summary>
+	private static Vector3 GetVector(Hashtable pArgs, string pKey, Vector3 pCurrent)
 	{
-		Vector3 tVector = pCurrent;
 		object tValue = pArgs[pKey];
-		if (tValue is Vector3)
-		{
-			tVector = (Vector3)tValue;
-		}
-		else if (tValue is Transform)
-		{
-			Transform tTrans = (Transform)tValue;
-			tVector = mKind == TweenKind.Move ? tTrans.position : (mKind == TweenKind.Rotate ? tTrans.eulerAngles : tTrans.localScale);
-		}
+		Vector3 tVector = tValue is Vector3 ? (Vector3)tValue : pCurrent;
 		tVector.x = GetFloat(pArgs, "x", tVector.x);
 		tVector.y = GetFloat(pArgs, "y", tVector.y);
 		tVector.z = GetFloat(pArgs, "z", tVector.z);
