@@ -32,7 +32,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				float tTime = mPlaying ? mStartTime + Time.realtimeSinceStartup - mStartClock : mStartTime;
+				float tTime = Played;
 				float tLength = clip != null ? clip.length : 0f;
 				if (tLength <= 0f)
 				{
@@ -55,8 +55,14 @@ namespace UnityEngine
 				{
 					return false;
 				}
-				return loop || mStartTime + Time.realtimeSinceStartup - mStartClock < clip.length;
+				return loop || Played < clip.length;
 			}
+		}
+
+		/// <summary>How long the clip has played, not wrapped or cut at its length.</summary>
+		private float Played
+		{
+			get { return mPlaying ? mStartTime + Time.realtimeSinceStartup - mStartClock : mStartTime; }
 		}
 
 		public void Play()

@@ -369,18 +369,17 @@ namespace UnityEngine
 			}
 			if (pType.IsEnum)
 			{
-				return Enum.Parse(pType, pText.Replace('|', ','));
+				return Enum.Parse(pType, pText);
 			}
 			if (pType == typeof(bool))
 			{
 				return bool.Parse(pText);
 			}
-			if (pType.IsPrimitive || pType == typeof(decimal))
+			if (pType.IsPrimitive)
 			{
 				return System.Convert.ChangeType(pText, pType, CultureInfo.InvariantCulture);
 			}
-			if (pType == typeof(Vector2) || pType == typeof(Vector3) || pType == typeof(Vector4) || pType == typeof(Color)
-				|| pType == typeof(Quaternion) || pType == typeof(Rect) || pType == typeof(Color32))
+			if (pType == typeof(Vector2) || pType == typeof(Vector3) || pType == typeof(Vector4) || pType == typeof(Color))
 			{
 				return Numbers(pText, pType);
 			}
@@ -411,24 +410,7 @@ namespace UnityEngine
 			{
 				return new Vector4(tValues[0], tValues[1], tValues[2], tValues[3]);
 			}
-			if (pType == typeof(Quaternion))
-			{
-				if (tParts.Length == 4)
-				{
-					return new Quaternion(tValues[0], tValues[1], tValues[2], tValues[3]);
-				}
-				return Quaternion.Euler(new Vector3(tValues[0], tValues[1], tValues[2]));
-			}
-			if (pType == typeof(Rect))
-			{
-				return new Rect(tValues[0], tValues[1], tValues[2], tValues[3]);
-			}
-			float tAlpha = tParts.Length == 4 ? tValues[3] : (pType == typeof(Color32) ? 255f : 1f);
-			if (pType == typeof(Color32))
-			{
-				return new Color32((byte)tValues[0], (byte)tValues[1], (byte)tValues[2], (byte)tAlpha);
-			}
-			return new Color(tValues[0], tValues[1], tValues[2], tAlpha);
+			return new Color(tValues[0], tValues[1], tValues[2], tParts.Length == 4 ? tValues[3] : 1f);
 		}
 
 		private static object Reference(string pText, Type pType, GameObject pRoot)

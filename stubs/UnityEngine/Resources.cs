@@ -9,8 +9,8 @@ using System.Text;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Loads from the Resources folder beside the game: "name.prefab" is a prefab, "name.png" a texture,
-	/// any other "name.ext" a TextAsset; any other name is art and answers a blank placeholder of the asked type.
+	/// Loads from the Resources folder beside the game: "name.prefab" is a prefab, any other "name.ext" a
+	/// TextAsset; any other name is art and answers a blank placeholder of the asked type.
 	/// </summary>
 	public static class Resources
 	{
@@ -113,12 +113,6 @@ namespace UnityEngine
 					return tPrefab.GetComponent(pType);
 				}
 				return null;
-			}
-			if (tExtension == ".png" && (pType.IsAssignableFrom(typeof(Texture2D)) || pType == typeof(Texture)))
-			{
-				Texture2D tTexture = Texture2D.FromPng(File.ReadAllBytes(tFile));
-				tTexture.name = Path.GetFileName(pPath);
-				return tTexture;
 			}
 			if (pType.IsAssignableFrom(typeof(TextAsset)))
 			{
