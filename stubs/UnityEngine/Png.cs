@@ -26,12 +26,12 @@ namespace UnityEngine
 				for (int tColumn = 0; tColumn < pWidth; tColumn++)
 				{
 					Color tColor = pPixels[tSource + tColumn];
-					tRaw[tOffset++] = Color32.ToByte(tColor.r);
-					tRaw[tOffset++] = Color32.ToByte(tColor.g);
-					tRaw[tOffset++] = Color32.ToByte(tColor.b);
+					tRaw[tOffset++] = ToByte(tColor.r);
+					tRaw[tOffset++] = ToByte(tColor.g);
+					tRaw[tOffset++] = ToByte(tColor.b);
 					if (pAlpha)
 					{
-						tRaw[tOffset++] = Color32.ToByte(tColor.a);
+						tRaw[tOffset++] = ToByte(tColor.a);
 					}
 				}
 			}
@@ -143,6 +143,11 @@ namespace UnityEngine
 				tLine = tSwap;
 			}
 			return tPixels;
+		}
+
+		private static byte ToByte(float pValue)
+		{
+			return (byte)Mathf.Clamp((int)Math.Round(pValue * 255f), 0, 255);
 		}
 
 		private static int Paeth(int pA, int pB, int pC)

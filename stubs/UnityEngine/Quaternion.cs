@@ -37,11 +37,6 @@ namespace UnityEngine
 			return AngleAxis(euler.y, Vector3.up) * AngleAxis(euler.x, Vector3.right) * AngleAxis(euler.z, Vector3.forward);
 		}
 
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return Euler(new Vector3(x, y, z));
-		}
-
 		public Vector3 eulerAngles
 		{
 			get
