@@ -2,14 +2,10 @@
 using System;
 
 /// <summary>
-/// The phone's permission prompts. No permission is granted and every request is answered
-/// "denied", unless a test sets PermissionsGranted.
+/// The phone's permission prompts. No permission is granted and every request is answered "denied".
 /// </summary>
 public class AndroidPermissionsWrapper
 {
-	/// <summary>The answer to every check and request; only a test sets it.</summary>
-	public static bool PermissionsGranted;
-
 	private static AndroidPermissionsWrapper mInstance;
 
 	public event Action<string[], bool[]> OnRequestPermissionsResultEvent;
@@ -28,16 +24,12 @@ public class AndroidPermissionsWrapper
 
 	public bool CheckSelfPermission(string pPermission)
 	{
-		return PermissionsGranted;
+		return false;
 	}
 
 	public void RequestPermissions(string[] pPermissions)
 	{
 		bool[] tGranted = new bool[pPermissions.Length];
-		for (int i = 0; i < tGranted.Length; i++)
-		{
-			tGranted[i] = PermissionsGranted;
-		}
 		if (OnRequestPermissionsResultEvent != null)
 		{
 			OnRequestPermissionsResultEvent(pPermissions, tGranted);

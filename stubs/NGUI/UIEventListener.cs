@@ -1,15 +1,13 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
 using UnityEngine;
 
-/// <summary>Hands an object's UI messages (OnClick, OnPress, OnDrag) to delegates.</summary>
+/// <summary>Hands an object's UI messages (OnClick, OnDrag) to delegates.</summary>
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject pGo);
-	public delegate void BoolDelegate(GameObject pGo, bool pState);
 	public delegate void VectorDelegate(GameObject pGo, Vector2 pDelta);
 
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
 	public VectorDelegate onDrag;
 
 	public static UIEventListener Get(GameObject pGo)
@@ -27,14 +25,6 @@ public class UIEventListener : MonoBehaviour
 		if (onClick != null)
 		{
 			onClick(gameObject);
-		}
-	}
-
-	private void OnPress(bool pIsPressed)
-	{
-		if (onPress != null)
-		{
-			onPress(gameObject, pIsPressed);
 		}
 	}
 

@@ -1,11 +1,10 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
 using UnityEngine;
 
-/// <summary>Plays an animation clip forward or backward (the target's own clip when none is named).</summary>
+/// <summary>Plays the target's own animation clip forward or backward.</summary>
 public class UIPlayAnimation : MonoBehaviour
 {
 	public Animation target;
-	public string clipName;
 
 	public void Play(bool pForward)
 	{
@@ -14,20 +13,12 @@ public class UIPlayAnimation : MonoBehaviour
 		{
 			return;
 		}
-		string tClipName = clipName;
-		if (string.IsNullOrEmpty(tClipName) && tTarget.clip != null)
-		{
-			tClipName = tTarget.clip.name;
-		}
+		string tClipName = tTarget.clip != null ? tTarget.clip.name : null;
 		if (string.IsNullOrEmpty(tClipName) || !tTarget.Play(tClipName))
 		{
 			return;
 		}
 		AnimationState tState = tTarget[tClipName];
-		if (tState == null)
-		{
-			return;
-		}
 		float tSpeed = Mathf.Abs(tState.speed);
 		if (tSpeed == 0f)
 		{

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Moves a value of its object from "from" (factor 0) to "to" (factor 1) over duration seconds
 /// while enabled, one step a frame, then (style Once) disables itself and calls onFinished.
-/// Loop starts over, PingPong turns back. Real time is used unless ignoreTimeScale is off.
+/// Loop starts over, PingPong turns back. It runs in real time, whatever the time scale.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
@@ -20,7 +20,6 @@ public abstract class UITweener : MonoBehaviour
 	public float delay;
 	public float duration = 1f;
 	public int tweenGroup;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	private float mFactor;
@@ -37,7 +36,7 @@ public abstract class UITweener : MonoBehaviour
 	protected void Update()
 	{
 		float tNow = Time.realtimeSinceStartup;
-		float tDelta = ignoreTimeScale ? tNow - mLastRealTime : Time.deltaTime;
+		float tDelta = tNow - mLastRealTime;
 		mLastRealTime = tNow;
 		if (!mStarted)
 		{

@@ -5,13 +5,11 @@ using UnityEngine;
 public static class NativePhone
 {
 	/// <summary>
-	/// Set only by tests: the answers the phone gives. Left alone, the gate is declined, alerts are
-	/// cancelled, and sharing and the photo album are not available.
+	/// Set only by tests: the answers the phone gives. Left alone, the gate is declined and alerts are
+	/// cancelled. Sharing and the photo album are never available.
 	/// </summary>
 	public static bool TestParentalGatePassed;
 	public static bool TestAlertAccepted;
-	public static bool TestSharingAvailable;
-	public static bool TestPhotoAlbumAvailable;
 
 	public static void ParentalGateShow(Action<bool> pOnFinished)
 	{
@@ -42,7 +40,7 @@ public static class NativePhone
 	{
 		get
 		{
-			return TestSharingAvailable;
+			return false;
 		}
 	}
 
@@ -51,14 +49,14 @@ public static class NativePhone
 	/// </summary>
 	public static void ShareContent(string pService, string pImagePath, string pTitle, string pContent, string pToAddress, Action<bool> pOnFinished)
 	{
-		Debug.Log("NativePhone: share by " + pService + " \"" + pTitle + "\" " + (TestSharingAvailable ? "sent" : "not available"));
-		pOnFinished(TestSharingAvailable);
+		Debug.Log("NativePhone: share by " + pService + " \"" + pTitle + "\" not available");
+		pOnFinished(false);
 	}
 
 	public static void PhotoAlbumSaveImage(string pPath, Action<bool> pOnFinished)
 	{
-		Debug.Log("NativePhone: save " + pPath + " to the photo album " + (TestPhotoAlbumAvailable ? "done" : "not available"));
-		pOnFinished(TestPhotoAlbumAvailable);
+		Debug.Log("NativePhone: save " + pPath + " to the photo album not available");
+		pOnFinished(false);
 	}
 
 	public static void ScheduleLocalNotification(DateTime pFireDate, string pMessage)

@@ -50,7 +50,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Ray tRay = new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)), transform.forward);
+			Ray tRay = new Ray();
 			tRay.mScreenPoint = new Vector2(position.x, position.y);
 			return tRay;
 		}

@@ -2,17 +2,9 @@
 
 namespace UnityEngine
 {
+	/// <summary>A ray cast from the screen: only the screen point it starts from is kept.</summary>
 	public struct Ray
 	{
-		public Vector3 origin;
-		public Vector3 direction;
 		internal Vector2 mScreenPoint;
-
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction.normalized;
-			mScreenPoint = Vector2.zero;
-		}
 	}
 }

@@ -60,11 +60,6 @@ namespace UnityEngine
 			get { return ReferenceEquals(mParent, null) ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); }
 		}
 
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-		}
-
 		public Transform parent
 		{
 			get { return mParent; }
