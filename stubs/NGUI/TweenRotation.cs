@@ -7,7 +7,7 @@ public class TweenRotation : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	protected override void OnUpdate(float pFactor, bool pIsFinished)
+	protected override void OnUpdate(float pFactor)
 	{
 		transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, pFactor));
 	}

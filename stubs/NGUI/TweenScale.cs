@@ -6,7 +6,7 @@ public class TweenScale : UITweener
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 
-	protected override void OnUpdate(float pFactor, bool pIsFinished)
+	protected override void OnUpdate(float pFactor)
 	{
 		transform.localScale = Vector3.Lerp(from, to, pFactor);
 	}

@@ -1,10 +1,9 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
 using UnityEngine;
 
-/// <summary>Plays the tweens of one group on its object.</summary>
+/// <summary>Plays the tweens on its object.</summary>
 public class UIPlayTween : MonoBehaviour
 {
-	public int tweenGroup;
 	public bool resetOnPlay;
 
 	public void Play(bool pForward)
@@ -13,7 +12,7 @@ public class UIPlayTween : MonoBehaviour
 		for (int i = 0; i < tTweens.Length; i++)
 		{
 			UITweener tTween = tTweens[i];
-			if (tTween.tweenGroup != tweenGroup || tTween.gameObject != gameObject)
+			if (tTween.gameObject != gameObject)
 			{
 				continue;
 			}

@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		private AnimationClip mClip;
-		public AnimationClip[] clips = new AnimationClip[0];
 		public bool playAutomatically = true;
 		public bool loop;
 		[System.NonSerialized]
@@ -53,13 +52,6 @@ namespace UnityEngine
 					if (clip != null)
 					{
 						mStates[clip.name] = new AnimationState(clip);
-					}
-					foreach (AnimationClip tClip in clips)
-					{
-						if (tClip != null && !mStates.ContainsKey(tClip.name))
-						{
-							mStates[tClip.name] = new AnimationState(tClip);
-						}
 					}
 				}
 				return mStates;

@@ -4,7 +4,5 @@ namespace UnityEngine
 {
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
-		public Vector3 size = Vector3.one;
 	}
 }
