@@ -10,19 +10,15 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal MonoBehaviour mOwner;
 		internal string mMethodName;
-		internal IEnumerator mRoutine;
 		internal Stack<IEnumerator> mStack = new Stack<IEnumerator>();
 		internal object mWait;
 		internal int mWaitFrame;
 		internal float mWakeTime;
 		internal bool mDone;
 
-		internal Coroutine(MonoBehaviour pOwner, IEnumerator pRoutine, string pMethodName)
+		internal Coroutine(IEnumerator pRoutine, string pMethodName)
 		{
-			mOwner = pOwner;
-			mRoutine = pRoutine;
 			mMethodName = pMethodName;
 			mStack.Push(pRoutine);
 		}

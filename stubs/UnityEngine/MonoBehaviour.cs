@@ -18,18 +18,13 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo tMethod = HostLoop.FindMessage(GetType(), methodName, value != null);
+			MethodInfo tMethod = HostLoop.FindMessage(GetType(), methodName, false);
 			if (tMethod == null)
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			object[] tArguments = tMethod.GetParameters().Length == 0 ? null : new object[] { value };
+			object[] tArguments = tMethod.GetParameters().Length == 0 ? null : new object[] { null };
 			IEnumerator tRoutine = (IEnumerator)tMethod.Invoke(this, tArguments);
 			return StartCoroutine(tRoutine, methodName);
 		}
@@ -41,7 +36,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
-			Coroutine tCoroutine = new Coroutine(this, pRoutine, pMethodName);
+			Coroutine tCoroutine = new Coroutine(pRoutine, pMethodName);
 			mCoroutines.Add(tCoroutine);
 			tCoroutine.Advance();
 			return tCoroutine;
@@ -55,25 +50,6 @@ namespace UnityEngine
 				{
 					tCoroutine.mDone = true;
 				}
-			}
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine tCoroutine in mCoroutines)
-			{
-				if (tCoroutine.mRoutine == routine)
-				{
-					tCoroutine.mDone = true;
-				}
-			}
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-			{
-				routine.mDone = true;
 			}
 		}
 
