@@ -41,11 +41,6 @@ namespace UnityEngine
 			return mGameObject.GetComponent(type);
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return transform.GetComponentInChildren<T>(false);
-		}
-
 		public T GetComponentInParent<T>()
 		{
 			Transform tTransform = transform;
@@ -74,12 +69,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Depth first, this object first; inactive objects are skipped unless asked for. A placeholder adds
-		/// the component it is asked for when the search finds none.
+		/// Depth first, this object first; inactive objects are skipped. A placeholder adds the component it
+		/// is asked for when the search finds none.
 		/// </summary>
-		public T GetComponentInChildren<T>(bool includeInactive)
+		public T GetComponentInChildren<T>()
 		{
-			T tFound = FindInChildren<T>(transform, includeInactive);
+			T tFound = FindInChildren<T>(transform);
 			if (tFound == null && mGameObject.mPlaceholder)
 			{
 				return mGameObject.GetComponent<T>();
@@ -109,9 +104,9 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		private static T FindInChildren<T>(Transform pTransform, bool pIncludeInactive)
+		private static T FindInChildren<T>(Transform pTransform)
 		{
-			if (!pIncludeInactive && !pTransform.mGameObject.activeInHierarchy)
+			if (!pTransform.mGameObject.activeInHierarchy)
 			{
 				return default(T);
 			}
@@ -122,7 +117,7 @@ namespace UnityEngine
 			}
 			foreach (Transform tChild in pTransform.mChildren)
 			{
-				tFound = FindInChildren<T>(tChild, pIncludeInactive);
+				tFound = FindInChildren<T>(tChild);
 				if (tFound != null)
 				{
 					return tFound;

@@ -20,10 +20,5 @@ namespace UnityEngine
 		{
 			Console.WriteLine("Error: " + message);
 		}
-
-		public static void LogException(Exception exception)
-		{
-			HostLoop.LogException(exception);
-		}
 	}
 }

@@ -155,11 +155,6 @@ namespace UnityEngine
 			return mTransform.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			return mTransform.GetComponentInParent<T>();
-		}
-
 		public void SendMessage(string methodName)
 		{
 			HostLoop.SendMessage(this, methodName, null, false);

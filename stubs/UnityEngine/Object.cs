@@ -74,11 +74,6 @@ namespace UnityEngine
 			return tClone;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Cloner.Clone(original);
-		}
-
 		internal static bool IsAlive(Object pObject)
 		{
 			return !ReferenceEquals(pObject, null) && !pObject.mDestroyed;

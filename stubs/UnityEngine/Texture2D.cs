@@ -30,11 +30,6 @@ namespace UnityEngine
 			mPixels = new Color[width * height];
 		}
 
-		public TextureFormat format
-		{
-			get { return mFormat; }
-		}
-
 		public Color GetPixel(int x, int y)
 		{
 			x = Mathf.Clamp(x, 0, mWidth - 1);
@@ -50,11 +45,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Color[] GetPixels()
-		{
-			return (Color[])mPixels.Clone();
-		}
-
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
 			Color[] tBlock = new Color[blockWidth * blockHeight];
@@ -66,11 +56,6 @@ namespace UnityEngine
 				}
 			}
 			return tBlock;
-		}
-
-		public void SetPixels(Color[] colors)
-		{
-			SetPixels(0, 0, mWidth, mHeight, colors);
 		}
 
 		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
