@@ -9,7 +9,7 @@ namespace UnityEngine
 	/// asking for a clip by name that it does not have gives a blank one, and so does the default clip of
 	/// a scene placeholder.
 	/// </summary>
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		private AnimationClip mClip;
 		public bool playAutomatically = true;
@@ -124,11 +124,6 @@ namespace UnityEngine
 			{
 				tState.Stop();
 			}
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return new List<AnimationState>(States.Values).GetEnumerator();
 		}
 	}
 }

@@ -16,10 +16,6 @@ namespace UnityEngine
 		private string mTag = "Untagged";
 		private int mLayer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, true)
 		{
 		}
