@@ -2,11 +2,4 @@
 
 public class DragRecognizer : GestureRecognizerTS<DragGesture>
 {
-	protected override string EventMessageName
-	{
-		get
-		{
-			return "OnDrag";
-		}
-	}
 }

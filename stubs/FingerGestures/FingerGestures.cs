@@ -14,7 +14,7 @@ public class FingerGestures : MonoBehaviour
 		tGesture.Position = pPosition;
 		tGesture.StartPosition = pPosition;
 		tGesture.Selection = pSelection;
-		GestureRecognizerTS<TapGesture>.Recognize(tGesture, 1);
+		GestureRecognizerTS<TapGesture>.Recognize(tGesture);
 	}
 
 	/// <summary>
@@ -57,6 +57,6 @@ public class FingerGestures : MonoBehaviour
 		tGesture.Position = pPosition;
 		tGesture.DeltaMove = pDeltaMove;
 		tGesture.Phase = pPhase;
-		GestureRecognizerTS<DragGesture>.Recognize(tGesture, 1);
+		GestureRecognizerTS<DragGesture>.Recognize(tGesture);
 	}
 }

@@ -2,45 +2,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns the fingers that the host delivers into gestures of one kind. An exclusive recognizer
-/// takes only touches with exactly its finger count; a shared one also takes touches with more.
+/// Turns the fingers that the host delivers into gestures of one kind. The host delivers one finger
+/// at a time, so only a recognizer that needs one finger takes it, exclusive or not. Gestures go to
+/// the OnGesture handlers only; no gesture message is sent, as the game turns UseSendMessage off.
 /// </summary>
 public abstract class GestureRecognizer : MonoBehaviour
 {
 	public bool IsExclusive;
 	public bool UseSendMessage = true;
-
-	private int mRequiredFingerCount = 1;
-
-	public virtual int RequiredFingerCount
-	{
-		get
-		{
-			return mRequiredFingerCount;
-		}
-		set
-		{
-			mRequiredFingerCount = value;
-		}
-	}
-
-	/// <summary>The message sent to this recognizer's object for each gesture when UseSendMessage is set.</summary>
-	protected abstract string EventMessageName { get; }
-
-	protected bool AcceptsFingerCount(int pFingerCount)
-	{
-		if (pFingerCount == RequiredFingerCount)
-		{
-			return true;
-		}
-		return !IsExclusive && pFingerCount > RequiredFingerCount;
-	}
-
-	protected void SendGestureMessage(Gesture pGesture)
-	{
-		if (UseSendMessage)
-		{
-			gameObject.SendMessage(EventMessageName, pGesture);
-		}
-	}
+	public int RequiredFingerCount = 1;
 }

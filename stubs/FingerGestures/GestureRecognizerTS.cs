@@ -24,8 +24,8 @@ public abstract class GestureRecognizerTS<T> : GestureRecognizer where T : Gestu
 		sActiveRecognizers.Remove(this);
 	}
 
-	/// <summary>Hands pGesture to every active recognizer of this kind that takes pFingerCount fingers.</summary>
-	internal static void Recognize(T pGesture, int pFingerCount)
+	/// <summary>Hands pGesture, made by one finger, to every active one-finger recognizer of this kind.</summary>
+	internal static void Recognize(T pGesture)
 	{
 		GestureRecognizerTS<T>[] tRecognizers = sActiveRecognizers.ToArray();
 		for (int i = 0; i < tRecognizers.Length; i++)
@@ -36,19 +36,10 @@ public abstract class GestureRecognizerTS<T> : GestureRecognizer where T : Gestu
 				sActiveRecognizers.Remove(tRecognizer);
 				continue;
 			}
-			if (tRecognizer.AcceptsFingerCount(pFingerCount))
+			if (tRecognizer.RequiredFingerCount == 1 && tRecognizer.OnGesture != null)
 			{
-				tRecognizer.RaiseGesture(pGesture);
+				tRecognizer.OnGesture(pGesture);
 			}
 		}
-	}
-
-	private void RaiseGesture(T pGesture)
-	{
-		if (OnGesture != null)
-		{
-			OnGesture(pGesture);
-		}
-		SendGestureMessage(pGesture);
 	}
 }

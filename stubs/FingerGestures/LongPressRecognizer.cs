@@ -2,11 +2,4 @@
 
 public class LongPressRecognizer : GestureRecognizerTS<LongPressGesture>
 {
-	protected override string EventMessageName
-	{
-		get
-		{
-			return "OnLongPress";
-		}
-	}
 }

@@ -2,11 +2,4 @@
 
 public class SwipeRecognizer : GestureRecognizerTS<SwipeGesture>
 {
-	protected override string EventMessageName
-	{
-		get
-		{
-			return "OnSwipe";
-		}
-	}
 }

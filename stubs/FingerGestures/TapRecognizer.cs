@@ -2,11 +2,4 @@
 
 public class TapRecognizer : GestureRecognizerTS<TapGesture>
 {
-	protected override string EventMessageName
-	{
-		get
-		{
-			return "OnTap";
-		}
-	}
 }
