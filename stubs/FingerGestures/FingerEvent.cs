@@ -4,5 +4,4 @@ using UnityEngine;
 public class FingerEvent
 {
 	public Vector2 Position { get; set; }
-	public GameObject Selection { get; set; }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The touch input's entry. The host delivers each finger action here with the object under the
-/// finger; it is pointed at (for raycasts) and handed to the active recognizers and detectors.
+/// finger, which raycasts then hit; the action goes to the active recognizers and detectors.
 /// </summary>
 public class FingerGestures : MonoBehaviour
 {
@@ -13,7 +13,6 @@ public class FingerGestures : MonoBehaviour
 		TapGesture tGesture = new TapGesture();
 		tGesture.Position = pPosition;
 		tGesture.StartPosition = pPosition;
-		tGesture.Selection = pSelection;
 		GestureRecognizerTS<TapGesture>.Recognize(tGesture);
 	}
 
@@ -25,9 +24,9 @@ public class FingerGestures : MonoBehaviour
 	{
 		HostLoop.PointAt(pSelection);
 		Vector2 tEnd = new Vector2(pStart.x + pDelta.x, pStart.y + pDelta.y);
-		RaiseDrag(pSelection, pStart, pStart, pDelta, ContinuousGesturePhase.Started);
-		RaiseDrag(pSelection, pStart, tEnd, pDelta, ContinuousGesturePhase.Updated);
-		RaiseDrag(pSelection, pStart, tEnd, Vector2.zero, ContinuousGesturePhase.Ended);
+		RaiseDrag(pStart, pStart, pDelta, ContinuousGesturePhase.Started);
+		RaiseDrag(pStart, tEnd, pDelta, ContinuousGesturePhase.Updated);
+		RaiseDrag(pStart, tEnd, Vector2.zero, ContinuousGesturePhase.Ended);
 	}
 
 	public static void DeliverFingerDown(GameObject pSelection, Vector2 pPosition)
@@ -45,14 +44,12 @@ public class FingerGestures : MonoBehaviour
 		HostLoop.PointAt(pSelection);
 		T tEvent = new T();
 		tEvent.Position = pPosition;
-		tEvent.Selection = pSelection;
 		FingerEventDetector<T>.Detect(tEvent);
 	}
 
-	private static void RaiseDrag(GameObject pSelection, Vector2 pStart, Vector2 pPosition, Vector2 pDeltaMove, ContinuousGesturePhase pPhase)
+	private static void RaiseDrag(Vector2 pStart, Vector2 pPosition, Vector2 pDeltaMove, ContinuousGesturePhase pPhase)
 	{
 		DragGesture tGesture = new DragGesture();
-		tGesture.Selection = pSelection;
 		tGesture.StartPosition = pStart;
 		tGesture.Position = pPosition;
 		tGesture.DeltaMove = pDeltaMove;

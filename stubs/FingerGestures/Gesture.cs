@@ -6,5 +6,4 @@ public class Gesture
 {
 	public Vector2 Position { get; set; }
 	public Vector2 StartPosition { get; set; }
-	public GameObject Selection { get; set; }
 }
