@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using TallenorCommon.GlobalCommon;
 
@@ -297,9 +298,10 @@ namespace TallenorCommon.SceneManagement
 			}
 			ResumeInitSceneInfos();
 
-			DestroyOwnedElement(SceneElementType.UI, mUiRootTrans);
-			DestroyOwnedElement(SceneElementType.Content, mContentRootTrans);
-			DestroyOwnedElement(SceneElementType.Background, mBackgroundRootTrans);
+			foreach (Transform tElement in OwnedElements())
+			{
+				Destroy(tElement.gameObject);
+			}
 		}
 
 		protected virtual void CleanUI()
@@ -347,17 +349,9 @@ namespace TallenorCommon.SceneManagement
 		public virtual void SwitchSceneSound(bool pEnabled)
 		{
 			MuteSounds(transform, !pEnabled);
-			if (IsOwned(SceneElementType.UI))
+			foreach (Transform tElement in OwnedElements())
 			{
-				MuteSounds(mUiRootTrans, !pEnabled);
-			}
-			if (IsOwned(SceneElementType.Content))
-			{
-				MuteSounds(mContentRootTrans, !pEnabled);
-			}
-			if (IsOwned(SceneElementType.Background))
-			{
-				MuteSounds(mBackgroundRootTrans, !pEnabled);
+				MuteSounds(tElement, !pEnabled);
 			}
 		}
 
@@ -590,36 +584,36 @@ namespace TallenorCommon.SceneManagement
 			return tElement;
 		}
 
-		private void DestroyOwnedElement(SceneElementType pType, Transform pElement)
+		/// <summary>
+		/// The owned parts that exist, UI first.
+		/// </summary>
+		private List<Transform> OwnedElements()
+		{
+			List<Transform> tElements = new List<Transform>();
+			AddOwnedElement(tElements, SceneElementType.UI, mUiRootTrans);
+			AddOwnedElement(tElements, SceneElementType.Content, mContentRootTrans);
+			AddOwnedElement(tElements, SceneElementType.Background, mBackgroundRootTrans);
+			return tElements;
+		}
+
+		private void AddOwnedElement(List<Transform> pElements, SceneElementType pType, Transform pElement)
 		{
 			if (IsOwned(pType) && pElement != null)
 			{
-				Destroy(pElement.gameObject);
+				pElements.Add(pElement);
 			}
 		}
 
 		private void SetOwnedElementsActive(bool pActive)
 		{
-			if (IsOwned(SceneElementType.UI) && mUiRootTrans != null)
+			foreach (Transform tElement in OwnedElements())
 			{
-				mUiRootTrans.gameObject.SetActive(pActive);
-			}
-			if (IsOwned(SceneElementType.Content) && mContentRootTrans != null)
-			{
-				mContentRootTrans.gameObject.SetActive(pActive);
-			}
-			if (IsOwned(SceneElementType.Background) && mBackgroundRootTrans != null)
-			{
-				mBackgroundRootTrans.gameObject.SetActive(pActive);
+				tElement.gameObject.SetActive(pActive);
 			}
 		}
 
 		private static void MuteSounds(Transform pRoot, bool pMute)
 		{
-			if (pRoot == null)
-			{
-				return;
-			}
 			AudioSource[] tSources = pRoot.GetComponentsInChildren<AudioSource>(true);
 			foreach (AudioSource tSource in tSources)
 			{
