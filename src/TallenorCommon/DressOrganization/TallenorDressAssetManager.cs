@@ -226,12 +226,11 @@ namespace TallenorCommon.DressOrganization
 				tGroupPackCounts.TryGetValue(tGroup, out tCount);
 				tGroupPackCounts[tGroup] = Mathf.Max(tCount, tNumber);
 			}
-			mGroups = new List<string>(tGroupPackCounts.Keys);
 
 			Dictionary<string, TallenorDressIconPackBundleData> tBundles = new Dictionary<string, TallenorDressIconPackBundleData>();
 			foreach (string tCategory in AllCategories())
 			{
-				string tGroup = GroupOfCategory(tCategory);
+				string tGroup = GroupOfCategory(tCategory, tGroupPackCounts.Keys);
 				List<TallenorDressStyleCategoryItemData> tItems = new List<TallenorDressStyleCategoryItemData>();
 				for (int tPackNumber = 1; tPackNumber <= tGroupPackCounts[tGroup]; tPackNumber++)
 				{
@@ -279,8 +278,6 @@ namespace TallenorCommon.DressOrganization
 			}
 		}
 
-		List<string> mGroups = new List<string>();
-
 		List<string> AllCategories()
 		{
 			List<string> tCategories = new List<string>(BasicCategories);
@@ -297,11 +294,11 @@ namespace TallenorCommon.DressOrganization
 			return tCategories;
 		}
 
-		string GroupOfCategory(string pCategory)
+		static string GroupOfCategory(string pCategory, IEnumerable<string> pGroups)
 		{
 			string tBest = BasicGroup;
 			int tBestLength = 0;
-			foreach (string tGroup in mGroups)
+			foreach (string tGroup in pGroups)
 			{
 				if (tGroup.Length > tBestLength && pCategory.StartsWith(tGroup))
 				{
