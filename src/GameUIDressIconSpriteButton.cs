@@ -53,9 +53,6 @@ public class GameUIDressIconSpriteButton : GameUILockableSpriteButton
 		}
 	}
 
-	/// <summary>
-	/// Locked while the item's model pack is locked and the item has no reward unlock.
-	/// </summary>
 	protected override bool LockedByData
 	{
 		get
@@ -65,8 +62,7 @@ public class GameUIDressIconSpriteButton : GameUILockableSpriteButton
 			{
 				return Locked;
 			}
-			return TallenorDressAssetManager.SharedManager.DressModelPackIsLocked(tStyleData.StyleItemInfo.modelPack)
-				&& !TallenorDressController.SharedController.DressItemIsRewardUnlocked(tStyleData.StyleItemInfo.modelItem);
+			return TallenorDressController.SharedController.StyleItemIsLocked(tStyleData);
 		}
 	}
 

@@ -287,7 +287,10 @@ namespace TallenorCommon.DressOrganization
 			return mRewardUnlockedItems.Contains(pModelItem);
 		}
 
-		bool StyleItemIsLocked(TallenorDressStyleCategoryItemData pItem)
+		/// <summary>
+		/// Locked while the item's model pack is locked and the item has no reward unlock.
+		/// </summary>
+		public bool StyleItemIsLocked(TallenorDressStyleCategoryItemData pItem)
 		{
 			return TallenorDressAssetManager.SharedManager.DressModelPackIsLocked(pItem.StyleItemInfo.modelPack)
 				&& !DressItemIsRewardUnlocked(pItem.StyleItemInfo.modelItem);
