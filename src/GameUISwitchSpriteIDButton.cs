@@ -40,15 +40,9 @@ public class GameUISwitchSpriteIDButton : TallenorUIWidget<TallenorUISwitchSprit
 
 	protected override void UpdateWidgetLook()
 	{
-		UISprite tSprite = GetComponentInChildren<UISprite>();
-		if (tSprite == null || ButtonData == null)
+		if (ButtonData != null)
 		{
-			return;
-		}
-		string tSpriteName = mIsOn ? ButtonData.OnSpriteName : ButtonData.OffSpriteName;
-		if (!string.IsNullOrEmpty(tSpriteName))
-		{
-			tSprite.spriteName = tSpriteName;
+			ShowSprite(mIsOn ? ButtonData.OnSpriteName : ButtonData.OffSpriteName);
 		}
 	}
 }

@@ -7,15 +7,9 @@ namespace TallenorCommon.GlobalCommon
 	{
 		protected override void UpdateWidgetLook()
 		{
-			UISprite tSprite = GetComponentInChildren<UISprite>();
-			if (tSprite == null || ButtonData == null)
+			if (ButtonData != null)
 			{
-				return;
-			}
-			string tSpriteName = Pressed ? ButtonData.PressedSpriteName : ButtonData.NormalSpriteName;
-			if (!string.IsNullOrEmpty(tSpriteName))
-			{
-				tSprite.spriteName = tSpriteName;
+				ShowSprite(Pressed ? ButtonData.PressedSpriteName : ButtonData.NormalSpriteName);
 			}
 		}
 	}

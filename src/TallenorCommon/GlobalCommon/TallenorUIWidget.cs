@@ -49,6 +49,18 @@ namespace TallenorCommon.GlobalCommon
 		}
 
 		/// <summary>
+		/// Shows the sprite pSpriteName on the widget's sprite; no name keeps the sprite shown.
+		/// </summary>
+		protected void ShowSprite(string pSpriteName)
+		{
+			UISprite tSprite = GetComponentInChildren<UISprite>();
+			if (tSprite != null && !string.IsNullOrEmpty(pSpriteName))
+			{
+				tSprite.spriteName = pSpriteName;
+			}
+		}
+
+		/// <summary>
 		/// Shows or hides the child pName (a badge such as "Lock" or "Select"), where there is one.
 		/// </summary>
 		protected void ShowChild(string pName, bool pShow)
