@@ -63,17 +63,13 @@ namespace TallenorCommon.GlobalCommon
 		/// </summary>
 		public void LoadPurchaseStatus()
 		{
-			string tKey = PurchaseStatusKey;
-			string tHashedKey = tKey.GetHashCode().ToString();
-			if (!PlayerPrefs.HasKey(tHashedKey))
+			if (!PlayerPrefs.HasKey(HashedStatusKey))
 			{
 				return;
 			}
 
-			int tValue = PlayerPrefs.GetInt(tHashedKey);
-			string tVerificationKey = (tKey + "_verification").GetHashCode().ToString();
-			int tVerificationValue = (mEncryptionPrefix + tValue.ToString()).GetHashCode();
-			if (tValue != 1 || tVerificationValue != PlayerPrefs.GetInt(tVerificationKey))
+			int tValue = PlayerPrefs.GetInt(HashedStatusKey);
+			if (tValue != 1 || VerificationValue(tValue) != PlayerPrefs.GetInt(HashedVerificationKey))
 			{
 				return;
 			}
@@ -92,14 +88,32 @@ namespace TallenorCommon.GlobalCommon
 			}
 		}
 
+		private string HashedStatusKey
+		{
+			get
+			{
+				return PurchaseStatusKey.GetHashCode().ToString();
+			}
+		}
+
+		private string HashedVerificationKey
+		{
+			get
+			{
+				return (PurchaseStatusKey + "_verification").GetHashCode().ToString();
+			}
+		}
+
+		private int VerificationValue(int pValue)
+		{
+			return (mEncryptionPrefix + pValue.ToString()).GetHashCode();
+		}
+
 		private void SavePurchaseStatus()
 		{
-			string tKey = PurchaseStatusKey;
 			int tValue = 1;
-			PlayerPrefs.SetInt(tKey.GetHashCode().ToString(), tValue);
-
-			string tVerificationKey = (tKey + "_verification").GetHashCode().ToString();
-			PlayerPrefs.SetInt(tVerificationKey, (mEncryptionPrefix + tValue.ToString()).GetHashCode());
+			PlayerPrefs.SetInt(HashedStatusKey, tValue);
+			PlayerPrefs.SetInt(HashedVerificationKey, VerificationValue(tValue));
 		}
 	}
 }
