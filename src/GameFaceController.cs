@@ -101,50 +101,41 @@ public class GameFaceController : MonoBehaviour
 		{
 			return;
 		}
-		float[,] tValues;
 		switch (pRoleType)
 		{
 			case RoleTypes.Lian:
-				tValues = tData.GetRoleValue(RoleItemTypes.LianDaXiao, pIndex);
-				tPlayerData.lianda = tValues[0, 0];
-				tPlayerData.lianxiao = tValues[0, 1];
+				SetShapePair(tData, RoleItemTypes.LianDaXiao, pIndex, ref tPlayerData.lianda, ref tPlayerData.lianxiao);
 				break;
 			case RoleTypes.Yan:
-				tValues = tData.GetRoleValue(RoleItemTypes.YanShangXia, pIndex);
-				tPlayerData.yanshang = tValues[0, 0];
-				tPlayerData.yanxia = tValues[0, 1];
-				tValues = tData.GetRoleValue(RoleItemTypes.YanKuanZhai, pIndex);
-				tPlayerData.yankuan = tValues[0, 0];
-				tPlayerData.yanzhai = tValues[0, 1];
+				SetShapePair(tData, RoleItemTypes.YanShangXia, pIndex, ref tPlayerData.yanshang, ref tPlayerData.yanxia);
+				SetShapePair(tData, RoleItemTypes.YanKuanZhai, pIndex, ref tPlayerData.yankuan, ref tPlayerData.yanzhai);
 				break;
 			case RoleTypes.BiZi:
-				tValues = tData.GetRoleValue(RoleItemTypes.BiZiShangXia, pIndex);
-				tPlayerData.bizishang = tValues[0, 0];
-				tPlayerData.bizixia = tValues[0, 1];
-				tValues = tData.GetRoleValue(RoleItemTypes.BiZiKuanZhai, pIndex);
-				tPlayerData.bizikuan = tValues[0, 0];
-				tPlayerData.bizizhai = tValues[0, 1];
-				tValues = tData.GetRoleValue(RoleItemTypes.BiZiGaoDi, pIndex);
-				tPlayerData.bizigao = tValues[0, 0];
-				tPlayerData.bizidi = tValues[0, 1];
+				SetShapePair(tData, RoleItemTypes.BiZiShangXia, pIndex, ref tPlayerData.bizishang, ref tPlayerData.bizixia);
+				SetShapePair(tData, RoleItemTypes.BiZiKuanZhai, pIndex, ref tPlayerData.bizikuan, ref tPlayerData.bizizhai);
+				SetShapePair(tData, RoleItemTypes.BiZiGaoDi, pIndex, ref tPlayerData.bizigao, ref tPlayerData.bizidi);
 				break;
 			case RoleTypes.Zui:
-				tValues = tData.GetRoleValue(RoleItemTypes.ZuiHouBao, pIndex);
-				tPlayerData.zuibahou = tValues[0, 0];
-				tPlayerData.zuibabao = tValues[0, 1];
-				tValues = tData.GetRoleValue(RoleItemTypes.ZuiKuanZhai, pIndex);
-				tPlayerData.zuibakuan = tValues[0, 0];
-				tPlayerData.zuibazhai = tValues[0, 1];
+				SetShapePair(tData, RoleItemTypes.ZuiHouBao, pIndex, ref tPlayerData.zuibahou, ref tPlayerData.zuibabao);
+				SetShapePair(tData, RoleItemTypes.ZuiKuanZhai, pIndex, ref tPlayerData.zuibakuan, ref tPlayerData.zuibazhai);
 				break;
 			case RoleTypes.XiaBa:
-				tValues = tData.GetRoleValue(RoleItemTypes.XiaBaChangDuan, pIndex);
-				tPlayerData.xiabachang = tValues[0, 0];
-				tPlayerData.xiabaduan = tValues[0, 1];
+				SetShapePair(tData, RoleItemTypes.XiaBaChangDuan, pIndex, ref tPlayerData.xiabachang, ref tPlayerData.xiabaduan);
 				break;
 			default:
 				return;
 		}
 		SetDesignMegaMorph(tPlayerData, GameMainController.SharedController.SceneCharacterTrans);
+	}
+
+	/// <summary>
+	/// Sets a pair of face morphs to the pIndex-th preset of pItemType.
+	/// </summary>
+	static void SetShapePair(GameData pData, RoleItemTypes pItemType, int pIndex, ref float pFirst, ref float pSecond)
+	{
+		float[,] tValues = pData.GetRoleValue(pItemType, pIndex);
+		pFirst = tValues[0, 0];
+		pSecond = tValues[0, 1];
 	}
 
 	void SetSkinColor(Transform pCharacter, string pCategory, Color pColor)
