@@ -348,9 +348,7 @@ namespace TallenorCommon.DressOrganization
 			SkinnedMeshRenderer tRenderer = tGo.AddComponent<SkinnedMeshRenderer>();
 			tRenderer.bones = mCharacterBones;
 			tRenderer.updateWhenOffscreen = true;
-			Material tMaterial = TallenorDressAssetManager.SharedManager.LoadStyleMaterial(pItem.StyleItemInfo.id);
-			tRenderer.sharedMaterial = tMaterial;
-			tRenderer.material = tMaterial;
+			tRenderer.sharedMaterial = TallenorDressAssetManager.SharedManager.LoadStyleMaterial(pItem.StyleItemInfo.id);
 			mRendererStyleItems[tGo] = pItem;
 			mDressedSytleItemLinkedRenderers[pItem.StyleItemInfo.category] = tRenderer;
 		}
