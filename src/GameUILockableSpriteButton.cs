@@ -24,7 +24,13 @@ public abstract class GameUILockableSpriteButton : TallenorUISpriteButton
 	/// <summary>
 	/// A locked item offers the free unlock (a reward video, then the store).
 	/// </summary>
-	public bool IsGetFreeShowed { get; set; }
+	public bool IsGetFreeShowed
+	{
+		get
+		{
+			return mLocked;
+		}
+	}
 
 	/// <summary>
 	/// The lock as the item's data has it now; Locked while there is no data.
@@ -41,7 +47,6 @@ public abstract class GameUILockableSpriteButton : TallenorUISpriteButton
 
 	protected virtual void UpdateLockBadges()
 	{
-		IsGetFreeShowed = mLocked;
 		ShowChild("Lock", mLocked);
 		ShowChild("GetFree", IsGetFreeShowed);
 	}
