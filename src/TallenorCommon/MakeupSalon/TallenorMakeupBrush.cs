@@ -6,20 +6,11 @@ namespace TallenorCommon.MakeupSalon
 	/// A brush: its mask's alpha is the shape of one stamp, scaled to a radius of Size canvas pixels.
 	/// A brush without mask pixels stamps a full disc.
 	/// </summary>
-	public class TallenorMakeupBrush
+	public class TallenorMakeupBrush : TallenorMakeupPixels
 	{
-		Color[] mMaskPixels;
-		int mMaskWidth;
-		int mMaskHeight;
-
 		public TallenorMakeupBrush(Texture2D pMask)
+			: base(pMask)
 		{
-			if (pMask != null && pMask.width > 0 && pMask.height > 0)
-			{
-				mMaskWidth = pMask.width;
-				mMaskHeight = pMask.height;
-				mMaskPixels = pMask.GetPixels(0, 0, mMaskWidth, mMaskHeight);
-			}
 			Size = 1f;
 		}
 
@@ -27,7 +18,7 @@ namespace TallenorCommon.MakeupSalon
 		{
 			get
 			{
-				return mMaskWidth;
+				return mWidth;
 			}
 		}
 
@@ -41,7 +32,7 @@ namespace TallenorCommon.MakeupSalon
 		/// </summary>
 		public float Alpha(float pX, float pY)
 		{
-			if (mMaskPixels == null)
+			if (mPixels == null)
 			{
 				return pX * pX + pY * pY <= 1f ? 1f : 0f;
 			}
@@ -49,9 +40,9 @@ namespace TallenorCommon.MakeupSalon
 			{
 				return 0f;
 			}
-			int tX = (int)((pX + 1f) * 0.5f * (mMaskWidth - 1) + 0.5f);
-			int tY = (int)((pY + 1f) * 0.5f * (mMaskHeight - 1) + 0.5f);
-			return mMaskPixels[tY * mMaskWidth + tX].a;
+			int tX = (int)((pX + 1f) * 0.5f * (mWidth - 1) + 0.5f);
+			int tY = (int)((pY + 1f) * 0.5f * (mHeight - 1) + 0.5f);
+			return mPixels[tY * mWidth + tX].a;
 		}
 	}
 }

@@ -6,20 +6,11 @@ namespace TallenorCommon.MakeupSalon
 	/// Where the canvas may be painted: the mask's alpha, stretched over the canvas, limits each stamp.
 	/// A mask without pixels allows the whole canvas.
 	/// </summary>
-	public class TallenorMakeupMask
+	public class TallenorMakeupMask : TallenorMakeupPixels
 	{
-		Color[] mPixels;
-		int mWidth;
-		int mHeight;
-
 		public TallenorMakeupMask(Texture2D pMask)
+			: base(pMask)
 		{
-			if (pMask != null && pMask.width > 0 && pMask.height > 0)
-			{
-				mWidth = pMask.width;
-				mHeight = pMask.height;
-				mPixels = pMask.GetPixels(0, 0, mWidth, mHeight);
-			}
 		}
 
 		/// <summary>

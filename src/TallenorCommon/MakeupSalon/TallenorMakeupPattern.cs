@@ -6,7 +6,7 @@ namespace TallenorCommon.MakeupSalon
 	/// The colours that a stroke lays down, taken from the pattern at each canvas pixel.
 	/// A pattern without pixels paints white.
 	/// </summary>
-	public class TallenorMakeupPattern
+	public class TallenorMakeupPattern : TallenorMakeupPixels
 	{
 		public enum FillMode
 		{
@@ -16,20 +16,12 @@ namespace TallenorCommon.MakeupSalon
 			Tile,
 		}
 
-		Color[] mPixels;
-		int mWidth;
-		int mHeight;
 		FillMode mFillMode;
 
 		public TallenorMakeupPattern(Texture2D pPattern, FillMode pFillMode)
+			: base(pPattern)
 		{
 			mFillMode = pFillMode;
-			if (pPattern != null && pPattern.width > 0 && pPattern.height > 0)
-			{
-				mWidth = pPattern.width;
-				mHeight = pPattern.height;
-				mPixels = pPattern.GetPixels(0, 0, mWidth, mHeight);
-			}
 		}
 
 		/// <summary>
