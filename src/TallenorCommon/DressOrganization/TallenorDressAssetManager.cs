@@ -157,7 +157,7 @@ namespace TallenorCommon.DressOrganization
 
 		public bool DressStylePackIsItemNewUnlocked(TallenorDressStylePackInfo pPack, string pItemId)
 		{
-			return pPack != null && mNewUnlockedModelPacks.Contains(pPack.name) && !DressModelPackIsLocked(pPack.name);
+			return pPack != null && mNewUnlockedModelPacks.Contains(pPack.name);
 		}
 
 		public TallenorUIDressCategoryData DressUICategoryData(string pCategory)
