@@ -287,7 +287,10 @@ namespace TallenorCommon.DressOrganization
 			return mRewardUnlockedItems.Contains(pModelItem);
 		}
 
-		bool StyleItemIsLocked(TallenorDressStyleCategoryItemData pItem)
+		/// <summary>
+		/// Locked while the item's model pack is locked and the item has no reward unlock.
+		/// </summary>
+		public bool StyleItemIsLocked(TallenorDressStyleCategoryItemData pItem)
 		{
 			return TallenorDressAssetManager.SharedManager.DressModelPackIsLocked(pItem.StyleItemInfo.modelPack)
 				&& !DressItemIsRewardUnlocked(pItem.StyleItemInfo.modelItem);
@@ -345,9 +348,7 @@ namespace TallenorCommon.DressOrganization
 			SkinnedMeshRenderer tRenderer = tGo.AddComponent<SkinnedMeshRenderer>();
 			tRenderer.bones = mCharacterBones;
 			tRenderer.updateWhenOffscreen = true;
-			Material tMaterial = TallenorDressAssetManager.SharedManager.LoadStyleMaterial(pItem.StyleItemInfo.id);
-			tRenderer.sharedMaterial = tMaterial;
-			tRenderer.material = tMaterial;
+			tRenderer.sharedMaterial = TallenorDressAssetManager.SharedManager.LoadStyleMaterial(pItem.StyleItemInfo.id);
 			mRendererStyleItems[tGo] = pItem;
 			mDressedSytleItemLinkedRenderers[pItem.StyleItemInfo.category] = tRenderer;
 		}
