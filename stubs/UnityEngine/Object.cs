@@ -45,15 +45,10 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject tObject = target as GameObject;
-			Component tComponent = target as Component;
-			if (tComponent != null)
+			Transform tTransform = Cloner.TransformOf(target);
+			if (tTransform != null && IsAlive(tTransform.mGameObject))
 			{
-				tObject = tComponent.gameObject;
-			}
-			if (IsAlive(tObject))
-			{
-				tObject.transform.root.gameObject.mKeepOnLoad = true;
+				tTransform.root.mGameObject.mKeepOnLoad = true;
 			}
 		}
 
