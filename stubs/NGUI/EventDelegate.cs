@@ -1,7 +1,7 @@
 // Stand-in for the NGUI plug-in, which is not in this repository.
 using System.Collections.Generic;
 
-/// <summary>A callback kept in a list of handlers (onChange, onFinished ...).</summary>
+/// <summary>A callback kept in a list of handlers (onChange).</summary>
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -13,27 +13,12 @@ public class EventDelegate
 		mCallback = pCallback;
 	}
 
-	public void Execute()
-	{
-		if (mCallback != null)
-		{
-			mCallback();
-		}
-	}
-
 	public static void Execute(List<EventDelegate> pList)
 	{
-		if (pList == null)
-		{
-			return;
-		}
 		EventDelegate[] tDelegates = pList.ToArray();
 		for (int i = 0; i < tDelegates.Length; i++)
 		{
-			if (tDelegates[i] != null)
-			{
-				tDelegates[i].Execute();
-			}
+			tDelegates[i].mCallback();
 		}
 	}
 }
