@@ -25,20 +25,9 @@ namespace UnityEngine
 			get { return mGameObject.mTransform; }
 		}
 
-		public string tag
-		{
-			get { return mGameObject.tag; }
-			set { mGameObject.tag = value; }
-		}
-
 		public T GetComponent<T>()
 		{
 			return mGameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return mGameObject.GetComponent(type);
 		}
 
 		public T GetComponentInParent<T>()
@@ -80,16 +69,6 @@ namespace UnityEngine
 				return mGameObject.GetComponent<T>();
 			}
 			return tFound;
-		}
-
-		public void SendMessage(string methodName)
-		{
-			HostLoop.SendMessage(mGameObject, methodName, null, false);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			HostLoop.SendMessage(mGameObject, methodName, value, true);
 		}
 
 		private static T FirstOf<T>(GameObject pObject)
