@@ -1,12 +1,15 @@
 // The start: plays Unity's part for the game. It creates the boot objects that the game's code does not
 // look up by name, steps the engine's frames and passes on what is typed, one command a line.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
 {
-	private const string Usage = "commands: click NAME | tap NAME | drag NAME DX DY | press NAME | release NAME | back | wait SECONDS | quit";
+	private const string Usage = "commands: look | click NAME | tap NAME | drag NAME DX DY | press NAME | release NAME | back | gate pass | gate decline | wait SECONDS | quit"
+		+ " (NAME#N: the Nth object of that name that look shows)";
 
 	public static int Main(string[] pArgs)
 	{
@@ -53,6 +56,17 @@ public static class Program
 			HostLoop.Step();
 			return true;
 		}
+		if (tCommand == "look" && pWords.Length == 1)
+		{
+			Look();
+			return true;
+		}
+		if (tCommand == "gate" && pWords.Length == 2 && (pWords[1] == "pass" || pWords[1] == "decline"))
+		{
+			NativePhone.ParentalGatePassed = pWords[1] == "pass";
+			Console.WriteLine("The parental gate is " + (NativePhone.ParentalGatePassed ? "passed" : "declined") + " from now on.");
+			return true;
+		}
 		if (tCommand == "wait" && pWords.Length == 2)
 		{
 			HostLoop.Run(float.Parse(pWords[1], CultureInfo.InvariantCulture));
@@ -64,7 +78,7 @@ public static class Program
 			return false;
 		}
 		string tName = string.Join(" ", pWords, 1, tNameEnd - 1);
-		GameObject tTarget = HostLoop.FindActive(tName);
+		GameObject tTarget = Find(tName);
 		if (tTarget == null)
 		{
 			Console.WriteLine("no active object named " + tName);
@@ -102,5 +116,77 @@ public static class Program
 		}
 		HostLoop.Step();
 		return true;
+	}
+
+	/// <summary>
+	/// Prints what the screen shows: each object that a click or a touch reaches, by its name (NAME#N
+	/// where names repeat), and the text of each label.
+	/// </summary>
+	private static void Look()
+	{
+		List<GameObject> tReachable = Reachable();
+		foreach (GameObject tObject in HostLoop.ShownObjects())
+		{
+			if (tReachable.Contains(tObject))
+			{
+				List<GameObject> tSameName = tReachable.FindAll(delegate(GameObject pOther) { return pOther.name == tObject.name; });
+				Console.WriteLine(tSameName.Count > 1 ? tObject.name + "#" + (tSameName.IndexOf(tObject) + 1) : tObject.name);
+			}
+			UILabel tLabel = tObject.GetComponent<UILabel>();
+			if (tLabel != null)
+			{
+				Console.WriteLine(tObject.name + ": " + tLabel.text);
+			}
+		}
+	}
+
+	/// <summary>NAME#N is the Nth object of that name that look shows; a plain NAME the newest active one.</summary>
+	private static GameObject Find(string pName)
+	{
+		int tHash = pName.LastIndexOf('#');
+		int tNumber;
+		if (tHash < 0 || !int.TryParse(pName.Substring(tHash + 1), out tNumber))
+		{
+			return HostLoop.FindActive(pName);
+		}
+		foreach (GameObject tObject in Reachable())
+		{
+			if (tObject.name == pName.Substring(0, tHash) && --tNumber == 0)
+			{
+				return tObject;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>The shown objects with an enabled collider, or with no collider and a script that takes presses or clicks.</summary>
+	private static List<GameObject> Reachable()
+	{
+		List<GameObject> tReachable = new List<GameObject>();
+		foreach (GameObject tObject in HostLoop.ShownObjects())
+		{
+			Collider tCollider = tObject.GetComponent<Collider>();
+			if (tCollider != null ? tCollider.enabled : TakesClicks(tObject))
+			{
+				tReachable.Add(tObject);
+			}
+		}
+		return tReachable;
+	}
+
+	private static bool TakesClicks(GameObject pObject)
+	{
+		BindingFlags tFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		foreach (MonoBehaviour tScript in pObject.GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			for (Type tType = tScript.GetType(); tScript.gameObject == pObject && tType != typeof(MonoBehaviour); tType = tType.BaseType)
+			{
+				if (tType.GetMember("OnClick", MemberTypes.Method, tFlags).Length > 0 || tType.GetMember("OnPress", MemberTypes.Method, tFlags).Length > 0)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
 	}
 }

@@ -47,8 +47,7 @@ public static class GameHarness
 			}
 		}
 		typeof(TallenorCommon.GlobalCommon.TallenorGlobalDefs).GetField("mSettingsMusicIsOn", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-		NativePhone.TestParentalGatePassed = false;
-		NativePhone.TestAlertAccepted = false;
+		NativePhone.ParentalGatePassed = false;
 		AppStoreBilling.TestPurchaseSucceeds = false;
 	}
 

@@ -56,6 +56,7 @@ public class JobTests : IDisposable
 		GameHarness.BootToMap();
 		HostLoop.Run(1f);
 		Assert.True(PlayerPrefs.HasKey("isOpenFirstNewUsed".GetHashCode().ToString()));
+		Assert.Equal("msg_FirstNew", HostLoop.FindActive("Label_Message").GetComponent<UILabel>().text);
 		Assert.True(GameHarness.Click("Invitation_Home"));
 
 		Assert.True(GameHarness.WaitScene(GameSceneId.Role));
@@ -165,7 +166,7 @@ public class JobTests : IDisposable
 		HostLoop.Run(2f);
 		Assert.Null(HostLoop.FindActive("Store_Close"));
 
-		NativePhone.TestParentalGatePassed = true;
+		NativePhone.ParentalGatePassed = true;
 		GameHarness.Click("Map_Store");
 		HostLoop.Run(2f);
 		GameHarness.Click("Dresses");
@@ -189,7 +190,7 @@ public class JobTests : IDisposable
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
 		HostLoop.Run(1f);
-		NativePhone.TestParentalGatePassed = true;
+		NativePhone.ParentalGatePassed = true;
 		AppStoreBilling.TestPurchaseSucceeds = true;
 		GameHarness.Click("Map_Store");
 		HostLoop.Run(2f);
@@ -215,7 +216,7 @@ public class JobTests : IDisposable
 			Console.SetOut(tDeclined);
 			GameHarness.Click("Main_ForParents");
 			HostLoop.Run(1f);
-			NativePhone.TestParentalGatePassed = true;
+			NativePhone.ParentalGatePassed = true;
 			Console.SetOut(tPassed);
 			GameHarness.Click("Main_ForParents");
 			HostLoop.Run(1f);
@@ -320,7 +321,7 @@ public class JobTests : IDisposable
 		GameHarness.Click("SceneLock_UnLock");
 		HostLoop.Run(2f);
 		AppStoreBilling.TestPurchaseSucceeds = false;
-		NativePhone.TestParentalGatePassed = true;
+		NativePhone.ParentalGatePassed = true;
 
 		GameHarness.Click("Button_Drums_lock");
 		HostLoop.Run(2f);

@@ -224,7 +224,7 @@ public class RuleTests : IDisposable
 		GameHarness.Back();
 		Assert.True(GameHarness.WaitScene(GameSceneId.Map));
 
-		NativePhone.TestParentalGatePassed = true;
+		NativePhone.ParentalGatePassed = true;
 		GameHarness.Click("Map_Store");
 		HostLoop.Run(2f);
 		Assert.NotNull(HostLoop.FindActive("Store_Close"));

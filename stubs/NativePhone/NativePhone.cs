@@ -5,16 +5,16 @@ using UnityEngine;
 public static class NativePhone
 {
 	/// <summary>
-	/// Set only by tests: the answers the phone gives. Left alone, the gate is declined and alerts are
-	/// cancelled. Sharing and the photo album are never available.
+	/// What the grown-up answers at the parental gate from now on, as the host's user (`gate pass`) or a
+	/// test sets it; declined until set. Alerts are always cancelled; sharing and the photo album are
+	/// never available.
 	/// </summary>
-	public static bool TestParentalGatePassed;
-	public static bool TestAlertAccepted;
+	public static bool ParentalGatePassed;
 
 	public static void ParentalGateShow(Action<bool> pOnFinished)
 	{
-		Debug.Log("NativePhone: parental gate " + (TestParentalGatePassed ? "passed" : "declined"));
-		pOnFinished(TestParentalGatePassed);
+		Debug.Log("NativePhone: parental gate " + (ParentalGatePassed ? "passed" : "declined"));
+		pOnFinished(ParentalGatePassed);
 	}
 
 	/// <summary>
@@ -22,8 +22,8 @@ public static class NativePhone
 	/// </summary>
 	public static void AlertViewShow(string pTitle, string pMessage, string pButton1, string pButton2, Action<bool> pOnClosed)
 	{
-		Debug.Log("NativePhone: alert \"" + pTitle + "\" \"" + pMessage + "\" " + (TestAlertAccepted ? pButton1 : "cancelled"));
-		pOnClosed(TestAlertAccepted);
+		Debug.Log("NativePhone: alert \"" + pTitle + "\" \"" + pMessage + "\" cancelled");
+		pOnClosed(false);
 	}
 
 	public static void WebViewShow(string pPage)

@@ -124,6 +124,19 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>The active objects of the scene, oldest first, without blank placeholders.</summary>
+		public static List<GameObject> ShownObjects()
+		{
+			List<GameObject> tObjects = SceneObjects();
+			tObjects.RemoveAll(IsHidden);
+			return tObjects;
+		}
+
+		private static bool IsHidden(GameObject pObject)
+		{
+			return pObject.mPlaceholder || !pObject.activeInHierarchy;
+		}
+
 		/// <summary>Makes Input.GetKeyDown(pKey) true during the next frame.</summary>
 		public static void PressKey(KeyCode pKey)
 		{
