@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -124,8 +123,9 @@ public static class Program
 	/// </summary>
 	private static void Look()
 	{
-		List<GameObject> tReachable = Reachable();
-		foreach (GameObject tObject in HostLoop.ShownObjects())
+		List<GameObject> tShown = HostLoop.ShownObjects();
+		List<GameObject> tReachable = Reachable(tShown);
+		foreach (GameObject tObject in tShown)
 		{
 			if (tReachable.Contains(tObject))
 			{
@@ -149,7 +149,7 @@ public static class Program
 		{
 			return HostLoop.FindActive(pName);
 		}
-		foreach (GameObject tObject in Reachable())
+		foreach (GameObject tObject in Reachable(HostLoop.ShownObjects()))
 		{
 			if (tObject.name == pName.Substring(0, tHash) && --tNumber == 0)
 			{
@@ -160,33 +160,17 @@ public static class Program
 	}
 
 	/// <summary>The shown objects with an enabled collider, or with no collider and a script that takes presses or clicks.</summary>
-	private static List<GameObject> Reachable()
+	private static List<GameObject> Reachable(List<GameObject> pShown)
 	{
 		List<GameObject> tReachable = new List<GameObject>();
-		foreach (GameObject tObject in HostLoop.ShownObjects())
+		foreach (GameObject tObject in pShown)
 		{
 			Collider tCollider = tObject.GetComponent<Collider>();
-			if (tCollider != null ? tCollider.enabled : TakesClicks(tObject))
+			if (tCollider != null ? tCollider.enabled : HostLoop.TakesMessage(tObject, "OnClick") || HostLoop.TakesMessage(tObject, "OnPress"))
 			{
 				tReachable.Add(tObject);
 			}
 		}
 		return tReachable;
-	}
-
-	private static bool TakesClicks(GameObject pObject)
-	{
-		BindingFlags tFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		foreach (MonoBehaviour tScript in pObject.GetComponentsInChildren<MonoBehaviour>(true))
-		{
-			for (Type tType = tScript.GetType(); tScript.gameObject == pObject && tType != typeof(MonoBehaviour); tType = tType.BaseType)
-			{
-				if (tType.GetMember("OnClick", MemberTypes.Method, tFlags).Length > 0 || tType.GetMember("OnPress", MemberTypes.Method, tFlags).Length > 0)
-				{
-					return true;
-				}
-			}
-		}
-		return false;
 	}
 }

@@ -137,6 +137,19 @@ namespace UnityEngine
 			return pObject.mPlaceholder || !pObject.activeInHierarchy;
 		}
 
+		/// <summary>True when one of the object's scripts has that message (as SendMessage would call it).</summary>
+		public static bool TakesMessage(GameObject pObject, string pMessage)
+		{
+			foreach (Component tComponent in pObject.mComponents)
+			{
+				if (tComponent is MonoBehaviour && FindMessage(tComponent.GetType(), pMessage, false) != null)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>Makes Input.GetKeyDown(pKey) true during the next frame.</summary>
 		public static void PressKey(KeyCode pKey)
 		{
