@@ -262,6 +262,14 @@ public class GamePluginManager
 	}
 
 	/// <summary>
+	/// Opens the game's page in the app store, where it is rated.
+	/// </summary>
+	public void ShowAppPage()
+	{
+		AppStoreBilling.ShowAppPage();
+	}
+
+	/// <summary>
 	/// AppLink as an html link for mail bodies.
 	/// </summary>
 	public string AppHyperlink

@@ -4,7 +4,7 @@ using TallenorCommon.GlobalCommon;
 using UnityEngine;
 
 /// <summary>
-/// The rate-us popup (prefab common_retaus). Gutaus_GoGutaus (rate) and Gutaus_FeedBack (mail
+/// The rate-us popup (prefab common_retaus). Gutaus_GoGutaus (rate, on the store page) and Gutaus_FeedBack (mail
 /// feedback) pass the parental gate first; any of its buttons or the back key ends it, which is
 /// reported by onRetausProcessFinished before the popup removes itself.
 /// </summary>
@@ -77,6 +77,10 @@ public class GameRetaus : MonoBehaviour
 		if (tVerified && pSendFeedback)
 		{
 			yield return StartCoroutine(tPluginManager.ShareContentByMail(string.Empty, Localization.Get(feedbackSubjectKey), tPluginManager.AppHyperlink, true, Localization.Get(feedbackAddressKey)));
+		}
+		else if (tVerified)
+		{
+			tPluginManager.ShowAppPage();
 		}
 		mIsProcessing = false;
 		Finish();

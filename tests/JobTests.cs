@@ -99,7 +99,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J11_PickingADressInHomeChoosesThePlayersFace()
+	public void J11_PickingADressInHomeChoosesThePlayersFaceAndAVerticalDragPosesIt()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -121,6 +121,12 @@ public class JobTests : IDisposable
 
 		Assert.Equal(GamePlayerTypes.Face3, GameData.SharedData.CurrentPlayerType);
 		Assert.True(GameData.SharedData.canShootPhoto);
+
+		GameObject tPlayer = HostLoop.FindActive("Player");
+		FingerGestures.DeliverDrag(tPlayer, new Vector2(Screen.width / 2f, Screen.height / 2f), new Vector2(0f, 100f));
+		Assert.False(tPlayer.GetComponent<TallenorCommon.SceneManagement.TallenorRoleIdleAnimationPlayer>().enabled);
+		HostLoop.Run(2f);
+		Assert.True(tPlayer.GetComponent<TallenorCommon.SceneManagement.TallenorRoleIdleAnimationPlayer>().enabled);
 	}
 
 	[Fact]
@@ -384,7 +390,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_BackOnTheMapAfterASecondShowTheRateUsPopupShowsOnceAndClearsTheVisits()
+	public void J19_BackOnTheMapAfterASecondShowTheRateUsPopupShowsOnceClearsTheVisitsAndRatesPastTheGate()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -396,12 +402,34 @@ public class JobTests : IDisposable
 		GameHarness.Click("Common_Map");
 		Assert.True(GameHarness.WaitScene(GameSceneId.Map));
 		Assert.Contains(GameSceneId.Role, GameData.SharedData.RateusSceneList);
-		Assert.True(GameHarness.Click("Gutaus_Close"));
-		HostLoop.Run(1f);
-
+		Assert.DoesNotContain("store page", RateWithGate(false));
 		Assert.Null(HostLoop.FindActive("Gutaus_Close"));
 		Assert.Empty(GameData.SharedData.RateusSceneList);
 		Assert.False(GameData.SharedData.IsShowRateus());
+
+		UnityEngine.Object.Instantiate(Resources.Load("common_retaus"));
+		HostLoop.Step();
+		Assert.Contains("AppStoreBilling: the game's store page", RateWithGate(true));
+		Assert.Null(HostLoop.FindActive("Gutaus_GoGutaus"));
+	}
+
+	/// <summary>Clicks the rate-us popup's rate button with that answer at the parental gate; the log of that click.</summary>
+	private static string RateWithGate(bool pPassed)
+	{
+		NativePhone.ParentalGatePassed = pPassed;
+		TextWriter tConsole = Console.Out;
+		StringWriter tLog = new StringWriter();
+		Console.SetOut(tLog);
+		try
+		{
+			Assert.True(GameHarness.Click("Gutaus_GoGutaus"));
+			HostLoop.Run(1f);
+		}
+		finally
+		{
+			Console.SetOut(tConsole);
+		}
+		return tLog.ToString();
 	}
 
 	/// <summary>From the map into the concert, which is still locked, until its lock mask shows.</summary>

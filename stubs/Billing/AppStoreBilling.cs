@@ -1,4 +1,4 @@
-// Stand-in for the phone's app-store billing service: every purchase ends unpaid and a restore finds nothing.
+// Stand-in for the phone's app-store billing service: every purchase ends unpaid, a restore finds nothing and the game's store page is not reached.
 using System;
 using UnityEngine;
 
@@ -45,6 +45,14 @@ public static class AppStoreBilling
 		{
 			return string.Empty;
 		}
+	}
+
+	/// <summary>
+	/// Opens the game's page in the store, where it is rated; the store is not reached here.
+	/// </summary>
+	public static void ShowAppPage()
+	{
+		Debug.Log("AppStoreBilling: the game's store page not reached");
 	}
 
 	/// <summary>

@@ -76,8 +76,7 @@ namespace UnityEngine
 
 		public AnimationClip GetClip(string name)
 		{
-			AnimationState tState;
-			return States.TryGetValue(name, out tState) ? tState.mClip : null;
+			return this[name].mClip;
 		}
 
 		public bool isPlaying
