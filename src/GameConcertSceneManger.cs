@@ -507,7 +507,9 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		GameInstrumentsMaterial jitaGameInstrumentsMaterial = mData.GetRecordMaterial(GameInstrumentsType.Jita);
         mStickSkinnedMeshRenderer = AddDynamicChildObject<SkinnedMeshRenderer>(m3DSceneRoot,
 			Resources.Load<GameObject>(jitaGameInstrumentsModel.model));
-		mStickSkinnedMeshRenderer.material = Resources.Load<Material>(jitaGameInstrumentsMaterial.materials[0]);
+		if (mStickSkinnedMeshRenderer != null) {
+			mStickSkinnedMeshRenderer.material = Resources.Load<Material>(jitaGameInstrumentsMaterial.materials[0]);
+		}
 		// This fallback runs only when the recorded model yields no renderer. It then uses the
 		// first Jita model and its first material.
 		if (mStickSkinnedMeshRenderer == null) {
@@ -781,6 +783,8 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 				}
 				
 			} else {
+				// Notes may already run before the concert camera starts, so the song resumes too.
+				ResumeDance();
 				ResumeCharacterAnimation();
 				mPlayStatus = PlayStatus.Dance;	
 			}
@@ -1579,15 +1583,14 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	// 持续10秒
 	IEnumerator CountDownFeverTime () {
 		float FeverDuration = 0f;
-		// Fever lasts until ten seconds have been counted in 0.01 steps, while pause stops the
-		// count. Each WaitForSeconds resumes on a frame, so real time depends on frame rate. At 60
-		// fps, 1000 steps take about 16.7 s.
+		// Fever lasts until ten seconds of frame time have been counted, while pause stops the
+		// count.
 		while (isFeverTiming == true && FeverDuration < 10) {
 			while (mPlayStatus == PlayStatus.Pause) {
 				yield return new WaitForEndOfFrame();
 			}
-			FeverDuration += 0.01f;
-			yield return new WaitForSeconds(0.01f);
+			yield return null;
+			FeverDuration += Time.deltaTime;
 		}
 		StopFever();
 	}
@@ -1717,6 +1720,10 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		PlayAnimFlowAudio("4.5",false);
 		PauseCharacterAnimation();
 		StopCoroutine("StartConcertAnimation");
+		StopCoroutine("StartSingerDance");
+		StopCoroutine("StartGuitarDance");
+		StopCoroutine("StartDrumDance");
+		StopCoroutine("StartKeyDance");
 		StartCoroutine(PlayFailEndAnimation());
 		// PlayFailEndAnimation or PlayingCameraEndAnimation clears this flag, whichever finishes
 		// first. After that the score panel opens.

@@ -2300,7 +2300,7 @@ public class GameData
 			mNewsMessages.Add(gm);
 		}
 
-		if (isFirstBackFromDance)
+		if (isFirstBackFromDance || FirstFromDance)
 		{
 			GameNewsMessage gm = new GameNewsMessage();
 			gm.msgType = PopupMessageTypes.msg_FirstFromDance;

@@ -531,9 +531,10 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
         {
             return;
         }
-        SwitchUICategoryButton((GameInstrumentsCatagoryButton)pItem);
-
-        StartCoroutine(UpdataModelPanel());
+        if (SwitchUICategoryButton((GameInstrumentsCatagoryButton)pItem))
+        {
+            StartCoroutine(UpdataModelPanel());
+        }
     }
 
     // 乐器模型点击事件

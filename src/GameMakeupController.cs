@@ -96,7 +96,11 @@ public class GameMakeupController : MonoBehaviour
 
 
         // A mesh collider built from the skinned mesh lets ProcessMakeupUpdate raycast for texture
-        // coordinates. Each call adds another collider.
+        // coordinates. A collider from an earlier call is removed first.
+        if (mMeshCollider != null)
+        {
+            Destroy(mMeshCollider);
+        }
         mMeshCollider = mMakeupTarget.gameObject.AddComponent<MeshCollider>() as MeshCollider;
         SkinnedMeshRenderer skinnedMeshRenderer = mMakeupTarget.GetComponent<SkinnedMeshRenderer>();
         mMeshCollider.sharedMesh = skinnedMeshRenderer.sharedMesh;
@@ -112,12 +116,13 @@ public class GameMakeupController : MonoBehaviour
     }
 
     /// <summary>
-    /// Needs SetMakeupTarget first so the paint kit exists; pData is then held as the current step.
+    /// Needs SetMakeupTarget first so the paint kit exists; a copy of pData is then held as the
+    /// current step, so clearing it later leaves the caller's step data whole.
     /// </summary>
     public void SetMakeupData(MakeupStepData pData)
     {
         ClearMakeupData();
-        mCurrMakeupStepData = pData;
+        mCurrMakeupStepData = pData.Clone();
         mMakeupKit.SetCurrentCanvasLayer(mCurrMakeupStepData.layerId);
         mMakeupKit.CurrentBrush = new TallenorMakeupBrush(mCurrMakeupStepData.brushMask);
         // Brush size is a quarter of half the mask width, rounded up: a 64-wide mask gives

@@ -15,6 +15,11 @@ public class MakeupStepData
     public Texture2D canvasMask;
     public Texture2D patternMask;
     public TallenorMakeupPattern.FillMode patternFillMode;
+
+    public MakeupStepData Clone()
+    {
+        return (MakeupStepData)MemberwiseClone();
+    }
 }
 
 public class GameMakeupDataManager

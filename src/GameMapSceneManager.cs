@@ -1186,11 +1186,8 @@ public class GameMapSceneManager : GameSceneManagerBase
             mGameMainController.ShowOrHideAppShelf(false);
             mForParentsButton.gameObject.SetActive(false);
             mTermsOfUseButton.gameObject.SetActive(false);
-            if (GamePluginManager.ShareManager.MapSceneAllowGesture)
-            {
-                mPlayStatus = GameMapSceneManager.PlayStatus.Animationing;
-                mIsDragCameraToMove = false;
-            }
+            mPlayStatus = GameMapSceneManager.PlayStatus.Animationing;
+            mIsDragCameraToMove = false;
             // The camera leaves the drag rig so the fly-in animation sets its world position
             // directly. PlayUpdate easing is stopped through mIsDragCameraToMove.
             mMainCamera.transform.parent = mSceneRootTrans;

@@ -30,16 +30,19 @@ public class GamePhotoGrid : MonoBehaviour
         mLineLeft.height = Screen.height * parent.manualHeight / Screen.height;
         mLineRight.height = Screen.height * parent.manualHeight / Screen.height;
      
-        Vector3 pos = mLineLeft.transform.position;
-        // Each x or y is a sixth of the UI-space size, and pos is a copy that is never written
-        // back to a transform.
+        Vector3 pos = mLineLeft.transform.localPosition;
+        // Each x or y is a sixth of the UI-space size, set on the line's local position.
         pos.x = -Screen.width * parent.manualHeight / Screen.height / 6;
-        pos = mLineRight.transform.position;
+        mLineLeft.transform.localPosition = pos;
+        pos = mLineRight.transform.localPosition;
         pos.x = Screen.width * parent.manualHeight / Screen.height / 6;
-        pos = mLineTop.transform.position;
+        mLineRight.transform.localPosition = pos;
+        pos = mLineTop.transform.localPosition;
         pos.y = -Screen.height * parent.manualHeight / Screen.height / 6;
-        pos = mLineBottom.transform.position;
+        mLineTop.transform.localPosition = pos;
+        pos = mLineBottom.transform.localPosition;
         pos.y = Screen.height * parent.manualHeight / Screen.height / 6;
+        mLineBottom.transform.localPosition = pos;
     }
 
     // Update is called once per frame

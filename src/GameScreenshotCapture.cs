@@ -43,6 +43,8 @@ public class GameScreenshotCapture : MonoBehaviour
 
     private bool _savePhotoOnNextUpdate;
 
+    private bool mPermissionRequestIsPending;
+
     public bool IsSaveToAlbum
     {
         get
@@ -202,6 +204,12 @@ public class GameScreenshotCapture : MonoBehaviour
         // The texture was created by CaptureScreen, so this coroutine owns it and destroys it
         // here.
         Object.Destroy(screenshot);
+        // A storage permission request still open holds the process here until its answer, so a
+        // grant can still start the album save from LateUpdate before this object goes.
+        while (mPermissionRequestIsPending || _savePhotoOnNextUpdate)
+        {
+            yield return new WaitForEndOfFrame();
+        }
         if (onScreenshotProcessFinished != null)
         {
             onScreenshotProcessFinished();
@@ -490,6 +498,7 @@ public class GameScreenshotCapture : MonoBehaviour
     private void RequestCameraPermissions()
     {
         Debug.Log("Alex->GameScreenshotCapture->RequestCameraPermissions->0");
+        mPermissionRequestIsPending = true;
         AndroidPermissionsWrapper.Instance.OnRequestPermissionsResultEvent += HandlePermissionRequest;
         Debug.Log("Alex->GameScreenshotCapture->RequestCameraPermissions->1");
         AndroidPermissionsWrapper.Instance.RequestPermissions(new string[] { "android.permission.READ_EXTERNAL_STORAGE", "android.permission.WRITE_EXTERNAL_STORAGE" });
@@ -511,6 +520,7 @@ public class GameScreenshotCapture : MonoBehaviour
                 _savePhotoOnNextUpdate = true;
             }
         }
+        mPermissionRequestIsPending = false;
     }
 
     private void LateUpdate()

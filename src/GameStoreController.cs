@@ -247,7 +247,7 @@ public class GameStoreController : MonoBehaviour {
             mStoreIsProcessing = true;
 
             Vector3 savedScreenMaskPos = Vector3.zero;
-            if (mShouldCheckScenePopup) {
+            if (pCheckScenePopup) {
                 // Waits for any scene popup to close before masking the screen, so the two never
                 // overlap.
                 while (mMainController.ScreenPopupIsShowing) {
@@ -302,7 +302,7 @@ public class GameStoreController : MonoBehaviour {
             // The manager also destroys its own gameObject at the end of its ShowStore, so this is
             // a second destroy of the same object.
             Destroy(storeManagerObject);
-            if (mShouldCheckScenePopup) {
+            if (pCheckScenePopup) {
                 mMainController.ShowScreenMask(false);
             }
             if (onStoreProductButtonClickEvent != null) {

@@ -105,6 +105,9 @@ public class GuitarGamePlay : MonoBehaviour {
     public void PlayAgain(DanceType mDanceType,RockType mRockType) {
 
         ClearData();
+        InitData();
+        mKeyboardControl.InitDta();
+        GenerateGuitarObject(mDanceType);
         StartPlaying(mDanceType, mRockType);
      
     
@@ -428,9 +431,10 @@ public class GuitarGamePlay : MonoBehaviour {
             }
 
 
-            // Notes more than 3 units past the zero line are removed. The null check after this is
+            // Notes more than 3 units past the zero line are removed, unless a hit hold note is
+            // still held, which TrailHitRoutine removes itself. The null check after this is
             // needed because HideNode clears the slot.
-            if (NodeObjects[index].transform.localPosition.z < -3f)
+            if (NodeObjects[index].transform.localPosition.z < -3f && !mNote.isValueUse)
             {
                 this.HideNode(index);
             }
@@ -705,6 +709,7 @@ public class GuitarGamePlay : MonoBehaviour {
     /// InitData runs again.
     /// </summary>
     public void ClearData() {
+        StopAllCoroutines();
         if (Player != null && Player.IsPlaying()) {
             Player.GetComponent<AudioSource> ().volume = 1;
             Player.bgAudioScource.volume = 1;

@@ -22,7 +22,7 @@ public class InstumentsFactory
 				    return;
 
 				// 已经生成了相同的材质（贴图）
-				if (materialPath == pItem.ItemInfo.materials [0])
+				if (materialPath == pItem.ItemInfo.materials [0] && modelPath == pItem.modelPath)
 				    return;
 		
 				if (material != null) {
@@ -50,7 +50,7 @@ public class InstumentsFactory
 				    return;
 				
 				// 已经生成了相同的材质（贴图）
-				if (materialPath == pMaterialPath)
+				if (materialPath == pMaterialPath && modelPath == pModelPath)
 				    return;
 
 				if (material != null) {
@@ -77,6 +77,8 @@ public class InstumentsFactory
 						renderer = null;
 				if (go != null)
 				    UnloadModel ();
+				modelPath = null;
+				materialPath = null;
 		}
 
 		private void LoadMaterial (string pMaterialPath)

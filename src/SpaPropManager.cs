@@ -205,6 +205,7 @@ public class SpaItemPropModel
 			mTallenorMakeupBrush = null;
 			mTallenorMakeupMask = null;
 			mTallenorMakeupPattern = null;
+			hasInitPaintKitData = false;
 			// The references are cleared first so the unload and the collection can free those
 			// textures.
 			Resources.UnloadUnusedAssets ();

@@ -107,6 +107,17 @@ public class DressMakeupTests : IDisposable
 
 		tMakeup.ResetAll();
 		Assert.Equal(tBefore, tSkin.GetPixels(0, 0, 64, 64));
+
+		// Another step, then this one again: it still paints with its own masks.
+		MakeupStepData tOther = new MakeupStepData();
+		tOther.brushMask = tStep.brushMask;
+		tOther.canvasMask = tStep.canvasMask;
+		tOther.patternMask = tStep.patternMask;
+		tMakeup.SetMakeupData(tOther);
+		tMakeup.SetMakeupData(tStep);
+		tMakeup.ProcessMakeupUpdate(new Vector3(Screen.width * 0.25f, Screen.height * 0.5f, 0f));
+		tMakeup.ProcessMakeupEnd();
+		Assert.Contains(tSkin.GetPixels(0, 0, 64, 64), c => c.r > 0.99f && c.g < 0.01f);
 	}
 
 	/// <summary>

@@ -188,6 +188,20 @@ public class JobTests : IDisposable
 		GameHarness.Click("Store_Close");
 		HostLoop.Run(2f);
 		Assert.Null(HostLoop.FindActive("Store_Close"));
+
+		// A store asked for without the popup check while this store shows: once both close, and the phone
+		// message that the unmasked map then shows, the screen is unmasked.
+		GameHarness.Click("Map_Store");
+		HostLoop.Run(2f);
+		GameStoreController.SharedController.StartCoroutine(GameStoreController.SharedController.UpdateProductInfosAndShowMiniStore(GameStoreProductId.Dresses, false));
+		GameHarness.Click("Store_Close");
+		HostLoop.Run(2f);
+		GameHarness.Click("Store_Close");
+		HostLoop.Run(2f);
+		Assert.True(GameHarness.Click("Invitation_Close"));
+		HostLoop.Run(2f);
+		Assert.Null(HostLoop.FindActive("Store_Close"));
+		Assert.False(GameMainController.SharedController.MainScreenMask.ColliderEnabled);
 	}
 
 	[Fact]
@@ -308,6 +322,15 @@ public class JobTests : IDisposable
 	{
 		StartShow();
 		int tFansBefore = GameData.SharedData.PoolBandAddFans;
+		// Paused and continued once the notes run, before the concert camera starts: the song goes on.
+		SongPlayer tSong = HostLoop.FindActive("Guitar").GetComponent<SongPlayer>();
+		for (float t = 0f; !tSong.IsPlaying() && t < 10f; t += HostLoop.FrameTime)
+		{
+			HostLoop.Step();
+		}
+		GameHarness.Click("Dance_Pause");
+		GameHarness.Click("Dance_Continue");
+		Assert.True(tSong.IsPlaying());
 		HostLoop.Run(35f);
 
 		Assert.NotNull(HostLoop.FindActive("Dance_TryAgain"));
