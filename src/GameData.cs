@@ -128,8 +128,7 @@ public class GameData
 			break;			
 		}
 		
-		GameSceneSimpleAnimData analyAnimData = new GameSceneSimpleAnimData(strAnimName, string.Empty);
-		return analyAnimData;
+		return new GameSceneSimpleAnimData(strAnimName, string.Empty);
 	}
 	
 	#region InitClinicAndParkSceneAudioData
@@ -739,8 +738,7 @@ public class GameData
 		{
 			if (!pHasNewCorcent)
 			{
-				int randomFans = UnityEngine.Random.Range(10, 100);
-				addBandFans = randomFans;
+				addBandFans = UnityEngine.Random.Range(10, 100);
 				
 				// Random chang rank						
 				if (UnityEngine.Random.value < 0.2f)
@@ -886,8 +884,6 @@ public class GameData
 	/// </summary>
 	private void SortBands()
 	{
-		string _tempString = string.Empty;
-		
 		for (int i = 0; i < virtenBands.Length; i++)
         {
             for (int j = i+1; j < virtenBands.Length; j++)
@@ -1086,8 +1082,7 @@ public class GameData
 				}
 				else
 				{
-					int randomFans = UnityEngine.Random.Range(0,minFans);
-					return randomFans;
+					return UnityEngine.Random.Range(0,minFans);
 				}
 			}
 			else
@@ -1418,11 +1413,9 @@ public class GameData
 		mDressCategoryStepInfos = new Dictionary<GameDressMainCategory, Dictionary<GameDressSubCategory, string>>();
 		
 		
-		Dictionary<GameDressSubCategory, string> arrSubCategory = null;
-		
 		// dressup
 		
-		arrSubCategory =  new Dictionary<GameDressSubCategory, string>();
+		Dictionary<GameDressSubCategory, string> arrSubCategory = new Dictionary<GameDressSubCategory, string>();
 		arrSubCategory.Add(GameDressSubCategory.Dress, "dress");
 		arrSubCategory.Add(GameDressSubCategory.Tops, "tops");
 		arrSubCategory.Add(GameDressSubCategory.Bottom, "bottom");
