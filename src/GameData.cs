@@ -905,8 +905,8 @@ public class GameData
                 // The main band is compared with whichever band currently sits at its target
                 // index. A negative result means the main band must move up past bands with more
                 // fans. A positive result means it must move down.
-                int _temp = virtenBands[i].fansNum - virtenBands[bandRank].fansNum;
-                if (_temp < 0)
+                int _fansGap = virtenBands[i].fansNum - virtenBands[bandRank].fansNum;
+                if (_fansGap < 0)
                 {
                     // Each band between the target index and the main band's old slot shifts down
                     // one place. Its fans are set 1 to 20 below the main band's, so after the
@@ -919,12 +919,12 @@ public class GameData
                     }
                     virtenBands[mainRank] = mainBand;
                 } 
-                else if(_temp >0)
+                else if(_fansGap >0)
                 {
                     // Each band between the main band's old slot and the target index shifts up
                     // one place. A band that does not already have more fans than the main band
                     // gets the gap plus 1 or 2 added. For example, a gap of 50 adds 51 or 52.
-                    int _tempChangeNum = _temp + UnityEngine.Random.Range(1, 3);
+                    int _tempChangeNum = _fansGap + UnityEngine.Random.Range(1, 3);
                     for (int _next = i + 1; _next <= bandRank; ++_next)
                     {
                         BandModel temp = virtenBands[_next];
@@ -3967,12 +3967,12 @@ public class GameData
 	private float[,] GetRoleDatasFormString(string pVal)
 	{
 		float[,] tempDatas = new float[6, 2];
-		string[] temp = pVal.Trim().Split(';');
+		string[] tempPairs = pVal.Trim().Split(';');
 		
 		// Each pair is split on ','. A pair with one value makes datas[1] throw.
-		for (int i = 0; i < temp.Length; i++)
+		for (int i = 0; i < tempPairs.Length; i++)
 		{
-			string[] datas = temp[i].Trim().Split(',');
+			string[] datas = tempPairs[i].Trim().Split(',');
 			tempDatas[i, 0] = float.Parse(datas[0]);
 			tempDatas[i, 1] = float.Parse(datas[1]);
 		}
