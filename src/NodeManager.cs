@@ -13,15 +13,15 @@ public class NodeManager : MonoBehaviour {
     {
         // Track indexes NodePrefab, so it must be 0 to 3 and the prefabs must already be loaded by
         // GenerateGuitarObject.
-        GameObject mNodeObject = InstantiateNoteFromPrefab(node.Track);
-        CreateTrailObject(mNodeObject, node, bpm);
-        mNodeObject.SetActive(true);
-        mNodeObject.transform.localScale = new Vector3(1f, 1f, 1f);
+        GameObject nodeObject = InstantiateNoteFromPrefab(node.Track);
+        CreateTrailObject(nodeObject, node, bpm);
+        nodeObject.SetActive(true);
+        nodeObject.transform.localScale = new Vector3(1f, 1f, 1f);
 
         // This start z is overwritten by UpdateNodePosition in the same frame.
-        mNodeObject.transform.localPosition = new Vector3(0f, 0f, 5f);
+        nodeObject.transform.localPosition = new Vector3(0f, 0f, 5f);
 
-        return mNodeObject;
+        return nodeObject;
     }
 
 	/// <param name="track">Track.</param>
@@ -38,8 +38,8 @@ public class NodeManager : MonoBehaviour {
     protected GameObject CreateTrailObject(GameObject noteObject, Node note, float bpm)
     {
       
-        ParticleSystem[] mParSystem = noteObject.transform.Find("tail").GetComponentsInChildren<ParticleSystem>();
-        foreach (ParticleSystem child in mParSystem) 
+        ParticleSystem[] tailParticles = noteObject.transform.Find("tail").GetComponentsInChildren<ParticleSystem>();
+        foreach (ParticleSystem child in tailParticles) 
 			{
                 child.Play ();
 			}
