@@ -45,55 +45,55 @@ public class SongData  {
         xdoc.LoadXml(loadData);
 
         XmlNode xnode = xdoc.SelectSingleNode("Song/Data");
-        ArrayList arrayList = new ArrayList();
+        ArrayList timeGroup = new ArrayList();
         foreach (XmlNode node in xnode)
         {	
             XmlElement el = (XmlElement)node;
-            Node node1 = new Node();
-            node1.Time = float.Parse(el.GetAttribute("time"));
-            node1.Track = int.Parse(el.GetAttribute("track"));
-            node1.Duration = float.Parse(el.GetAttribute("duration"));
-            node1.IsInit = false;
-            node1.isValueUse = false;            
+            Node newNode = new Node();
+            newNode.Time = float.Parse(el.GetAttribute("time"));
+            newNode.Track = int.Parse(el.GetAttribute("track"));
+            newNode.Duration = float.Parse(el.GetAttribute("duration"));
+            newNode.IsInit = false;
+            newNode.isValueUse = false;            
            
-            this.nodes.Add(node1);
+            this.nodes.Add(newNode);
 
-            if (arrayList.Count <= 0)
+            if (timeGroup.Count <= 0)
             {
-                arrayList.Add(node1);
+                timeGroup.Add(newNode);
             }
             else
             {
                 // Only adjacent notes are grouped, so equal times separated by another time form
                 // separate groups.
-                if (((Node)(arrayList[0])).Time == node1.Time)
+                if (((Node)(timeGroup[0])).Time == newNode.Time)
                 {
-                    arrayList.Add(node1);
+                    timeGroup.Add(newNode);
                 }
                 else
                 {
                     // A time change closes the previous group, so each note in it gets 4 divided
                     // by the group size: three notes get about 1.33 each.
-                    float value = (float)4 / (float)arrayList.Count;
-                    foreach (Node node2 in arrayList)
+                    float value = 4f / timeGroup.Count;
+                    foreach (Node groupNode in timeGroup)
                     {
-                        node2.Value = value;
+                        groupNode.Value = value;
                     }
-                    arrayList.Clear();
-                    arrayList.Add(node1);
+                    timeGroup.Clear();
+                    timeGroup.Add(newNode);
                 }
             }            
         }
 
         // The last group has no following time to close it, so its values are set here.
-        if (arrayList.Count > 0)
+        if (timeGroup.Count > 0)
         {
-            float value = (float)4 / (float)arrayList.Count;
-            foreach (Node node2 in arrayList)
+            float value = 4f / timeGroup.Count;
+            foreach (Node groupNode in timeGroup)
             {
-                node2.Value = value;
+                groupNode.Value = value;
             }
-            arrayList.Clear();
+            timeGroup.Clear();
         }
     }
 	#endregion
