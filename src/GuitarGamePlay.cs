@@ -65,9 +65,9 @@ public class GuitarGamePlay : MonoBehaviour {
         }
     }
 
-    public void StartPlaying(DanceType mDanceType,RockType mRockType)
+    public void StartPlaying(DanceType danceType,RockType rockType)
     {
-        Player.SetSong(mDanceType,mRockType);
+        Player.SetSong(danceType,rockType);
         // One slot per note index. A slot stays null until its note spawns and is set back to null
         // once the note is hidden.
         NodeObjects = new GameObject[Player.Song.Nodes.Count];
@@ -102,13 +102,13 @@ public class GuitarGamePlay : MonoBehaviour {
     }
 
 
-    public void PlayAgain(DanceType mDanceType,RockType mRockType) {
+    public void PlayAgain(DanceType danceType,RockType rockType) {
 
         ClearData();
         InitData();
         mKeyboardControl.InitDta();
-        GenerateGuitarObject(mDanceType);
-        StartPlaying(mDanceType, mRockType);
+        GenerateGuitarObject(danceType);
+        StartPlaying(danceType, rockType);
      
     
     }
@@ -116,26 +116,26 @@ public class GuitarGamePlay : MonoBehaviour {
     /// <summary>
     /// 生成吉他或则鼓
     /// </summary>
-    /// <param name="temp">根据不同传Dance type</param>
-    public void GenerateGuitarObject(DanceType temp)
+    /// <param name="danceType">根据不同传Dance type</param>
+    public void GenerateGuitarObject(DanceType danceType)
     {
         // Four prefabs, indexed by track. Resource names are 1-based, for example "GuitarNode1"
         // for track 0.
         mNodeManger.NodePrefab = new GameObject[4];
-        targetDanceType = temp;
-        string tempStr;
-        if (temp == DanceType.Drums) {
+        targetDanceType = danceType;
+        string nodePrefabName;
+        if (danceType == DanceType.Drums) {
             buttonObj = Instantiate(Resources.Load("DrumsGameObject")) as GameObject;
-            tempStr = "DrumNode";
+            nodePrefabName = "DrumNode";
         }
         else
         {
             buttonObj = Instantiate(Resources.Load("GuitarGameObject")) as GameObject;
-            tempStr = "GuitarNode";
+            nodePrefabName = "GuitarNode";
         }
         for (int i = 1; i <= mNodeManger.NodePrefab.Length; i++)
         {
-            mNodeManger.NodePrefab[i - 1] =  Resources.Load(tempStr + i) as GameObject;
+            mNodeManger.NodePrefab[i - 1] =  Resources.Load(nodePrefabName + i) as GameObject;
         }
         // Attaches the lane buttons to the neck with a fixed small lift and a reset scale and
         // rotation.
@@ -166,22 +166,22 @@ public class GuitarGamePlay : MonoBehaviour {
                 // restarts the sum, and isValueUse keeps each note from counting twice.
                 if (!Player.Song.Nodes[i].isValueUse)
                 {
-                    if (Player.Song.Nodes[i].Time == time) {
-                        value += Player.Song.Nodes[i].Value;
-                        time = Player.Song.Nodes[i].Time;
+                    if (Player.Song.Nodes[i].Time == hitValueTime) {
+                        hitValueSum += Player.Song.Nodes[i].Value;
+                        hitValueTime = Player.Song.Nodes[i].Time;
                         Player.Song.Nodes[i].isValueUse = true;
                     }
                     else
                     {
-                        value = Player.Song.Nodes[i].Value;
-                        time = Player.Song.Nodes[i].Time;
+                        hitValueSum = Player.Song.Nodes[i].Value;
+                        hitValueTime = Player.Song.Nodes[i].Time;
                         Player.Song.Nodes[i].isValueUse = true;
                     }
                 }
                 // Guitar audio only restarts once the summed value of hit notes reaches 4. The sum
                 // then resets to 0.
-                if (value>=4&& !Player.IsGuitarIsPlay()) {
-                    value = 0;
+                if (hitValueSum>=4&& !Player.IsGuitarIsPlay()) {
+                    hitValueSum = 0;
                     Player.StartGuitarAudio();
                 }
                 // Zones are nested (perfect inside cool inside hit), so test the narrowest first.
@@ -248,9 +248,9 @@ public class GuitarGamePlay : MonoBehaviour {
     private bool PressError(int index)
     {
         
-        Node mNote = Player.Song.Nodes[index];
+        Node note = Player.Song.Nodes[index];
 
-        if (HasHitNodeOnStringIndexThisFrame[mNote.Track])
+        if (HasHitNodeOnStringIndexThisFrame[note.Track])
         {
             return false;
         }
@@ -259,18 +259,18 @@ public class GuitarGamePlay : MonoBehaviour {
         {
             return false;
         }
-        if (mKeyboardControl.WasButtonJustPressed(mNote.Track) && !IsInHitZone(NodeObjects[index]))
+        if (mKeyboardControl.WasButtonJustPressed(note.Track) && !IsInHitZone(NodeObjects[index]))
         {
-            HasHitNodeOnStringIndexThisFrame[mNote.Track] = true;
+            HasHitNodeOnStringIndexThisFrame[note.Track] = true;
             return true;
         }
 
         return false;
     }
 
-    private float time = 0;
+    private float hitValueTime = 0;
     private float tempTime=0;
-    private float value = 0;
+    private float hitValueSum = 0;
     private float tempValue = 0;
     private float tempVlaue2 = 0;
     private float temp = 0;
@@ -301,13 +301,13 @@ public class GuitarGamePlay : MonoBehaviour {
     public bool IsNodeHit(int index)
     {
 
-        Node mNote = Player.Song.Nodes[index];
-        if (!mKeyboardControl.WasButtonJustPressed(mNote.Track))
+        Node note = Player.Song.Nodes[index];
+        if (!mKeyboardControl.WasButtonJustPressed(note.Track))
         {
             return false;
         }
 
-        if (HasHitNodeOnStringIndexThisFrame[mNote.Track])
+        if (HasHitNodeOnStringIndexThisFrame[note.Track])
         {
             return false;
         }
@@ -319,7 +319,7 @@ public class GuitarGamePlay : MonoBehaviour {
 
         if (IsInHitZone(NodeObjects[index]))
         {
-            HasHitNodeOnStringIndexThisFrame[mNote.Track] = true;
+            HasHitNodeOnStringIndexThisFrame[note.Track] = true;
             return true;
         }
       
@@ -336,23 +336,23 @@ public class GuitarGamePlay : MonoBehaviour {
 
     private void UpdateNodePosition(int index)
     {
-        Node mNote = Player.Song.Nodes[index];
+        Node note = Player.Song.Nodes[index];
         // Spawn a note once it is less than 10 beats ahead of the current song time.
-        if (mNote.Time < Player.GetCurrentTime() + MyMath.BeatsToSeconds(10f, Player.Song.BeatsPerMinute))
+        if (note.Time < Player.GetCurrentTime() + MyMath.BeatsToSeconds(10f, Player.Song.BeatsPerMinute))
         {
-            if (!mNote.IsInit)
+            if (!note.IsInit)
             {
-                NodeObjects[index] = mNodeManger.CreateNode(mNote, Player.Song.BeatsPerMinute);
+                NodeObjects[index] = mNodeManger.CreateNode(note, Player.Song.BeatsPerMinute);
 
                 // CreateTrailObject starts the tail particles. They are stopped here and played
                 // again once the note is below z 2.5.
-                ParticleSystem[] mPartSys = NodeObjects [index].transform.Find ("tail").GetComponentsInChildren<ParticleSystem> ();
-                foreach (ParticleSystem child in mPartSys) {
+                ParticleSystem[] tailParticles = NodeObjects [index].transform.Find ("tail").GetComponentsInChildren<ParticleSystem> ();
+                foreach (ParticleSystem child in tailParticles) {
                     if (child.isPlaying) {
                         child.Stop ();
                     }
                 }
-                mNote.IsInit = true;
+                note.IsInit = true;
 
 
             }
@@ -365,76 +365,76 @@ public class GuitarGamePlay : MonoBehaviour {
             // z is (time left - 0.5 beat) / 6 beats, scaled by half the neck length (5). At 120
             // bpm, a note 2 beats ahead gives 1.5 / 6 * 5 = 1.25, inside the perfect zone. So
             // notes are judged about 2 beats before their Time.
-            float z = ((mNote.Time - Player.GetCurrentTime() - MyMath.BeatsToSeconds(0.5f, Player.Song.BeatsPerMinute)) / MyMath.BeatsToSeconds(6f, Player.Song.BeatsPerMinute));
-            Vector3 currentTargetdistance = NodeObjects[index].transform.localPosition;
-            currentTargetdistance.z = z * GetGuitarNeckLength() / 2f;
-            NodeObjects[index].transform.localPosition = currentTargetdistance;
+            float z = ((note.Time - Player.GetCurrentTime() - MyMath.BeatsToSeconds(0.5f, Player.Song.BeatsPerMinute)) / MyMath.BeatsToSeconds(6f, Player.Song.BeatsPerMinute));
+            Vector3 nodePosition = NodeObjects[index].transform.localPosition;
+            nodePosition.z = z * GetGuitarNeckLength() / 2f;
+            NodeObjects[index].transform.localPosition = nodePosition;
 
             if (NodeObjects.Length<=0) {
                 return;
             }
 
-            GameObject mPressLable=null;
+            GameObject pressLabel=null;
           
             // The hold hint shows once, for the first hold note to enter the hit zone. The cleared
             // flag is also stored in PlayerPrefs so it stays off later.
-            if (IsInHitZone(NodeObjects[index]) && GameData.SharedData.isFirstShowDancePressLabel && mNote.Duration > 0f)
+            if (IsInHitZone(NodeObjects[index]) && GameData.SharedData.isFirstShowDancePressLabel && note.Duration > 0f)
             {
                 GameData.SharedData.isFirstShowDancePressLabel = false;
                 PlayerPrefs.SetInt("isFirstShowDancePressLabel", 0);
-                mPressLable = GameObject.Find("Press_Hold");
+                pressLabel = GameObject.Find("Press_Hold");
 
 
                 // The x positions line the hint up over lanes 0 to 3. Any other track leaves the
                 // hint where it is.
-                if (mNote.Track == 0) {
-                    mPressLable.transform.localPosition = new Vector3(-292.2f, -356.78f, 0);
+                if (note.Track == 0) {
+                    pressLabel.transform.localPosition = new Vector3(-292.2f, -356.78f, 0);
                 }
-                else if (mNote.Track == 1) {
-                    mPressLable.transform.localPosition = new Vector3(-100.5f, -356.78f, 0);
+                else if (note.Track == 1) {
+                    pressLabel.transform.localPosition = new Vector3(-100.5f, -356.78f, 0);
                 }
-                else if (mNote.Track == 2) {
-                    mPressLable.transform.localPosition = new Vector3(90.5f, -356.78f, 0);
+                else if (note.Track == 2) {
+                    pressLabel.transform.localPosition = new Vector3(90.5f, -356.78f, 0);
                 }
-                else if (mNote.Track == 3) {
-                    mPressLable.transform.localPosition = new Vector3(292.3f, -356.78f, 0);
+                else if (note.Track == 3) {
+                    pressLabel.transform.localPosition = new Vector3(292.3f, -356.78f, 0);
                 }
 
                 Debug.LogWarning("sssssssss " + targetDanceType);
-                // When the enum value is 0, the hint animation plays at half speed.
-                mPressLable.GetComponent<Animation>()["Dance_Press_Hold"].speed = ((int)targetDanceType == 0) ? 0.5f : 1;
-                mPressLable.GetComponent<Animation>().Play();
+                // For the guitar, the hint animation plays at half speed.
+                pressLabel.GetComponent<Animation>()["Dance_Press_Hold"].speed = (targetDanceType == DanceType.Guitar) ? 0.5f : 1;
+                pressLabel.GetComponent<Animation>().Play();
             }
-            else if (NodeObjects[index].transform.localPosition.z < 2.6 && GameData.SharedData.isFirstShowDanceNormalPressLable && mNote.Duration == 0f)
+            else if (NodeObjects[index].transform.localPosition.z < 2.6 && GameData.SharedData.isFirstShowDanceNormalPressLable && note.Duration == 0f)
             {
                 GameData.SharedData.isFirstShowDanceNormalPressLable = false;
                 PlayerPrefs.SetInt("isFirstShowDanceNormalPressLable", 0);
-                mPressLable = GameObject.Find("Press");
+                pressLabel = GameObject.Find("Press");
 
-                if (mNote.Track == 0)
+                if (note.Track == 0)
                 {
-                    mPressLable.transform.localPosition = new Vector3(-292.2f, -356.78f, 0);
+                    pressLabel.transform.localPosition = new Vector3(-292.2f, -356.78f, 0);
                 }
-                else if (mNote.Track == 1)
+                else if (note.Track == 1)
                 {
-                    mPressLable.transform.localPosition = new Vector3(-100.5f, -356.78f, 0);
+                    pressLabel.transform.localPosition = new Vector3(-100.5f, -356.78f, 0);
                 }
-                else if (mNote.Track == 2)
+                else if (note.Track == 2)
                 {
-                    mPressLable.transform.localPosition = new Vector3(90.5f, -356.78f, 0);
+                    pressLabel.transform.localPosition = new Vector3(90.5f, -356.78f, 0);
                 }
-                else if (mNote.Track == 3)
+                else if (note.Track == 3)
                 {
-                    mPressLable.transform.localPosition = new Vector3(292.3f, -356.78f, 0);
+                    pressLabel.transform.localPosition = new Vector3(292.3f, -356.78f, 0);
                 }
-                mPressLable.GetComponent<Animation>().Play();
+                pressLabel.GetComponent<Animation>().Play();
             }
 
 
             // Notes more than 3 units past the zero line are removed, unless a hit hold note is
             // still held, which TrailHitRoutine removes itself. The null check after this is
             // needed because HideNode clears the slot.
-            if (NodeObjects[index].transform.localPosition.z < -3f && !mNote.isValueUse)
+            if (NodeObjects[index].transform.localPosition.z < -3f && !note.isValueUse)
             {
                 this.HideNode(index);
             }
@@ -455,9 +455,9 @@ public class GuitarGamePlay : MonoBehaviour {
             if (NodeObjects[index].transform.localPosition.z < 2.5f)
             {
              
-                ParticleSystem[] mPartSys = NodeObjects[index].transform.Find("tail").GetComponentsInChildren<ParticleSystem>();
+                ParticleSystem[] tailParticles = NodeObjects[index].transform.Find("tail").GetComponentsInChildren<ParticleSystem>();
 
-                foreach (ParticleSystem child in mPartSys)
+                foreach (ParticleSystem child in tailParticles)
                 {
                     if (!child.isPlaying)
                     {
@@ -470,20 +470,20 @@ public class GuitarGamePlay : MonoBehaviour {
             // Between z 2 and 3, "on" and the trail are made fully opaque.
             if (NodeObjects[index].transform.localPosition.z >= 2)
             {
-                float temp = NodeObjects[index].transform.Find("on").GetComponent<MeshRenderer>().gameObject.GetComponent<Renderer>().material.GetColor("_Color").a;
-                if (NodeObjects[index].transform.localPosition.z < 3 && temp < 1)
+                float onAlpha = NodeObjects[index].transform.Find("on").GetComponent<MeshRenderer>().gameObject.GetComponent<Renderer>().material.GetColor("_Color").a;
+                if (NodeObjects[index].transform.localPosition.z < 3 && onAlpha < 1)
                 {
                     NodeObjects[index].transform.Find("on").GetComponent<MeshRenderer>().gameObject.GetComponent<Renderer>().material.SetColor("_Color", new Vector4(0.5f, 0.5f, 0.5f, 1));
                     NodeObjects[index].transform.Find("Trail").gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Vector4(1, 1, 1, 1));
                 }
-                else if (temp < 1)
+                else if (onAlpha < 1)
                 {
                     if (NodeObjects[index].transform.localPosition.z <= 3)
                     {
-                        NodeObjects[index].transform.Find("on").GetComponent<MeshRenderer>().gameObject.GetComponent<Renderer>().material.SetColor("_Color", new Vector4(0.5f, 0.5f, 0.5f, temp + 0.01f));
+                        NodeObjects[index].transform.Find("on").GetComponent<MeshRenderer>().gameObject.GetComponent<Renderer>().material.SetColor("_Color", new Vector4(0.5f, 0.5f, 0.5f, onAlpha + 0.01f));
                         if (NodeObjects[index].transform.Find("Trail").GetComponent<MeshRenderer>().enabled)
                         {
-                            NodeObjects[index].transform.Find("Trail").gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Vector4(1, 1, 1, temp + 0.01f));
+                            NodeObjects[index].transform.Find("Trail").gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Vector4(1, 1, 1, onAlpha + 0.01f));
                         }
                     }
                 }
@@ -600,9 +600,9 @@ public class GuitarGamePlay : MonoBehaviour {
         GameObject trail = NodeObjects[index].transform.Find("Trail").gameObject;
 
 
-        ParticleSystem[] mParSystem = NodeObjects[index].transform.Find("tail").GetComponentsInChildren<ParticleSystem>();
+        ParticleSystem[] tailParticles = NodeObjects[index].transform.Find("tail").GetComponentsInChildren<ParticleSystem>();
 
-        foreach (ParticleSystem child in mParSystem) 
+        foreach (ParticleSystem child in tailParticles) 
 			{
 			child.Stop();
 
@@ -618,16 +618,16 @@ public class GuitarGamePlay : MonoBehaviour {
 
         Node node = Player.Song.Nodes[nodeIndex];
      
-        ParticleSystem[] mParSystem =  mKeyboardControl.GetStringButton(node.Track).transform.Find("flame_hold").GetComponentsInChildren<ParticleSystem>();
+        ParticleSystem[] flameParticles =  mKeyboardControl.GetStringButton(node.Track).transform.Find("flame_hold").GetComponentsInChildren<ParticleSystem>();
 
         Vector3 trailScale = trail.transform.localScale;
         Vector3 trailPosition = trail.transform.localPosition;
 
-        foreach (ParticleSystem tPar in mParSystem)
+        foreach (ParticleSystem tPar in flameParticles)
         {
             tPar.Play();
         }
-        int tempCount = 0;
+        int levelCount = 0;
         float progressLevel = 0.1f;
         // The +2 beats matches the roughly 2 beats early judging point, so the hold ends when the
         // trail's end reaches the button.
@@ -655,12 +655,12 @@ public class GuitarGamePlay : MonoBehaviour {
                 break;
             }
 
-            int track = node.Track + 1;
+            int buttonNumber = node.Track + 1;
 
            
          
             // Button names are 1-based, hence Track + 1.
-            trail.transform.position = new Vector3(trail.transform.position.x,trail.transform.position.y, GameObject.Find("StringButton" + track).GetComponentInChildren<MeshRenderer>().transform.position.z);
+            trail.transform.position = new Vector3(trail.transform.position.x,trail.transform.position.y, GameObject.Find("StringButton" + buttonNumber).GetComponentInChildren<MeshRenderer>().transform.position.z);
 
             // Thresholds go 0.1, 0.3, 0.5, 0.7, 0.9 and then stop at 1.1, which clamped progress
             // never passes. That gives at most five -1 reports per hold.
@@ -670,9 +670,9 @@ public class GuitarGamePlay : MonoBehaviour {
                     sendScore( -1, node.Track);
 
 
-                if (tempCount < 5)
+                if (levelCount < 5)
                 {
-                    tempCount++;
+                    levelCount++;
                     progressLevel += 0.2f;
 
                 }
@@ -682,7 +682,7 @@ public class GuitarGamePlay : MonoBehaviour {
             yield return null;
         }
 
-        foreach (ParticleSystem tPar in mParSystem)
+        foreach (ParticleSystem tPar in flameParticles)
         {
             tPar.Stop();
         }
