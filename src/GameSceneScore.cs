@@ -55,29 +55,29 @@ public class GameSceneScore{
 	/// With no categories or items, the stored fixed score is returned unchanged. Otherwise the
 	/// score is worked out again from zero.
 	/// </summary>
-	public int GetSceneScore(Dictionary<string, GameCategoryModel> mCategorys, Dictionary<string, GameSuitModel> mSuits, Dictionary<string, GameSuitItemModel> mSuitItems)
+	public int GetSceneScore(Dictionary<string, GameCategoryModel> pCategorys, Dictionary<string, GameSuitModel> pSuits, Dictionary<string, GameSuitItemModel> pSuitItems)
 	{
 		if (mSceneCategory.Count == 0 && mSceneItem.Count == 0)
 		{
 			return mSceneScore;
 		}
 		mSceneScore = 0;
-		SkinnedMeshRenderer[] rs = GameMainController.SharedController.SceneCharacterTrans.GetComponentsInChildren<SkinnedMeshRenderer>();
+		SkinnedMeshRenderer[] renderers = GameMainController.SharedController.SceneCharacterTrans.GetComponentsInChildren<SkinnedMeshRenderer>();
 		foreach (string item in mSceneCategory) {
-			if (mCategorys.ContainsKey(item))
+			if (pCategorys.ContainsKey(item))
 			{
 				// For dress, hair and shoes, a design recolour that is present replaces the base
 				// category score.
 				if(item != "dress" && item != "hair" && item != "shoes") // 衣服，头发，鞋子 判断颜色是否被替换
 				{
-					mSceneScore += mCategorys[item].Score;
+					mSceneScore += pCategorys[item].Score;
 				}
 				else{
 					// Only the first renderer whose name contains the category counts.
-					foreach(SkinnedMeshRenderer r in rs){
-						if(r.name.Contains(item)){
+					foreach(SkinnedMeshRenderer renderer in renderers){
+						if(renderer.name.Contains(item)){
 							string designDress = string.Empty;
-							bool r_replaced = false;
+							bool replaced = false;
 							int score = 0;
 							if(GameData.SharedData.CurrentPlayerDatas(GameData.SharedData.CurrentPlayerType).designDresses.ContainsKey(item)){
 								designDress = GameData.SharedData.CurrentPlayerDatas(GameData.SharedData.CurrentPlayerType).designDresses[item];
@@ -85,7 +85,7 @@ public class GameSceneScore{
 								// against the texture name; a design name shorter than three
 								// characters throws.
 								designDress = designDress.Substring(designDress.Length - 3);
-								r_replaced = r.sharedMaterial.mainTexture.name.Contains(designDress);
+								replaced = renderer.sharedMaterial.mainTexture.name.Contains(designDress);
 								switch(item){
 								case "dress":
 									score = 10;
@@ -100,7 +100,7 @@ public class GameSceneScore{
 							}
 							// Example: a dress showing its design texture scores 10 instead of the
 							// config score for dress.
-							score = r_replaced ? score : mCategorys[item].Score;
+							score = replaced ? score : pCategorys[item].Score;
 							mSceneScore += score;
 							break;
 						}
@@ -110,34 +110,34 @@ public class GameSceneScore{
 			}
 		}
 		foreach (string item in mSceneItem) {
-			if (mSuitItems.ContainsKey(item))
+			if (pSuitItems.ContainsKey(item))
 			{
-				int n = 0;
+				int matchCount = 0;
 				// mSuitNum is never cleared, so suit counts keep growing across repeated calls on
 				// the same object.
-				foreach(GameSuitNum sn in mSuitNum)
+				foreach(GameSuitNum suitNum in mSuitNum)
 				{
-					if(sn.name == mSuitItems[item].SuitName)
+					if(suitNum.name == pSuitItems[item].SuitName)
 					{
-						sn.count = sn.count+1;
-						n++;
+						suitNum.count = suitNum.count+1;
+						matchCount++;
 					}
 				}
-				if(n == 0)
+				if(matchCount == 0)
 				{
-					mSuitNum.Add (new GameSuitNum(mSuitItems[item].SuitName,mSuitItems[item]));
+					mSuitNum.Add (new GameSuitNum(pSuitItems[item].SuitName,pSuitItems[item]));
 				}
 				Debug.LogWarning(item + "  name " + mSceneScore);
 			}
 		}
 		// Each suit with at least its limit of worn items adds the suit's score once.
-		foreach(GameSuitNum sn in mSuitNum)
+		foreach(GameSuitNum suitNum in mSuitNum)
 		{
-			if(sn.count >= sn.model.Limit)
+			if(suitNum.count >= suitNum.model.Limit)
 			{
-				mSceneScore += sn.model.Score;
+				mSceneScore += suitNum.model.Score;
 			}
-			Debug.LogWarning(sn.name + "  name " + mSceneScore);
+			Debug.LogWarning(suitNum.name + "  name " + mSceneScore);
 		}
 		return mSceneScore;
 	}

@@ -62,44 +62,40 @@ public class GameScoreManager {
 		// ahead.
 		string configData = Resources.Load (pPath).ToString();
 		
-		XmlDocument mDoc = new XmlDocument();
+		XmlDocument doc = new XmlDocument();
 		// With no resolver set, external entities and DTDs in the config are never fetched.
-		mDoc.XmlResolver = null;
-		mDoc.LoadXml(configData);
+		doc.XmlResolver = null;
+		doc.LoadXml(configData);
 		
-		XmlElement root = null;
-		root = mDoc.DocumentElement;//get the root element
+		XmlElement root = doc.DocumentElement;//get the root element
 		
-		XmlNodeList categoryList = null;
-		categoryList = root.SelectNodes("/score_config/categorys/category");
+		XmlNodeList categoryList = root.SelectNodes("/score_config/categorys/category");
 		
-		foreach(XmlNode mCategory in categoryList)
+		foreach(XmlNode categoryNode in categoryList)
 		{
-			string sceneName = mCategory.Attributes["scene_name"].Value;
-			string categoryName = mCategory.Attributes["category_name"].Value;
-			int score = int.Parse(mCategory.Attributes["score"].Value);
+			string sceneName = categoryNode.Attributes["scene_name"].Value;
+			string categoryName = categoryNode.Attributes["category_name"].Value;
+			int score = int.Parse(categoryNode.Attributes["score"].Value);
 			GameCategoryModel categoryModel = new GameCategoryModel(sceneName, categoryName, score, string.Empty);
 			// Keyed only by category name, so a name that appears twice throws even when the scene
 			// differs.
 			mCategorys.Add(categoryName, categoryModel);
 		}
 		
-		XmlNodeList suitList = null;
-		suitList = root.SelectNodes("/score_config/suits/suit");
-		foreach(XmlNode mSuit in suitList)
+		XmlNodeList suitList = root.SelectNodes("/score_config/suits/suit");
+		foreach(XmlNode suitNode in suitList)
 		{
-			string sceneName = mSuit.Attributes["scene_name"].Value;
-			string suitName = mSuit.Attributes["suit_name"].Value;
-			int score = int.Parse(mSuit.Attributes["score"].Value);
-			int limit = int.Parse(mSuit.Attributes["limit"].Value);
+			string sceneName = suitNode.Attributes["scene_name"].Value;
+			string suitName = suitNode.Attributes["suit_name"].Value;
+			int score = int.Parse(suitNode.Attributes["score"].Value);
+			int limit = int.Parse(suitNode.Attributes["limit"].Value);
 			GameSuitModel suitModel = new GameSuitModel(sceneName, suitName, score, limit);
 			mSuits.Add (suitName,suitModel);
-			XmlNodeList suitList2 = null;
-			suitList2 = mSuit.SelectNodes("item");
-			foreach(XmlNode mSuit2 in suitList2)
+			XmlNodeList itemList = suitNode.SelectNodes("item");
+			foreach(XmlNode itemNode in itemList)
 			{
-				string itemName = mSuit2.Attributes["model_item"].Value;
-				string categoryName = mSuit2.Attributes["category_name"].Value;
+				string itemName = itemNode.Attributes["model_item"].Value;
+				string categoryName = itemNode.Attributes["category_name"].Value;
 				// A missing category is only logged and the item is still added.
 				if(!mCategorys.ContainsKey(categoryName)){
 					Debug.LogError(itemName + " has no appropriate category");
@@ -126,24 +122,23 @@ public class GameScoreManager {
 				toRemove.Add (kv.Key);
 			}
 		}
-		foreach(GameSceneNames r in toRemove)
+		foreach(GameSceneNames sceneName in toRemove)
 		{
-			mSceneScores.Remove(r);
+			mSceneScores.Remove(sceneName);
 		}
 		foreach (KeyValuePair<string, SkinnedMeshRenderer> dressedSytleItemRenderers in mDressController.mDressedSytleItemLinkedRenderers)
 		{
 			string styleCategory = dressedSytleItemRenderers.Key;
-			TallenorDressStyleCategoryItemData mTallenorDressStyleCategoryItemData = mDressController.CurrStyleItemData(styleCategory);
-			if(mTallenorDressStyleCategoryItemData != null)
+			TallenorDressStyleCategoryItemData styleCategoryItemData = mDressController.CurrStyleItemData(styleCategory);
+			if(styleCategoryItemData != null)
 			{
-				setModelItem(mTallenorDressStyleCategoryItemData);
+				setModelItem(styleCategoryItemData);
 			}
 		}
 
 		if(mSceneScores.ContainsKey(pGameScemeName))
 		{
-			int sceneScore = mSceneScores[pGameScemeName].GetSceneScore(mCategorys, mSuits, mSuitItems);
-			return sceneScore;
+			return mSceneScores[pGameScemeName].GetSceneScore(mCategorys, mSuits, mSuitItems);
 		}
 		// A scene with nothing recorded scores 0.
 		return 0;
@@ -162,23 +157,23 @@ public class GameScoreManager {
 				toRemove.Add (kv.Key);
 			}
 		}
-		foreach(GameSceneNames r in toRemove)
+		foreach(GameSceneNames sceneName in toRemove)
 		{
-			mSceneScores.Remove(r);
+			mSceneScores.Remove(sceneName);
 		}
 		foreach (KeyValuePair<string, SkinnedMeshRenderer> dressedSytleItemRenderers in mDressController.mDressedSytleItemLinkedRenderers)
 		{
 			string styleCategory = dressedSytleItemRenderers.Key;
-			TallenorDressStyleCategoryItemData mTallenorDressStyleCategoryItemData = mDressController.CurrStyleItemData(styleCategory);
-			if(mTallenorDressStyleCategoryItemData != null)
+			TallenorDressStyleCategoryItemData styleCategoryItemData = mDressController.CurrStyleItemData(styleCategory);
+			if(styleCategoryItemData != null)
 			{
-				setModelItem(mTallenorDressStyleCategoryItemData);
+				setModelItem(styleCategoryItemData);
 			}
 		}
 		int sum = 0;
-		foreach(GameSceneScore kv in mSceneScores.Values)
+		foreach(GameSceneScore sceneScore in mSceneScores.Values)
 		{
-			sum += kv.GetSceneScore(mCategorys, mSuits, mSuitItems);
+			sum += sceneScore.GetSceneScore(mCategorys, mSuits, mSuitItems);
 		}
 		return sum;
 	}
