@@ -450,35 +450,33 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		}
 		// 鼓的装备变到guitar be
 		foreach (SkinnedMeshRenderer meshRendere in myGuitarList) {
-			SkinnedMeshRenderer tSkinnedMeshRenderer = meshRendere;
-			List<Transform> tList =new List<Transform>();
-			Transform[] tGuitarItems = Drum.GetComponentsInChildren<Transform>();
+			List<Transform> tBones =new List<Transform>();
+			Transform[] tDrumItems = Drum.GetComponentsInChildren<Transform>();
 			foreach (Transform itemBone in meshRendere.bones) {
-				foreach (Transform tValue in tGuitarItems) {
-					if (tValue.name == itemBone.name) {
-						tList.Add(tValue);
+				foreach (Transform tBone in tDrumItems) {
+					if (tBone.name == itemBone.name) {
+						tBones.Add(tBone);
 						break;
 					}
 				}
 			}
-			tSkinnedMeshRenderer.bones = tList.ToArray();
-			tSkinnedMeshRenderer.updateWhenOffscreen = true;
+			meshRendere.bones = tBones.ToArray();
+			meshRendere.updateWhenOffscreen = true;
 		}
 		// guitar 的装备变到drum be
 		foreach (SkinnedMeshRenderer meshRendere in myDrumsList) {
-			SkinnedMeshRenderer tSkinnedMeshRenderer = meshRendere;
-			List<Transform> tList =new List<Transform>();
+			List<Transform> tBones =new List<Transform>();
 			Transform[] tGuitarItems = Guitar.GetComponentsInChildren<Transform>();
 			foreach (Transform itemBone in meshRendere.bones) {
-				foreach (Transform tValue in tGuitarItems) {
-					if (tValue.name == itemBone.name) {
-						tList.Add(tValue);
+				foreach (Transform tBone in tGuitarItems) {
+					if (tBone.name == itemBone.name) {
+						tBones.Add(tBone);
 						break;
 					}
 				}
 			}
-			tSkinnedMeshRenderer.bones = tList.ToArray();
-			tSkinnedMeshRenderer.updateWhenOffscreen = true;
+			meshRendere.bones = tBones.ToArray();
+			meshRendere.updateWhenOffscreen = true;
 		}
 		// guitar 的装备移到drum下
 		foreach (SkinnedMeshRenderer meshRendere in myGuitarList) {
@@ -499,39 +497,38 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		CreateStaticInstruments(GameInstrumentsType.YinXiang, new Vector3(-1.128f, 0.005f, 1.638f));
 		
 		// 拨片
-		List<Transform> MyList =new List<Transform>();
-		SkinnedMeshRenderer mStickSkinnedMeshRenderer = new SkinnedMeshRenderer();
+		List<Transform> tStickBones =new List<Transform>();
 		// guitar
 		Transform[] tGuitarItems = Guitar.GetComponentsInChildren<Transform>();
 		GameInstrumentsModel jitaGameInstrumentsModel = mData.GetRecordInstrument(GameInstrumentsType.Jita);
 		GameInstrumentsMaterial jitaGameInstrumentsMaterial = mData.GetRecordMaterial(GameInstrumentsType.Jita);
-        mStickSkinnedMeshRenderer = AddDynamicChildObject<SkinnedMeshRenderer>(m3DSceneRoot,
+        SkinnedMeshRenderer tStickSkinnedMeshRenderer = AddDynamicChildObject<SkinnedMeshRenderer>(m3DSceneRoot,
 			Resources.Load<GameObject>(jitaGameInstrumentsModel.model));
-		if (mStickSkinnedMeshRenderer != null) {
-			mStickSkinnedMeshRenderer.material = Resources.Load<Material>(jitaGameInstrumentsMaterial.materials[0]);
+		if (tStickSkinnedMeshRenderer != null) {
+			tStickSkinnedMeshRenderer.material = Resources.Load<Material>(jitaGameInstrumentsMaterial.materials[0]);
 		}
 		// This fallback runs only when the recorded model yields no renderer. It then uses the
 		// first Jita model and its first material.
-		if (mStickSkinnedMeshRenderer == null) {
-			GameInstrumentsModel jitaGameInstrumentsModel1 = mData.InstrumentsModels[GameInstrumentsType.Jita][0];
-			mStickSkinnedMeshRenderer = AddDynamicChildObject<SkinnedMeshRenderer>(m3DSceneRoot,
-			Resources.Load<GameObject>(jitaGameInstrumentsModel1.model));
-			mStickSkinnedMeshRenderer.material = 
-				Resources.Load<Material>(jitaGameInstrumentsModel1.instrumentMats[0].materials[0]);
+		if (tStickSkinnedMeshRenderer == null) {
+			GameInstrumentsModel jitaFirstGameInstrumentsModel = mData.InstrumentsModels[GameInstrumentsType.Jita][0];
+			tStickSkinnedMeshRenderer = AddDynamicChildObject<SkinnedMeshRenderer>(m3DSceneRoot,
+			Resources.Load<GameObject>(jitaFirstGameInstrumentsModel.model));
+			tStickSkinnedMeshRenderer.material = 
+				Resources.Load<Material>(jitaFirstGameInstrumentsModel.instrumentMats[0].materials[0]);
 		}
 		// Each bone of the pick mesh is matched by name to a bone under the Guitar character, so
 		// the pick follows the player's hand.
-		foreach (Transform itemBone in mStickSkinnedMeshRenderer.bones) {
-			foreach (Transform tValue in tGuitarItems) {
-				if (tValue.name == itemBone.name) {
-					MyList.Add(tValue);
+		foreach (Transform itemBone in tStickSkinnedMeshRenderer.bones) {
+			foreach (Transform tBone in tGuitarItems) {
+				if (tBone.name == itemBone.name) {
+					tStickBones.Add(tBone);
 					break;
 				}
 			}
 		}
-		mStickSkinnedMeshRenderer.bones = MyList.ToArray();
-		mStickSkinnedMeshRenderer.updateWhenOffscreen = true;
-		InstrumentObjs.Add((mStickSkinnedMeshRenderer as SkinnedMeshRenderer).gameObject);
+		tStickSkinnedMeshRenderer.bones = tStickBones.ToArray();
+		tStickSkinnedMeshRenderer.updateWhenOffscreen = true;
+		InstrumentObjs.Add(tStickSkinnedMeshRenderer.gameObject);
 		
 		// drums
 		SkinnedMeshRenderer[] tDrumSkinnedMeshRenderer = TallenorGlobalDefs.AddChild(m3DSceneRoot,DrumStickPerfab).GetComponentsInChildren<SkinnedMeshRenderer>();
@@ -543,21 +540,20 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		foreach (SkinnedMeshRenderer meshRender in tDrumSkinnedMeshRenderer) {
 			tDrumList.Clear();
 			foreach (Transform itemBone in meshRender.bones) {
-				foreach (Transform tValue in tDrumItems) {
-					if (tValue.name == itemBone.name) {
-						tDrumList.Add(tValue);
+				foreach (Transform tBone in tDrumItems) {
+					if (tBone.name == itemBone.name) {
+						tDrumList.Add(tBone);
 						break;
 					}
 				}
 			}
 			meshRender.bones = tDrumList.ToArray();
 			meshRender.updateWhenOffscreen = true;	
-			InstrumentObjs.Add((meshRender as SkinnedMeshRenderer).gameObject);
+			InstrumentObjs.Add(meshRender.gameObject);
 		}
 	}
 	
 	private void CreateStaticInstruments (GameInstrumentsType type, Vector3 position) {
-		Renderer mStickRenderer = new Renderer();
 		GameInstrumentsModel gameInstrumentsModel = mData.GetRecordInstrument(type);
 		GameInstrumentsMaterial gameInstrumentsMaterial = mData.GetRecordMaterial(type);
 		Debug.LogWarning(gameInstrumentsModel == null);
@@ -565,11 +561,11 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		if (gameInstrumentsModel == null) { return; }
 		if (gameInstrumentsMaterial == null) { return; }
 		Debug.LogWarning("----"+gameInstrumentsMaterial.selectIconName);
-		mStickRenderer = AddDynamicChildObject<Renderer>(m3DSceneRoot,
+		Renderer tInstrumentRenderer = AddDynamicChildObject<Renderer>(m3DSceneRoot,
 			Resources.Load<GameObject>(gameInstrumentsModel.model));
-		mStickRenderer.material = Resources.Load<Material>(gameInstrumentsMaterial.materials[0]);
-		mStickRenderer.transform.localPosition = position;
-		InstrumentObjs.Add((mStickRenderer as Renderer).gameObject);
+		tInstrumentRenderer.material = Resources.Load<Material>(gameInstrumentsMaterial.materials[0]);
+		tInstrumentRenderer.transform.localPosition = position;
+		InstrumentObjs.Add(tInstrumentRenderer.gameObject);
 	}
 	
 	// 开场动画
@@ -874,16 +870,16 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	IEnumerator StartConcertAnimation() {
 		isPlayingConcert = true;
 		animationCameraEntranceTrans = GameObject.FindWithTag("CameraConcert").transform;
-		Transform tCameraEntrancePosTrans = GameObject.FindWithTag("CameraConcert_Pos").transform;
-		Transform tCameraEntranceFocusTrans = GameObject.FindWithTag("CameraConcert_Focus").transform;
+		Transform tCameraConcertPosTrans = GameObject.FindWithTag("CameraConcert_Pos").transform;
+		Transform tCameraConcertFocusTrans = GameObject.FindWithTag("CameraConcert_Focus").transform;
 		animationCameraEntranceTrans.GetComponent<Animation>().Play();
 		
 		while (animationCameraEntranceTrans.GetComponent<Animation>().isPlaying) {
 			while (mPlayStatus == PlayStatus.Pause) {
 				yield return new WaitForEndOfFrame();				
 			}
-			mMainCamera.transform.position = tCameraEntrancePosTrans.position;
-			mMainCamera.transform.LookAt(tCameraEntranceFocusTrans);
+			mMainCamera.transform.position = tCameraConcertPosTrans.position;
+			mMainCamera.transform.LookAt(tCameraConcertFocusTrans);
 			yield return new WaitForEndOfFrame();
 		}
 	}
@@ -960,7 +956,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		PSDKAnimationScene("PopUp_Instrument_Opened");
 		// Each popup registers its buttons for the back key. A later popup with the same button id
 		// replaces the stored reference.
-		GameObject tPanelPopup = TallenorGlobalDefs.AddChild(((GameObject)GameMainController.SharedController.ScreenRootTrans.gameObject), Perfab);
+		GameObject tPanelPopup = TallenorGlobalDefs.AddChild(GameMainController.SharedController.ScreenRootTrans.gameObject, Perfab);
 		iTween.ScaleFrom(tPanelPopup, iTween.Hash("scale", Vector3.one * 0.01f, "time", 1f, "easetype", iTween.EaseType.easeOutBounce, "ignoretimescale", true));
 		
 		GameUISpriteIDButton[] buttons = tPanelPopup.GetComponentsInChildren<GameUISpriteIDButton>();
@@ -1021,7 +1017,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	
 	// 弹出难度选择界面
 	IEnumerator ShowDiffcultLevelPopup () {
-		mDanceDiffcultObj = TallenorGlobalDefs.AddChild(((GameObject)GameMainController.SharedController.ScreenRootTrans.gameObject), DanceDiffcultPerfab);
+		mDanceDiffcultObj = TallenorGlobalDefs.AddChild(GameMainController.SharedController.ScreenRootTrans.gameObject, DanceDiffcultPerfab);
 		// ignoretimescale lets the popup bounce even when the time scale is paused.
 		iTween.ScaleFrom(mDanceDiffcultObj, iTween.Hash("scale", Vector3.one * 0.01f, "time", 1f, "easetype", iTween.EaseType.easeOutBounce, "ignoretimescale", true));
 		
@@ -1778,8 +1774,7 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		yield return new WaitForSeconds(0.3f);
 		tDance.enabled = true;
 		tTotalScore.enabled = true;
-		int tScoreInt = mTotalScore;
-		float tScore = tScoreInt;
+		float tScore = mTotalScore;
 		float tCountScore = 0;
 		AudioSource tAudioSource = tTotalScore.transform.GetComponentInChildren<AudioSource>();
 		if (TallenorGlobalDefs.Settings_MusicIsOn) {
@@ -1867,10 +1862,10 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		DrumCurrentAnimationName = "drum_win";
 		Drum.GetComponent<Animation>()["drum_win"].speed = 1;
 		// Plays guitar_win_part1 to part3 back to back.
-		for (int tSongIndex = 1;tSongIndex < 4;tSongIndex++) {
-			string tempName = "guitar_win_part"+tSongIndex.ToString();
-			Guitar.GetComponent<Animation>().Play(tempName);
-			GuitarCurrentAnimationName = tempName;
+		for (int tPartIndex = 1;tPartIndex < 4;tPartIndex++) {
+			string tClipName = "guitar_win_part"+tPartIndex.ToString();
+			Guitar.GetComponent<Animation>().Play(tClipName);
+			GuitarCurrentAnimationName = tClipName;
 			Guitar.GetComponent<Animation>()[GuitarCurrentAnimationName].speed = 1;
 			while (Guitar.GetComponent<Animation>().isPlaying) {
 				yield return new WaitForEndOfFrame();
@@ -1885,16 +1880,16 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		Debug.LogWarning(animationCameraEntranceTrans.GetComponent<Animation>().clip.name);
 		animationCameraEntranceTrans.GetComponent<Animation>().Stop();
 		animationCameraEntranceTrans = GameObject.FindWithTag(aniName).transform;
-		Transform tCameraEntrancePosTrans = GameObject.FindWithTag(aniName+"_Pos").transform;
-		Transform tCameraEntranceFocusTrans = GameObject.FindWithTag(aniName+"_Focus").transform;
+		Transform tCameraEndPosTrans = GameObject.FindWithTag(aniName+"_Pos").transform;
+		Transform tCameraEndFocusTrans = GameObject.FindWithTag(aniName+"_Focus").transform;
 		animationCameraEntranceTrans.GetComponent<Animation>().Play();
 		animationCameraEntranceTrans.GetComponent<Animation>()[animationCameraEntranceTrans.GetComponent<Animation>().clip.name].speed = 1;
 		while (animationCameraEntranceTrans.GetComponent<Animation>().isPlaying) {
 			yield return new WaitForEndOfFrame();
 			// Here the camera copies the pose after the yield, so the last pose is applied even on
 			// the frame the clip ends.
-			mMainCamera.transform.position = tCameraEntrancePosTrans.position;
-			mMainCamera.transform.LookAt(tCameraEntranceFocusTrans);
+			mMainCamera.transform.position = tCameraEndPosTrans.position;
+			mMainCamera.transform.LookAt(tCameraEndFocusTrans);
 		}
 		// Clearing these flags releases DisplayWinPanel or DisplayFailPanel, whichever is waiting.
 		if (IsAnimationEnd) {
@@ -1991,18 +1986,18 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 	
 	// 创建评论
 	public void CreateDanceComments (int track,string spriteName) {
-		GameObject mDanceComments = GameObject.Instantiate(mDanceCommentsPerfab) as GameObject;
-		mDanceComments.transform.SetParent(mCenterUIPanelObj.transform);
+		GameObject tDanceComment = GameObject.Instantiate(mDanceCommentsPerfab) as GameObject;
+		tDanceComment.transform.SetParent(mCenterUIPanelObj.transform);
 		// At most one comment sprite exists at a time. A new one replaces the previous one.
 		if (CommentsList.Count == 1) {
 			Destroy(CommentsList[0] as GameObject);
 		}
 		CommentsList.Clear();
-		mDanceComments.transform.localPosition = new Vector3(0 + 0,40,0);
-		mDanceComments.transform.localEulerAngles = Vector3.zero;
-		mDanceComments.transform.localScale = Vector3.one;
-		mDanceComments.GetComponent<UISprite>().spriteName = spriteName;
-		CommentsList.Add(mDanceComments);
+		tDanceComment.transform.localPosition = new Vector3(0 + 0,40,0);
+		tDanceComment.transform.localEulerAngles = Vector3.zero;
+		tDanceComment.transform.localScale = Vector3.one;
+		tDanceComment.GetComponent<UISprite>().spriteName = spriteName;
+		CommentsList.Add(tDanceComment);
 	}
 	
 	// 手指按下可以拨动吉他弦
@@ -2021,13 +2016,13 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		if(base.ProcessScenePress(pDownEvent)) {
 			return true;
 		}
-		GameObject obj = TallenorGlobalDefs.PickObject(DanceCamera, pDownEvent.Position, DanceCamera.cullingMask);
-		if(obj != null) {
+		GameObject tPickedObject = TallenorGlobalDefs.PickObject(DanceCamera, pDownEvent.Position, DanceCamera.cullingMask);
+		if(tPickedObject != null) {
 			// The track index comes from the single character at position 12 of the picked
 			// object's name, minus one. A name with '3' there gives track 2. A shorter name makes
 			// Substring throw, and a non-digit makes int.Parse throw, so touch targets must keep
 			// that naming.
-			int track = int.Parse(obj.name.Substring(12,1)) - 1;
+			int track = int.Parse(tPickedObject.name.Substring(12,1)) - 1;
 			GuitarGameObject.GetComponent<KeyboardControl>().OnStringChange(track,true);
 			return true;
 		}
@@ -2038,11 +2033,11 @@ public class GameConcertSceneManger : GameSceneManagerBase {
 		if(base.ProcessSceneUp(pUpEvent)) {
 			return true;
 		}
-		GameObject obj = TallenorGlobalDefs.PickObject(DanceCamera, pUpEvent.Position, DanceCamera.cullingMask);
-		if(obj != null) {
+		GameObject tPickedObject = TallenorGlobalDefs.PickObject(DanceCamera, pUpEvent.Position, DanceCamera.cullingMask);
+		if(tPickedObject != null) {
 			// Uses the same name-to-track rule as the press handler, so a release clears the same
 			// track its press set.
-			int track = int.Parse(obj.name.Substring(12,1)) - 1;
+			int track = int.Parse(tPickedObject.name.Substring(12,1)) - 1;
 			GuitarGameObject.GetComponent<KeyboardControl>().OnStringChange(track,false);
 			return true;
 		}
