@@ -173,9 +173,9 @@ public class GameMapSceneManager : GameSceneManagerBase
     private bool isShowedInviationCardTime;
     private bool isUpDateInviationCardBuild;
 
-    private void SetCameraPos(GameSceneId mSceneId)
+    private void SetCameraPos(GameSceneId pSceneId)
     {
-        switch (mSceneId)
+        switch (pSceneId)
         {
             case GameSceneId.Main:
                 {
@@ -304,7 +304,7 @@ public class GameMapSceneManager : GameSceneManagerBase
         }
     }
 
-    private IEnumerator CmaeraMove(GameSceneId mSceneId, bool isNomal)
+    private IEnumerator CmaeraMove(GameSceneId pSceneId, bool isNomal)
     {
         int speed = 1;
         if (!isNomal)
@@ -317,56 +317,56 @@ public class GameMapSceneManager : GameSceneManagerBase
         Transform tCameraTrans = null;
         Transform tCameraPosTrans = null;
         Transform tCameraFocusTrans = null;
-        string name = string.Empty;
-        switch (mSceneId)
+        string tClipName = string.Empty;
+        switch (pSceneId)
         {
             case GameSceneId.Main:
                 tCameraTrans = GameObject.FindWithTag("CameraRotate").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraRotate_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraRotate_Focus").transform;
-                name = "rotate";
+                tClipName = "rotate";
                 break;
             case GameSceneId.Dance:
                 tCameraTrans = GameObject.FindWithTag("CameraDance").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraDance_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraDance_Focus").transform;
-                name = "concert";
+                tClipName = "concert";
                 break;
             case GameSceneId.Dress:
                 tCameraTrans = GameObject.FindWithTag("CameraDress").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraDress_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraDress_Focus").transform;
-                name = "dressup";
+                tClipName = "dressup";
                 break;
             case GameSceneId.Instruments:
                 tCameraTrans = GameObject.FindWithTag("CameraInstruments").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraInstruments_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraInstruments_Focus").transform;
-                name = "instruments";
+                tClipName = "instruments";
                 break;
             case GameSceneId.Makeup:
                 tCameraTrans = GameObject.FindWithTag("CameraMakeup").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraMakeup_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraMakeup_Focus").transform;
-                name = "makeup";
+                tClipName = "makeup";
                 break;
             case GameSceneId.Photo:
                 tCameraTrans = GameObject.FindWithTag("CameraPhoto").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraPhoto_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraPhoto_Focus").transform;
-                name = "photo";
+                tClipName = "photo";
                 break;
             case GameSceneId.Role:
                 tCameraTrans = GameObject.FindWithTag("CameraRole").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraRole_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraRole_Focus").transform;
-                name = "home";
+                tClipName = "home";
                 break;
             case GameSceneId.Spa:
                 tCameraTrans = GameObject.FindWithTag("CameraSpa").transform;
                 tCameraPosTrans = GameObject.FindWithTag("CameraSpa_Pos").transform;
                 tCameraFocusTrans = GameObject.FindWithTag("CameraSpa_Focus").transform;
-                name = "spa";
+                tClipName = "spa";
                 break;
             // Unknown scenes skip the animation; IsCameraMoving is still cleared below.
             default:
@@ -376,23 +376,23 @@ public class GameMapSceneManager : GameSceneManagerBase
 
         if (mIsCameraNeedMove)
         {
-            if (mSceneId == GameSceneId.Main)
+            if (pSceneId == GameSceneId.Main)
             {
                 // Main's animation runs the other way from the other buildings. Returning (isNomal
                 // false) gives speed -1, so Main plays forward at +1 while the others play
                 // backward at -1.
-                tCameraTrans.GetComponent<Animation>()[name].speed = -speed;
+                tCameraTrans.GetComponent<Animation>()[tClipName].speed = -speed;
             }
             else
             {
-                tCameraTrans.GetComponent<Animation>()[name].speed = speed;
+                tCameraTrans.GetComponent<Animation>()[tClipName].speed = speed;
             }
             //设置动画播放时间
-            if (tCameraTrans.GetComponent<Animation>()[name].speed < 0)
+            if (tCameraTrans.GetComponent<Animation>()[tClipName].speed < 0)
             {
-                tCameraTrans.GetComponent<Animation>()[name].time = tCameraTrans.GetComponent<Animation>()[name].length;
+                tCameraTrans.GetComponent<Animation>()[tClipName].time = tCameraTrans.GetComponent<Animation>()[tClipName].length;
             }
-            tCameraTrans.GetComponent<Animation>().Play(name);
+            tCameraTrans.GetComponent<Animation>().Play(tClipName);
             // Waits one frame so that isPlaying reports the clip just started.
             yield return new WaitForEndOfFrame();
             while (tCameraTrans.GetComponent<Animation>().isPlaying)
@@ -480,15 +480,15 @@ public class GameMapSceneManager : GameSceneManagerBase
             case(GameMapSceneManager.PlayStatus.Play) :
                 if (mIsDragCameraToMove)
                 {
-                    Vector3 pos1 = new Vector3(mLerpPosX, mCameraMoveXParentTrans.localPosition.y, mCameraMoveXParentTrans.localPosition.z);
-                    mCameraMoveXParentTrans.localPosition = Vector3.Lerp(mCameraMoveXParentTrans.localPosition, pos1, Time.deltaTime * mBackSpeed);
+                    Vector3 tXParentTargetPos = new Vector3(mLerpPosX, mCameraMoveXParentTrans.localPosition.y, mCameraMoveXParentTrans.localPosition.z);
+                    mCameraMoveXParentTrans.localPosition = Vector3.Lerp(mCameraMoveXParentTrans.localPosition, tXParentTargetPos, Time.deltaTime * mBackSpeed);
 
-                    Vector3 pos2 = new Vector3(mCametaMoveYParentTrans.localPosition.x, mLerpPosY, mCametaMoveYParentTrans.localPosition.z);
-                    mCametaMoveYParentTrans.localPosition = Vector3.Lerp(mCametaMoveYParentTrans.localPosition, pos2, Time.deltaTime * mBackSpeed);
+                    Vector3 tYParentTargetPos = new Vector3(mCametaMoveYParentTrans.localPosition.x, mLerpPosY, mCametaMoveYParentTrans.localPosition.z);
+                    mCametaMoveYParentTrans.localPosition = Vector3.Lerp(mCametaMoveYParentTrans.localPosition, tYParentTargetPos, Time.deltaTime * mBackSpeed);
 
 
-                    Vector3 pos3 = new Vector3(mMainCamera.transform.localPosition.x, mMainCamera.transform.localPosition.y, mCameraLerpPosZ);
-                    mMainCamera.transform.localPosition = Vector3.Lerp(mMainCamera.transform.localPosition, pos3, Time.deltaTime * mCameraLerpSpeed);
+                    Vector3 tCameraTargetPos = new Vector3(mMainCamera.transform.localPosition.x, mMainCamera.transform.localPosition.y, mCameraLerpPosZ);
+                    mMainCamera.transform.localPosition = Vector3.Lerp(mMainCamera.transform.localPosition, tCameraTargetPos, Time.deltaTime * mCameraLerpSpeed);
                 }
 
                 // After first-news has been used, a 5-second wait with no mask raises the
@@ -1267,10 +1267,10 @@ public class GameMapSceneManager : GameSceneManagerBase
     {
         // Needs an object named "Cube" with MapRoomGray in the loaded map level.
         MapRoomGray tData = GameObject.Find("Cube").GetComponent<MapRoomGray>();
-        bool isTime = false;
+        bool tAllowEnter = false;
 
-        isTime = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Photo);
-        if (isTime)
+        tAllowEnter = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Photo);
+        if (tAllowEnter)
         {
             foreach (GameObject t in tData.PhotoGray)
             {
@@ -1280,8 +1280,8 @@ public class GameMapSceneManager : GameSceneManagerBase
             }
         }
 
-        isTime = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Spa);
-        if (isTime)
+        tAllowEnter = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Spa);
+        if (tAllowEnter)
         {
             foreach (GameObject t in tData.SpaGray)
             {
@@ -1289,8 +1289,8 @@ public class GameMapSceneManager : GameSceneManagerBase
             }
         }
 
-		isTime = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Dance);
-        if (isTime)
+		tAllowEnter = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Dance);
+        if (tAllowEnter)
         {
             if (mInvitationCardTime != null)
             {
@@ -1496,10 +1496,10 @@ public class GameMapSceneManager : GameSceneManagerBase
 		{
 			yield return new WaitForEndOfFrame();
 		}
-		List<string> mCurScreenshotPaths = GameMainController.SharedController.lastScreenshotPath;
-		GameObject mGO = GameObject.FindWithTag("MyBandPhoto");
+		List<string> tCurScreenshotPaths = GameMainController.SharedController.lastScreenshotPath;
+		GameObject tMyBandPhoto = GameObject.FindWithTag("MyBandPhoto");
 
-        for(int i = 0; i < mCurScreenshotPaths.Count; i ++)
+        for(int i = 0; i < tCurScreenshotPaths.Count; i ++)
         {
 			string tPhotoPath = "file://" + GameMainController.SharedController.lastScreenshotPath[i];
             Texture2D tTexture2D = null;
@@ -1516,7 +1516,7 @@ public class GameMapSceneManager : GameSceneManagerBase
                 tTexture2D = www.texture;
             }
 			UITexture tUITexture = AddDynamicChildObject<UITexture>(this.mUiRootTrans.gameObject, mapBandPhotoItem);
-            Vector3 tInitPos = bandPhotoInitPos(tPhotoPath, mGO);
+            Vector3 tInitPos = bandPhotoInitPos(tPhotoPath, tMyBandPhoto);
             tUITexture.gameObject.transform.position = tInitPos;
             tUITexture.mainTexture = tTexture2D;
 			// Each photo is sized to a quarter of the screen; BandPhotoManager then scales it from
@@ -1528,7 +1528,7 @@ public class GameMapSceneManager : GameSceneManagerBase
         }
 
 		// Clears the shared list so that the same photos never fly twice.
-		mCurScreenshotPaths.Clear();
+		tCurScreenshotPaths.Clear();
 		
 	}
 
@@ -1546,45 +1546,45 @@ public class GameMapSceneManager : GameSceneManagerBase
 
     private Vector3 bandPhotoInitPos(string pKey, GameObject pGO)
     {
-		Vector3 tVector3 = Vector3.zero;
+		Vector3 tBuildingPos = Vector3.zero;
 		if (pKey.ToLower().Contains("home"))
         {
-			tVector3 = GameObject.FindWithTag("Map3DHome").transform.position;
+			tBuildingPos = GameObject.FindWithTag("Map3DHome").transform.position;
         }
         else if (pKey.ToLower().Contains("spa"))
         {
-			tVector3 = GameObject.FindWithTag("Map3DSPA").transform.position;
+			tBuildingPos = GameObject.FindWithTag("Map3DSPA").transform.position;
         }
         else if (pKey.ToLower().Contains("makeup"))
         {
-			tVector3 = GameObject.FindWithTag("Map3DMakeup").transform.position;
+			tBuildingPos = GameObject.FindWithTag("Map3DMakeup").transform.position;
         }
         else if (pKey.ToLower().Contains("dressup"))
         {
-			tVector3 = GameObject.FindWithTag("Map3DDress").transform.position;
+			tBuildingPos = GameObject.FindWithTag("Map3DDress").transform.position;
         }
         else if (pKey.ToLower().Contains("dance"))
         {
-			tVector3 = GameObject.FindWithTag("Map3DDance").transform.position;
+			tBuildingPos = GameObject.FindWithTag("Map3DDance").transform.position;
         }
         else if (pKey.ToLower().Contains("instruments"))
         {
-			tVector3 = GameObject.FindWithTag("Map3DInstruments").transform.position;
+			tBuildingPos = GameObject.FindWithTag("Map3DInstruments").transform.position;
         }
         else if (pKey.ToLower().Contains("photo"))
         {
-			tVector3 = GameObject.FindWithTag("Map3DPhoto").transform.position;
+			tBuildingPos = GameObject.FindWithTag("Map3DPhoto").transform.position;
         }
 		// With no matching building, the photo starts at the bottom-right viewport corner (1, 0).
 		// A "dance" path still converts position zero through the cameras instead.
-		if(tVector3 == Vector3.zero && !pKey.ToLower().Contains("dance"))
+		if(tBuildingPos == Vector3.zero && !pKey.ToLower().Contains("dance"))
 		{
-			Vector3 tVector3_1 = NGUITools.FindCameraForLayer(pGO.layer).ViewportToWorldPoint(new Vector3(1,0,0));
-			tVector3_1.z = pGO.transform.position.z;
-			return tVector3_1;
+			Vector3 tCornerPos = NGUITools.FindCameraForLayer(pGO.layer).ViewportToWorldPoint(new Vector3(1,0,0));
+			tCornerPos.z = pGO.transform.position.z;
+			return tCornerPos;
 		}
 		// Converts a 3D map position to the UI camera's world space via screen coordinates.
-		Vector3 tPos = Camera.main.WorldToScreenPoint(tVector3);
+		Vector3 tPos = Camera.main.WorldToScreenPoint(tBuildingPos);
 		tPos = NGUITools.FindCameraForLayer(pGO.layer).ScreenToWorldPoint(tPos);
 
         return tPos;
@@ -1595,20 +1595,20 @@ public class GameMapSceneManager : GameSceneManagerBase
        
 		isFlyingPhoto = true;
 		GameMainController.SharedController.isFlyingPhotos = true;
-		GameObject mGO = GameObject.FindWithTag("MyBandPhoto");
+		GameObject tMyBandPhoto = GameObject.FindWithTag("MyBandPhoto");
 	    // First leg goes from the building to the screen centre. The second goes from the centre
 	    // to the top-left (0.05, 0.95) while shrinking to zero.
-	    Vector3[] tPositionPath0 = new Vector3[]{
+	    Vector3[] tFirstLegPath = new Vector3[]{
             pInitPos,
-			ViewPortToWoldPoint(new Vector3(0.5f, 0.5f, 0), mGO)};
-		Vector3[] tPositionPath3 = new Vector3[]{
-			ViewPortToWoldPoint(new Vector3(0.5f, 0.5f, 0), mGO),
-			ViewPortToWoldPoint(new Vector3(0.05f,0.95f, 0), mGO)};
+			ViewPortToWoldPoint(new Vector3(0.5f, 0.5f, 0), tMyBandPhoto)};
+		Vector3[] tSecondLegPath = new Vector3[]{
+			ViewPortToWoldPoint(new Vector3(0.5f, 0.5f, 0), tMyBandPhoto),
+			ViewPortToWoldPoint(new Vector3(0.05f,0.95f, 0), tMyBandPhoto)};
 		pGo.transform.position = pInitPos;
         pGo.transform.localScale = Vector3.one * 0.3f;
         float tTime = 1;
         Hashtable hashtable = new Hashtable();
-        hashtable.Add("path", tPositionPath0);
+        hashtable.Add("path", tFirstLegPath);
         hashtable.Add("time", tTime);
         hashtable.Add("easetype", iTween.EaseType.easeOutQuad);
         iTween.MoveTo(pGo, hashtable);
@@ -1636,7 +1636,7 @@ public class GameMapSceneManager : GameSceneManagerBase
 			tTime /= mAcceleration;
 		}
         hashtable = new Hashtable();
-        hashtable.Add("path", tPositionPath3);
+        hashtable.Add("path", tSecondLegPath);
         hashtable.Add("time", tTime);
         hashtable.Add("easetype", iTween.EaseType.easeOutQuad);
         iTween.MoveTo(pGo, hashtable);
@@ -1723,15 +1723,15 @@ public class GameMapSceneManager : GameSceneManagerBase
 			yield break;
 		}
         TweenScale tweenScale = tBandBtn.GetComponent<TweenScale>();
-		float pDuration = tweenScale == null ? 1.0f : tweenScale.duration;
-		float pTime = 0;
+		float tDuration = tweenScale == null ? 1.0f : tweenScale.duration;
+		float tNextPlayTime = 0;
 		while(mBandChangeScaleLoop)
 		{
 			// Schedules each replay by Time.time, so it pauses while timeScale is 0.
-			if(pTime < Time.time)
+			if(tNextPlayTime < Time.time)
 			{
 				tUIPlayTween.Play(true);
-				pTime = Time.time + pDuration;
+				tNextPlayTime = Time.time + tDuration;
 			}
 			yield return new WaitForEndOfFrame();
 		}
