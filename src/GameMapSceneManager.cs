@@ -860,10 +860,8 @@ public class GameMapSceneManager : GameSceneManagerBase
                 tPassedTime += Time.deltaTime;
                 // Each frame lerps from the current value, so the motion eases out before t
                 // reaches 1.
-                Vector3 tScale = Vector3.Lerp(mSceneTransPlayer.transform.localScale, targetScale, tPassedTime / tTargetTime);
-                mSceneTransPlayer.transform.localScale = tScale;
-                Vector3 tPos = Vector3.Lerp(mSceneTransPlayer.transform.localPosition, tTargetPosition, tPassedTime / tTargetTime);
-                mSceneTransPlayer.transform.localPosition = tPos;
+                mSceneTransPlayer.transform.localScale = Vector3.Lerp(mSceneTransPlayer.transform.localScale, targetScale, tPassedTime / tTargetTime);
+                mSceneTransPlayer.transform.localPosition = Vector3.Lerp(mSceneTransPlayer.transform.localPosition, tTargetPosition, tPassedTime / tTargetTime);
                 yield return new WaitForEndOfFrame();
             }
         }
@@ -1208,8 +1206,6 @@ public class GameMapSceneManager : GameSceneManagerBase
 
     private void UpdateFingerGestureTransform(Vector3 pOffset, float pScale)
     {
-        Vector3 tOffset = pOffset;
-
         Camera tUiCamera = NGUITools.FindCameraForLayer(mFingerGestureTrans.gameObject.layer);
         // Scale never drops below the factor at which the layer still fills the screen. Example: a
         // 800-px-wide layer on a 1024-px screen needs at least 1.28.
@@ -1222,7 +1218,7 @@ public class GameMapSceneManager : GameSceneManagerBase
         Vector3 tClampScaleMinPos = new Vector3(Screen.width / 2 - (tLimitWidth - Screen.width) / 2, Screen.height / 2 - (tLimitHeight - Screen.height) / 2, 0);
         Vector3 tClampScaleMaxPos = new Vector3(Screen.width / 2 + (tLimitWidth - Screen.width) / 2, Screen.height / 2 + (tLimitHeight - Screen.height) / 2, 0);
 
-        Vector3 tCheckPos = tUiCamera.WorldToScreenPoint(mFingerGestureTrans.position) + tOffset;
+        Vector3 tCheckPos = tUiCamera.WorldToScreenPoint(mFingerGestureTrans.position) + pOffset;
         tCheckPos.x = Mathf.Clamp(tCheckPos.x, tClampScaleMinPos.x, tClampScaleMaxPos.x);
         tCheckPos.y = Mathf.Clamp(tCheckPos.y, tClampScaleMinPos.y, tClampScaleMaxPos.y);
 
@@ -1267,9 +1263,7 @@ public class GameMapSceneManager : GameSceneManagerBase
     {
         // Needs an object named "Cube" with MapRoomGray in the loaded map level.
         MapRoomGray tData = GameObject.Find("Cube").GetComponent<MapRoomGray>();
-        bool tAllowEnter = false;
-
-        tAllowEnter = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Photo);
+        bool tAllowEnter = GameData.SharedData.IsSceneAllowEnter(GameSceneId.Photo);
         if (tAllowEnter)
         {
             foreach (GameObject t in tData.PhotoGray)
