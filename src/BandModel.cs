@@ -51,11 +51,11 @@ public class BandModel {
 	/// </summary>
 	public void SQLInfos()
 	{
-		GameData mGameData = GameData.SharedData;
-		mGameData.bandKey = mBandName;
-		mGameData.bandFans = mFansNum;
-		mGameData.bandConcerts = mConcertsNum;
-		mGameData.ResetBandKey();
+		GameData tGameData = GameData.SharedData;
+		tGameData.bandKey = mBandName;
+		tGameData.bandFans = mFansNum;
+		tGameData.bandConcerts = mConcertsNum;
+		tGameData.ResetBandKey();
 	}
 	
 }

@@ -20,23 +20,23 @@ public class GamePhoneInviationForFirstNew : MonoBehaviour {
     }
 
     private System.Collections.IEnumerator ShowPhones() {
-        int tLength = 0;
-        while (tLength < newsList.Length) {
+        int tIndex = 0;
+        while (tIndex < newsList.Length) {
             // The wait comes before each reveal, so the first message appears after one second.
             yield return new WaitForSeconds(1f);
-            newsList[tLength].SetActive(true);
+            newsList[tIndex].SetActive(true);
           
-            tLength++;
+            tIndex++;
 
             if (GameMainController.SharedController.MusicIsOn) {
-                AudioClip pAudioClip = Resources.Load("2.2", typeof(AudioClip)) as AudioClip;
-                NGUITools.PlaySound(pAudioClip);
+                AudioClip tAudioClip = Resources.Load("2.2", typeof(AudioClip)) as AudioClip;
+                NGUITools.PlaySound(tAudioClip);
             }
              
         }
-        var pPlayAnimation = transform.parent.GetComponentInChildren<UIPlayAnimation>();
-        if (pPlayAnimation != null) {
-            pPlayAnimation.Play(true);
+        var tPlayAnimation = transform.parent.GetComponentInChildren<UIPlayAnimation>();
+        if (tPlayAnimation != null) {
+            tPlayAnimation.Play(true);
         }
     }
 }
