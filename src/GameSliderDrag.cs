@@ -38,8 +38,7 @@ public class GameSliderDrag : MonoBehaviour
         // The thumb moves between local x 12 and 292, a 280-unit track; for example x = 152 gives
         // a slider value of 0.5.
         mDragDisValue = Mathf.Clamp(mDragDisValue, 12f, 292f);
-        float _v = (mDragDisValue - 12f) / 280f;
-        mSlider.value = _v;
+        mSlider.value = (mDragDisValue - 12f) / 280f;
         base.transform.localPosition = new Vector3(mDragDisValue, base.transform.localPosition.y, base.transform.localPosition.z);
     }
 
