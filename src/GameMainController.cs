@@ -670,18 +670,15 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
 	private System.Collections.IEnumerator SceneSwitchTransition()
 	{	
 		SceneSwitchTransitionFinished = false;
-		GameTransitionData transitionData = null;
-		GameObject tTransitionObj = null;
 		mSceneTransitionIsPlaying = true;
-		UILabel mLabel = null;
 		// Random.Range with int bounds excludes the maximum, so this picks a valid index. The list
 		// must not be empty. InitSceneDatas adds exactly one entry.
-		transitionData = mSceneTransitionDatas[UnityEngine.Random.Range(0, mSceneTransitionDatas.Count)];
-		tTransitionObj = Instantiate(Resources.Load(transitionData.nameInResources)) as GameObject;		
+		GameTransitionData transitionData = mSceneTransitionDatas[UnityEngine.Random.Range(0, mSceneTransitionDatas.Count)];
+		GameObject tTransitionObj = Instantiate(Resources.Load(transitionData.nameInResources)) as GameObject;		
 		DontDestroyOnLoad(tTransitionObj);
 		bool transitionProgressComplete = true;	
 		
-		mLabel = tTransitionObj.GetComponentInChildren<UILabel>();
+		UILabel tLabel = tTransitionObj.GetComponentInChildren<UILabel>();
 		if (GamePluginManager.ShareManager.Language == GameLanguage.ChineseSimplified ||
 		    GamePluginManager.ShareManager.Language == GameLanguage.ChineseTraditional ) 
 		{
@@ -811,11 +808,11 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
 		
 		yield return new WaitForSeconds(1);		
 		if (this.CurSceneId != GameSceneId.Main) {			
-			mLabel = null;
-			UITexture[] pTextures = tTransitionObj.GetComponentsInChildren<UITexture>();
-			pTextures = null;
-			UISprite[] mUISprites = tTransitionObj.GetComponentsInChildren<UISprite>();
-			mUISprites = null;
+			tLabel = null;
+			UITexture[] tTextures = tTransitionObj.GetComponentsInChildren<UITexture>();
+			tTextures = null;
+			UISprite[] tSprites = tTransitionObj.GetComponentsInChildren<UISprite>();
+			tSprites = null;
 		}		
 		Destroy(tTransitionObj);
 		tTransitionObj = null;
@@ -833,7 +830,7 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
 
 	private System.Collections.IEnumerator ShowTransitionProgress(GameObject pTransitionObj, int pStart, int pEnd, float pDuration, System.Action pAction = null)
 	{
-        UILabel mLabel = pTransitionObj.GetComponentInChildren<UILabel>();
+        UILabel tLabel = pTransitionObj.GetComponentInChildren<UILabel>();
 		UIProgressBar progress = pTransitionObj.GetComponentInChildren<UISlider>();		
 		int sceneLoadPercent = 0;	
         float passedTime = 0;
@@ -847,7 +844,7 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
 			{
 				sceneLoadPercent = pEnd;
 			}
-            mLabel.text = sceneLoadPercent + "%";
+            tLabel.text = sceneLoadPercent + "%";
             progress.value = sceneLoadPercent / 100f;
             yield return new WaitForEndOfFrame();
             passedTime += Time.deltaTime;
@@ -1191,10 +1188,10 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
 		
 		mNewMoreAppObj = GameObject.FindWithTag("MoreApps_AppShelf");
 		
-		GameObject tAppShellBtn = GameObject.Find("Texture_MoreApp");
-		if (tAppShellBtn != null) 
+		GameObject tAppShelfBtn = GameObject.Find("Texture_MoreApp");
+		if (tAppShelfBtn != null) 
 		{
-			UIEventListener.Get(tAppShellBtn).onClick = OnAppShelfButtonClicked;			
+			UIEventListener.Get(tAppShelfBtn).onClick = OnAppShelfButtonClicked;			
 		}
 		mScreenMask = mScreenRootTrans.GetComponentInChildren<TallenorUIScreenMask>();
 
@@ -1272,9 +1269,7 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
 	{		
 		mSceneManagerDatas = new Dictionary<GameSceneId, GameSceneData>();
 		
-		GameSceneData tSceneData = null;
-		
-		tSceneData = new GameSceneData(GameSceneId.Main, "scene_manager_main", false);
+		GameSceneData tSceneData = new GameSceneData(GameSceneId.Main, "scene_manager_main", false);
 		mSceneManagerDatas.Add(tSceneData.sceneId, tSceneData);
 		
 		tSceneData = new GameSceneData(GameSceneId.Map, "scene_manager_map", false);
