@@ -415,10 +415,8 @@ public abstract class GameSceneManagerBase : TallenorSceneManagerBase
 	/// <param name="pIsPressDown">If set to <c>true</c> P is press down.</param>
 	protected virtual bool ProcessButtonPress(IGameUIButtonIdentifier pButton, bool pIsPressDown)
 	{
-		bool rResult = true;
 		GameButtonId buttonId = pButton.ButtonId;
-		rResult = false;
-		return rResult;
+		return false;
 	}
 	
 	protected bool IsUIButtonClick { get; set;}
@@ -664,9 +662,7 @@ public abstract class GameSceneManagerBase : TallenorSceneManagerBase
 		// returned, so CleanDynamicChildObjects still destroys it.
 		mDynamicGenerateObjects.Add(childGo);
 		
-		T childObjectT = childGo.GetComponentInChildren<T>();
-		
-		return childObjectT;
+		return childGo.GetComponentInChildren<T>();
 	}
 	
 	/// <summary>
