@@ -1059,13 +1059,13 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
         }
     }
  
-	public bool BgMusicIsPlaying(GameBgMusicContentInfo pBgMusicName)
+	public bool BgMusicIsPlaying(GameBgMusicContentInfo pBgMusicContentInfo)
 	{
         if (GetComponent<AudioSource>() == null)
         {
 			return false;
         }
-        if (GetComponent<AudioSource>().clip == null || GetComponent<AudioSource>().clip.name != pBgMusicName.BgMusicName)
+        if (GetComponent<AudioSource>().clip == null || GetComponent<AudioSource>().clip.name != pBgMusicContentInfo.BgMusicName)
         {
             return false;
         }
