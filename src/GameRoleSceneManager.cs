@@ -589,9 +589,9 @@ public class GameRoleSceneManager : GameSceneManagerBase
 
         pos.y += offset;
         pos = mBackgroundRootTrans.TransformPoint(pos);
-        Vector3 pos1ToScreenPos = mMainCamera.WorldToScreenPoint(pos);
+        Vector3 edgeScreenPos = mMainCamera.WorldToScreenPoint(pos);
 
-        if (pos1ToScreenPos.y < mBackgroundUpperEdgeScreenPosY)
+        if (edgeScreenPos.y < mBackgroundUpperEdgeScreenPosY)
         {
             Vector3 move = TallenorGlobalDefs.GetWorldPos(mMainCamera, new Vector2(Screen.width / 2, mBackgroundUpperEdgeScreenPosY), pos.z) - pos;
             move.x = 0.0f;
@@ -603,9 +603,9 @@ public class GameRoleSceneManager : GameSceneManagerBase
             pos = mBackgroundTrans.localPosition;
             pos.y -= offset;
             pos = mBackgroundRootTrans.TransformPoint(pos);
-            pos1ToScreenPos = mMainCamera.WorldToScreenPoint(pos);
+            edgeScreenPos = mMainCamera.WorldToScreenPoint(pos);
 
-            if (pos1ToScreenPos.y > mBackgroundLowerEdgeScreenPosY)
+            if (edgeScreenPos.y > mBackgroundLowerEdgeScreenPosY)
             {
                 Vector3 move = TallenorGlobalDefs.GetWorldPos(mMainCamera, new Vector2(Screen.width / 2, mBackgroundLowerEdgeScreenPosY), pos.z) - pos;
                 move.x = 0.0f;
@@ -940,12 +940,12 @@ public class GameRoleSceneManager : GameSceneManagerBase
                 // The shift is rows × cellHeight × rows, with rows rounded up. Example: 7 items, 3
                 // per line and cellHeight 125 give 3 rows, so 3 × 125 × 3 = 1125. If maxPerLine is
                 // 0, the integer division throws DivideByZeroException.
-                int mLine = (availableIconItemDatas.Count + uiGrid.maxPerLine - 1) / uiGrid.maxPerLine;
-                float mMoveNum = mLine * uiGrid.cellHeight * mLine;
+                int rows = (availableIconItemDatas.Count + uiGrid.maxPerLine - 1) / uiGrid.maxPerLine;
+                float moveY = rows * uiGrid.cellHeight * rows;
                 // Raising the panel and lowering clipOffset by the same amount keeps the clip
                 // window where it is on screen while the grid content moves inside it.
-                pUIPanel.transform.localPosition += new Vector3(0, mMoveNum, 0);
-                pUIPanel.clipOffset -= new Vector2(0, mMoveNum);
+                pUIPanel.transform.localPosition += new Vector3(0, moveY, 0);
+                pUIPanel.clipOffset -= new Vector2(0, moveY);
             }
         }
 
@@ -960,28 +960,28 @@ public class GameRoleSceneManager : GameSceneManagerBase
     #endregion
 
     #region Role Tyoe
-    private RoleTypes GetRoleItemType(string mCategorieName)
+    private RoleTypes GetRoleItemType(string pCategoryName)
     {
         // Names not listed here fall back to Zui.
-        RoleTypes mRoleTypes = RoleTypes.Zui;
-        switch (mCategorieName)
+        RoleTypes roleType = RoleTypes.Zui;
+        switch (pCategoryName)
         {
             case "rolenose":
-                mRoleTypes = RoleTypes.BiZi;break;
+                roleType = RoleTypes.BiZi;break;
             case "roleface":
-                mRoleTypes = RoleTypes.Lian;break;
+                roleType = RoleTypes.Lian;break;
             case "rolechain":
-                mRoleTypes = RoleTypes.XiaBa;break;
+                roleType = RoleTypes.XiaBa;break;
             case "roleeye":
-                mRoleTypes = RoleTypes.Yan;break;
+                roleType = RoleTypes.Yan;break;
             case "rolemouth":
-                mRoleTypes = RoleTypes.Zui;break;
+                roleType = RoleTypes.Zui;break;
             case "roleskin":
-                mRoleTypes = RoleTypes.SkinColor;break;
+                roleType = RoleTypes.SkinColor;break;
             case "roledress":
-                mRoleTypes = RoleTypes.Dress; break;
+                roleType = RoleTypes.Dress; break;
         }
-        return mRoleTypes;
+        return roleType;
     }
     #endregion
 
@@ -1366,18 +1366,18 @@ public class GameRoleSceneManager : GameSceneManagerBase
 
    
 
-    void OnSelectFacePopupFinished(bool mFinishStatus)
+    void OnSelectFacePopupFinished(bool pFaceChosen)
     {
         // After the face popup confirms, every icon is deselected and the header sprite follows
         // the new player type.
-        if (mFinishStatus)
+        if (pFaceChosen)
         {
             if (mUiRootTrans != null)
             {
-                GameUIDressIconSpriteButton[] mChioceItem = mUiRootTrans.GetComponentsInChildren<GameUIDressIconSpriteButton>();
-                for (int i = 0; i < mChioceItem.Length; i++)
+                GameUIDressIconSpriteButton[] iconSpriteButtons = mUiRootTrans.GetComponentsInChildren<GameUIDressIconSpriteButton>();
+                for (int i = 0; i < iconSpriteButtons.Length; i++)
                 {
-                    mChioceItem[i].Selected = false;
+                    iconSpriteButtons[i].Selected = false;
                 }
             }
             UpdataHeaderName();
@@ -1389,30 +1389,30 @@ public class GameRoleSceneManager : GameSceneManagerBase
 
     void UpdataHeaderName()
     {        
-        UnityEngine.GameObject mHeader = UnityEngine.GameObject.FindWithTag("Home_header");
-        if (mHeader == null)
+        UnityEngine.GameObject header = UnityEngine.GameObject.FindWithTag("Home_header");
+        if (header == null)
             return;
 
-        UISprite mPlayHeader = mHeader.GetComponentInChildren<UISprite>();
+        UISprite headerSprite = header.GetComponentInChildren<UISprite>();
         // None shares Face1's header sprite. Types without a case leave the sprite unchanged.
         switch (mData.CurrentPlayerType)
         {
             case GamePlayerTypes.None :
                 case  GamePlayerTypes.Face1 :
-                mPlayHeader.spriteName = playerHeaderName[0];
-                mPlayHeader.MakePixelPerfect();
+                headerSprite.spriteName = playerHeaderName[0];
+                headerSprite.MakePixelPerfect();
                 break;
             case GamePlayerTypes.Face2:
-                mPlayHeader.spriteName = playerHeaderName[1];
-                mPlayHeader.MakePixelPerfect();
+                headerSprite.spriteName = playerHeaderName[1];
+                headerSprite.MakePixelPerfect();
                 break;
             case GamePlayerTypes.Face3:
-                mPlayHeader.spriteName = playerHeaderName[2];
-                mPlayHeader.MakePixelPerfect();
+                headerSprite.spriteName = playerHeaderName[2];
+                headerSprite.MakePixelPerfect();
                 break;
             case GamePlayerTypes.Face4:
-                mPlayHeader.spriteName = playerHeaderName[3];
-                mPlayHeader.MakePixelPerfect();
+                headerSprite.spriteName = playerHeaderName[3];
+                headerSprite.MakePixelPerfect();
                 break;
         }
     }
