@@ -404,7 +404,7 @@ public class GameRoleSceneManager : GameSceneManagerBase
     /// height. Example: on a 1536 px tall screen the strip is 752 px wide. The rect is computed
     /// once, when the object is created.
     /// </summary>
-    Rect uiRect = new Rect(Screen.width - 376f * (Screen.height / 768f), 0f, 376f * (Screen.height / 768f), (float)Screen.height);
+    Rect uiRect = new Rect(Screen.width - 376f * (Screen.height / 768f), 0f, 376f * (Screen.height / 768f), Screen.height);
     #region Touch Handling
     protected override void InitSceneGestureTypes()
     {
@@ -824,7 +824,7 @@ public class GameRoleSceneManager : GameSceneManagerBase
             // at the end can then release data no longer held by any button.
             if (spriteButton.ItemData != null && spriteButton.ItemData.linkedIconPackBundleData != null)
             {
-                usedBundleDatas.Add((TallenorAssetBundleRefData)spriteButton.ItemData.linkedIconPackBundleData);
+                usedBundleDatas.Add(spriteButton.ItemData.linkedIconPackBundleData);
                 spriteButton.ItemData = null;
             }
 
@@ -892,7 +892,7 @@ public class GameRoleSceneManager : GameSceneManagerBase
                 {
                     TallenorDressStyleCategoryItemData tStyleItemData = (TallenorDressStyleCategoryItemData)dressIconItemData;
 
-                    TallenorDressStyleItemInfo itemInfo = ((TallenorDressStyleCategoryItemData)dressIconItemData).StyleItemInfo;
+                    TallenorDressStyleItemInfo itemInfo = tStyleItemData.StyleItemInfo;
                     // An item is locked only when its model pack is locked and it has not been
                     // unlocked by a reward. IsNew is never set on a locked item.
                     iconSpriteButton.Locked = mDressAssetManager.DressModelPackIsLocked(itemInfo.modelPack) && !mDressController.DressItemIsRewardUnlocked(tStyleItemData.StyleItemInfo.modelItem);
@@ -1432,7 +1432,7 @@ public class GameRoleSceneManager : GameSceneManagerBase
                     {
                         TallenorDressStyleCategoryItemData tStyleItemData = (TallenorDressStyleCategoryItemData)itemData;
 
-                        TallenorDressStyleItemInfo itemInfo = ((TallenorDressStyleCategoryItemData)itemData).StyleItemInfo;
+                        TallenorDressStyleItemInfo itemInfo = tStyleItemData.StyleItemInfo;
                         spriteButton.Locked = mDressAssetManager.DressModelPackIsLocked(itemInfo.modelPack) && !mDressController.DressItemIsRewardUnlocked(tStyleItemData.StyleItemInfo.modelItem);
 
                         Debug.LogWarning("XXXXXXXX " + spriteButton.Locked);
