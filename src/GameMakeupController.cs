@@ -101,7 +101,7 @@ public class GameMakeupController : MonoBehaviour
         {
             Destroy(mMeshCollider);
         }
-        mMeshCollider = mMakeupTarget.gameObject.AddComponent<MeshCollider>() as MeshCollider;
+        mMeshCollider = mMakeupTarget.gameObject.AddComponent<MeshCollider>();
         SkinnedMeshRenderer skinnedMeshRenderer = mMakeupTarget.GetComponent<SkinnedMeshRenderer>();
         mMeshCollider.sharedMesh = skinnedMeshRenderer.sharedMesh;
 
@@ -160,10 +160,10 @@ public class GameMakeupController : MonoBehaviour
             return;
         }
         Ray ray = Camera.main.ScreenPointToRay(pPropPoint);
-        MeshCollider mCollider = mMakeupTarget.GetComponent<MeshCollider>();
+        MeshCollider meshCollider = mMakeupTarget.GetComponent<MeshCollider>();
 
         RaycastHit hit;
-        if (mCollider.Raycast(ray, out hit, Mathf.Infinity))
+        if (meshCollider.Raycast(ray, out hit, Mathf.Infinity))
         {
             mMakeupKit.Paint(hit.textureCoord);
         }
