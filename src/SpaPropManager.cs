@@ -40,12 +40,10 @@ public class SpaPropManager
 			return;
 		}
 		
-		XmlElement root = null;
-		root = doc.DocumentElement;
+		XmlElement root = doc.DocumentElement;
 
-		XmlNode categorysNode = null;
 		// The path is absolute, so it expects the document root itself to be named categorys.
-		categorysNode = root.SelectSingleNode("/categorys");
+		XmlNode categorysNode = root.SelectSingleNode("/categorys");
 
 		SpaPropModelKit.LoadSpaCategoryPropInfoDataFromXmlFile(mSpaCategoryPropModels, categorysNode);
 	}
@@ -60,14 +58,12 @@ public class SpaPropManager
 	/// </summary>
 	public int CategoryItemNum(string pCategoty)
 	{
-		int num = 0;
 		foreach (SpaCategoryPropModel category in mSpaCategoryPropModels) {
 			if(category.category == pCategoty){
-				num = category.mItems.Count;
-				return num;
+				return category.mItems.Count;
 			}
 		}	
-		return num;
+		return 0;
 	}
 }
 
