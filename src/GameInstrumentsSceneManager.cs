@@ -90,7 +90,7 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
     private Material mCurMaterial;
     private Renderer mCurRenderer;
     private GameObject mCurInstrumentsClone;
-    private int OnInstrumentsTexButtonClickedUsed = 0;
+    private int mClickTexBtnTimes = 0;
     private GameInstrumentsType mCurGameInstrumentsType;
     private int mClickModelBtnTimes = 0;
 
@@ -596,8 +596,8 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
         // Counts every accepted texture switch, including the automatic pick made when the texture
         // panel is rebuilt; so one manual pick after that first automatic one already reaches 2
         // and sets canShootPhoto.
-        OnInstrumentsTexButtonClickedUsed = OnInstrumentsTexButtonClickedUsed + 1;
-        if (OnInstrumentsTexButtonClickedUsed >= 2)
+        mClickTexBtnTimes = mClickTexBtnTimes + 1;
+        if (mClickTexBtnTimes >= 2)
         {
             mData.canShootPhoto = true;
         }
@@ -720,10 +720,10 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
     private void UpdateLockStatus()
     {
         // Relies on the root name set in InitUI; both must stay the same.
-        GameObject tGameObjectIns = GameObject.Find("UI Root (2D) - Instruments");
-        if (tGameObjectIns != null)
+        GameObject tUIRootGo = GameObject.Find("UI Root (2D) - Instruments");
+        if (tUIRootGo != null)
         {
-            TallenorUISpriteButton[] items = tGameObjectIns.GetComponentsInChildren<TallenorUISpriteButton>();
+            TallenorUISpriteButton[] items = tUIRootGo.GetComponentsInChildren<TallenorUISpriteButton>();
             foreach (TallenorUISpriteButton item in items)
             {
                 if (item is GameUIInstrumentsModelButton)
@@ -911,13 +911,13 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
         }
         Quaternion tempQuaternion = Quaternion.Euler(cameraAngles);
         float time = 0;
-        float pDuration = 1f;
-        while (time < pDuration)
+        float duration = 1f;
+        while (time < duration)
         {
             yield return new WaitForEndOfFrame();
             time = time + Time.deltaTime;
-            mMainCamera.transform.localPosition = Vector3.Lerp(mMainCamera.transform.localPosition, cameraPosition, time / pDuration);
-            mMainCamera.transform.rotation = Quaternion.Lerp(mMainCamera.transform.rotation, tempQuaternion, time / pDuration);
+            mMainCamera.transform.localPosition = Vector3.Lerp(mMainCamera.transform.localPosition, cameraPosition, time / duration);
+            mMainCamera.transform.rotation = Quaternion.Lerp(mMainCamera.transform.rotation, tempQuaternion, time / duration);
 
         }
     }
@@ -961,23 +961,21 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
     // 乐器选中模型时，Texture的UIPanel更新
     private void UpdataTexturePanel(GameUIInstrumentsModelButton pModelBtn)
     {
-        UIPanel tempPanel = mTextureIconPanel;
-
         // The atlas comes from mCurSelectCatagoryAtlas, so this must run after the category atlas
         // has been set for the selected type.
         UiTexPerfebs.GetComponent<UISprite>().atlas = mCurSelectCatagoryAtlas;
         UiTexPerfebs.GetComponent<GameUIInstrumentsTextureIconSpriteButton>().selectTarget.atlas = mCurSelectCatagoryAtlas;
 
         // 清理掉上次的贴图Button
-        GameUIInstrumentsTextureIconSpriteButton[] tUIModelGrid = tempPanel.GetComponentsInChildren<GameUIInstrumentsTextureIconSpriteButton>();
-        for (int i = 0; i < tUIModelGrid.Length; i++)
+        GameUIInstrumentsTextureIconSpriteButton[] tOldItems = mTextureIconPanel.GetComponentsInChildren<GameUIInstrumentsTextureIconSpriteButton>();
+        for (int i = 0; i < tOldItems.Length; i++)
         {
-            tUIModelGrid[i].Selected = false;
-            tUIModelGrid[i].onWidgetClicked -= OnInstrumentsTexButtonClicked;
-            tUIModelGrid[i].gameObject.SetActive(false);
-            Destroy(tUIModelGrid[i].gameObject);
+            tOldItems[i].Selected = false;
+            tOldItems[i].onWidgetClicked -= OnInstrumentsTexButtonClicked;
+            tOldItems[i].gameObject.SetActive(false);
+            Destroy(tOldItems[i].gameObject);
         }
-        tempPanel.transform.DetachChildren();
+        mTextureIconPanel.transform.DetachChildren();
 
         // 创建Texture贴图
         List<GameInstrumentsMaterial> InstrumentsMaterials = pModelBtn.instrumentsModelData.instrumentMats;
@@ -1004,7 +1002,7 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
         // 创建新的材质显示框
         for (int i = 0; i < InstrumentsMaterials.Count; i++)
         {
-            GameUIInstrumentsTextureIconSpriteButton tTextureItem = this.AddDynamicChildObject<GameUIInstrumentsTextureIconSpriteButton>(tempPanel.gameObject, UiTexPerfebs);
+            GameUIInstrumentsTextureIconSpriteButton tTextureItem = this.AddDynamicChildObject<GameUIInstrumentsTextureIconSpriteButton>(mTextureIconPanel.gameObject, UiTexPerfebs);
             tTextureItem.gameObject.transform.localPosition = new Vector3(tempTexIconsPos[i], 0, 0);
             tTextureItem.onWidgetClicked += OnInstrumentsTexButtonClicked;
 
@@ -1106,10 +1104,10 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
     {
         if (pState == GameStoreController.EventState.BuySuccessful)
         {
-            UIGrid tUICategoryGrid = mModelIconPanel.GetComponentInChildren<UIGrid>();
-            if (tUICategoryGrid != null)
+            UIGrid tUIModelGrid = mModelIconPanel.GetComponentInChildren<UIGrid>();
+            if (tUIModelGrid != null)
             {
-                GameUIInstrumentsModelButton[] tItems = tUICategoryGrid.GetComponentsInChildren<GameUIInstrumentsModelButton>();
+                GameUIInstrumentsModelButton[] tItems = tUIModelGrid.GetComponentsInChildren<GameUIInstrumentsModelButton>();
                 foreach (GameUIInstrumentsModelButton item in tItems)
                 {
                     item.Locked = item.ItemInfo.Locked;
@@ -1147,11 +1145,11 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
         PlayerPrefs.SetInt("InstrumentsTipShowed".GetHashCode().ToString(), 1);
         mData.SaveRecord();
         GameMainController.SharedController.MainScreenMask.ColliderEnabled = true;
-        Transform tBtnTans = this.AddDynamicChildObject<Transform>(GameMainController.SharedController.ScreenRootTrans.gameObject, InstrumentsTip);
-        GameUISpriteIDButton[] tBtn = tBtnTans.GetComponentsInChildren<GameUISpriteIDButton>();
-        foreach (var pButton in tBtn)
+        Transform tTipTrans = this.AddDynamicChildObject<Transform>(GameMainController.SharedController.ScreenRootTrans.gameObject, InstrumentsTip);
+        GameUISpriteIDButton[] tTipButtons = tTipTrans.GetComponentsInChildren<GameUISpriteIDButton>();
+        foreach (var tButton in tTipButtons)
         {
-            pButton.onWidgetClicked += OnTipButtonClicked;
+            tButton.onWidgetClicked += OnTipButtonClicked;
         }
 
         // Ends when mInstrumentTipShowing is cleared by a tip button, the InstrumentTip_Close
@@ -1161,14 +1159,14 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
             yield return new WaitForEndOfFrame();
         }
 
-        foreach (var pButton in tBtn)
+        foreach (var tButton in tTipButtons)
         {
-            pButton.onWidgetClicked -= OnTipButtonClicked;
+            tButton.onWidgetClicked -= OnTipButtonClicked;
         }
         GameMainController.SharedController.MainScreenMask.ColliderEnabled = false;
 
         // The tip object is only deactivated; it stays under the screen root.
-        tBtnTans.gameObject.SetActive(false);
+        tTipTrans.gameObject.SetActive(false);
         mIsFirstInScene = false;
 
         yield return new WaitForEndOfFrame();
@@ -1219,10 +1217,10 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
     private void CreateInstrumentsClone(GameUIInstrumentsTextureIconSpriteButton pItem)
     {
         Transform parentTform = null;
-        Hashtable hashtable = new Hashtable();
+        Hashtable tRotateArgs = new Hashtable();
         //乐器的旋转时间
-        hashtable.Add("time", 0.3f);
-        hashtable.Add("islocal", true);
+        tRotateArgs.Add("time", 0.3f);
+        tRotateArgs.Add("islocal", true);
         switch (mCurGameInstrumentsType)
         {
             //玩家在这里点击乐器贴图
@@ -1232,8 +1230,8 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
                 mGuitarInstumentsFactory = mGuitarInstumentsFactory == null ? new InstumentsFactory() : mGuitarInstumentsFactory;
                 mGuitarInstumentsFactory.Create(pItem, parentTform);
 
-                hashtable["y"] = 90f;
-                iTween.RotateTo(parentTform.gameObject, (Hashtable)hashtable);
+                tRotateArgs["y"] = 90f;
+                iTween.RotateTo(parentTform.gameObject, tRotateArgs);
 
                 mGuitarInstumentsFactory.go.transform.localPosition = new Vector3(0f, -0.058f, 0f);
                 // 朝向调整
@@ -1249,8 +1247,8 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
                 mDrumsInstumentsFactory = mDrumsInstumentsFactory == null ? new InstumentsFactory() : mDrumsInstumentsFactory;
                 mDrumsInstumentsFactory.Create(pItem, parentTform);
 
-                hashtable["y"] = 20f;
-                iTween.RotateTo(parentTform.gameObject, (Hashtable)hashtable);
+                tRotateArgs["y"] = 20f;
+                iTween.RotateTo(parentTform.gameObject, tRotateArgs);
 
                 mDrumsInstumentsFactory.go.transform.localPosition = new Vector3(0.025f, -0.1f, -0.207f);
                 // 乐器展示换视角
@@ -1263,8 +1261,8 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
                 mAmpInstumentsFactory = mAmpInstumentsFactory == null ? new InstumentsFactory() : mAmpInstumentsFactory;
                 mAmpInstumentsFactory.Create(pItem, parentTform);
 
-                hashtable["y"] = -8f;
-                iTween.RotateTo(parentTform.gameObject, (Hashtable)hashtable);
+                tRotateArgs["y"] = -8f;
+                iTween.RotateTo(parentTform.gameObject, tRotateArgs);
 
                 mAmpInstumentsFactory.go.transform.localPosition = new Vector3(0f, -0.083f, 0f);
 
@@ -1278,8 +1276,8 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
                 mKeyboarderInstumentsFactory = mKeyboarderInstumentsFactory == null ? new InstumentsFactory() : mKeyboarderInstumentsFactory;
                 mKeyboarderInstumentsFactory.Create(pItem, parentTform);
 
-                hashtable["y"] = 19f;
-                iTween.RotateTo(parentTform.gameObject, (Hashtable)hashtable);
+                tRotateArgs["y"] = 19f;
+                iTween.RotateTo(parentTform.gameObject, tRotateArgs);
 
                 // Keyboard models whose object name contains "4" use a different local offset.
                 if (mKeyboarderInstumentsFactory.go.name.Contains("4")) {
@@ -1318,10 +1316,10 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
     {
         Transform parentTform = null;
         string[] tModelInfos;
-        Hashtable hashtable = new Hashtable();
+        Hashtable tRotateArgs = new Hashtable();
         //乐器的旋转时间
-        hashtable.Add("time", 0.3f);
-        hashtable.Add("islocal", true);
+        tRotateArgs.Add("time", 0.3f);
+        tRotateArgs.Add("islocal", true);
         if (mGuitarInstumentsFactory == null)
         {
             parentTform = GameObject.FindWithTag("InstrumentsGuitarRoot").transform;
@@ -1329,8 +1327,8 @@ public class GameInstrumentsSceneManager : GameSceneManagerBase
             mGuitarInstumentsFactory = mGuitarInstumentsFactory == null ? new InstumentsFactory() : mGuitarInstumentsFactory;
             tModelInfos = GetModelInfos(GameInstrumentsType.Jita);
 
-            hashtable["y"] = 90f;
-            iTween.RotateTo(parentTform.gameObject, (Hashtable)hashtable);
+            tRotateArgs["y"] = 90f;
+            iTween.RotateTo(parentTform.gameObject, tRotateArgs);
 
             mGuitarInstumentsFactory.Create(parentTform, tModelInfos[0], tModelInfos[1]);
             mCurInstrumentChildRootTrans = parentTform;
