@@ -246,7 +246,6 @@ public class GameStoreController : MonoBehaviour {
             }
             mStoreIsProcessing = true;
 
-            Vector3 savedScreenMaskPos = Vector3.zero;
             if (pCheckScenePopup) {
                 // Waits for any scene popup to close before masking the screen, so the two never
                 // overlap.

@@ -119,9 +119,9 @@ public abstract class GameStoreManagerBase : MonoBehaviour {
         foreach (GameUISpriteIDButton btnItem in tAllButtonItems) {
             btnItem.onWidgetClicked += OnPreviewPopupButtonClicked;
             btnItem.onWidgetPressed += OnPreviewPopupButtonPressed;
-            UIPlaySound pButtonSound = btnItem.GetComponent<UIPlaySound>();
-            if (pButtonSound != null) {
-                pButtonSound.enabled = mMainController.MusicIsOn;
+            UIPlaySound tButtonSound = btnItem.GetComponent<UIPlaySound>();
+            if (tButtonSound != null) {
+                tButtonSound.enabled = mMainController.MusicIsOn;
             }
         }
     }
@@ -377,9 +377,9 @@ public abstract class GameStoreManagerBase : MonoBehaviour {
         button.StoreProductData = tStoreProductData;
         button.onWidgetClicked += OnStoreProductButtonClicked;
         button.onWidgetPressed += OnStoreProductButtonPressed;
-        UIPlaySound pButtonSound = button.GetComponent<UIPlaySound>();
-        if (pButtonSound != null) {
-            pButtonSound.enabled = mMainController.MusicIsOn;
+        UIPlaySound tButtonSound = button.GetComponent<UIPlaySound>();
+        if (tButtonSound != null) {
+            tButtonSound.enabled = mMainController.MusicIsOn;
         }
         
         mProductButtons.Add(button);
