@@ -100,7 +100,7 @@ public class GameScreenshotCapture : MonoBehaviour
         // Output size is the screen size times the ratio, truncated; for example 1920x1080 at 0.5
         // gives 960x540.
         float ratio = mPluginManager.ScreenshotScaleRatio;
-        Texture2D screenshot = CaptureScreen(mMainController.SceneMainCamera, (int)((float)Screen.width * ratio), (int)((float)Screen.height * ratio));
+        Texture2D screenshot = CaptureScreen(mMainController.SceneMainCamera, (int)(Screen.width * ratio), (int)(Screen.height * ratio));
         // The image is already captured here; delayShotCapture only holds back the save, sound,
         // flash and popup.
         while (delayShotCapture)
@@ -176,7 +176,7 @@ public class GameScreenshotCapture : MonoBehaviour
             Vector3 gridPos = grid.transform.localPosition;
             // Centers the row on the parent; for example 3 buttons with cellWidth 100 give x =
             // -100.
-            gridPos.x = (float)(-(buttonCount - 1)) * grid.cellWidth / 2f;
+            gridPos.x = -(buttonCount - 1) * grid.cellWidth / 2f;
             grid.transform.localPosition = gridPos;
         }
         mMainController.MainScreenMask.ColliderEnabled = true;
@@ -225,7 +225,7 @@ public class GameScreenshotCapture : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
         float ratio = mPluginManager.ScreenshotScaleRatio;
-        Texture2D screenshot = CaptureScreen(mMainController.SceneMainCamera, (int)((float)Screen.width * ratio), (int)((float)Screen.height * ratio));
+        Texture2D screenshot = CaptureScreen(mMainController.SceneMainCamera, (int)(Screen.width * ratio), (int)(Screen.height * ratio));
         byte[] bytes = screenshot.EncodeToPNG();
         string tNewScreenshotScenePath = mMainController.ScreenshotScenePath;
         if (!mMainController.lastScreenshotPath.Contains(tNewScreenshotScenePath))
