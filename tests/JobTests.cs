@@ -20,7 +20,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J1_LaunchShowsTheCoverWithItsMusicAndWritesTheFirstRecord()
+	public void LaunchShowsTheCoverWithItsMusicAndWritesTheFirstRecord()
 	{
 		GameMainController tController = GameHarness.Boot();
 
@@ -35,7 +35,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J4_TappingAMapBuildingFliesInAndEntersItsScene()
+	public void TappingAMapBuildingFliesInAndEntersItsScene()
 	{
 		GameMainController tController = GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -51,7 +51,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J5_TheFirstPhoneMessageOnTheMapAnswersIntoTheHomeScene()
+	public void TheFirstPhoneMessageOnTheMapAnswersIntoTheHomeScene()
 	{
 		GameHarness.BootToMap();
 		HostLoop.Run(1f);
@@ -63,7 +63,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J6_AnInvitationPresentCreditsItsInvitationsWhenClosed()
+	public void AnInvitationPresentCreditsItsInvitationsWhenClosed()
 	{
 		GameMainController tController = GameHarness.Boot();
 		int tBefore = GameData.SharedData.InvitationRemainingTimes;
@@ -83,7 +83,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J10_APhotoIsWrittenAndPreviewedUntilThePreviewIsClosed()
+	public void APhotoIsWrittenAndPreviewedUntilThePreviewIsClosed()
 	{
 		GameMainController tController = GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -99,7 +99,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J11_PickingADressInHomeChoosesThePlayersFaceAndAVerticalDragPosesIt()
+	public void PickingADressInHomeChoosesThePlayersFaceAndAVerticalDragPosesIt()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -130,7 +130,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J13_PickingAnInstrumentFinishRecordsItForTheConcert()
+	public void PickingAnInstrumentFinishRecordsItForTheConcert()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -163,7 +163,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J15_TheStoreOpensOnlyPastTheParentalGateAndAnUnpaidPurchaseUnlocksNothing()
+	public void TheStoreOpensOnlyPastTheParentalGateAndAnUnpaidPurchaseUnlocksNothing()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -205,7 +205,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J18_BuyingRemoveAdsIsKeptVerifiedAcrossARestart()
+	public void BuyingRemoveAdsIsKeptVerifiedAcrossARestart()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -225,7 +225,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J20_ForParentsOpensOnlyPastTheParentalGate()
+	public void ForParentsOpensOnlyPastTheParentalGate()
 	{
 		GameHarness.Boot();
 		TextWriter tConsole = Console.Out;
@@ -251,7 +251,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J21_BackOnTheMapReturnsToTheCoverAndBackOnTheCoverQuits()
+	public void BackOnTheMapReturnsToTheCoverAndBackOnTheCoverQuits()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -265,7 +265,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J22_ProgressIsLoadedOnTheNextStartAndMusicIsOnAgain()
+	public void ProgressIsLoadedOnTheNextStartAndMusicIsOnAgain()
 	{
 		GameMainController tController = GameHarness.Boot();
 		GameHarness.Click("Common_Music");
@@ -283,7 +283,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J7_StartingAShowSetsTheSixHourDanceTimerThatOutlastsARestart()
+	public void StartingAShowSetsTheSixHourDanceTimerThatOutlastsARestart()
 	{
 		StartShow();
 		TimeSpan tLeft = GameData.SharedData.UnlockRemainingTimespan;
@@ -297,7 +297,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J9_LeavingHomeAfterAChoiceSavesTheBandPhotoOfTheScene()
+	public void LeavingHomeAfterAChoiceSavesTheBandPhotoOfTheScene()
 	{
 		GameMainController tController = GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -318,7 +318,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J14_AConcertWithNoNoteHitFailsAndStillCountsTheShowAndItsFans()
+	public void AConcertWithNoNoteHitFailsAndStillCountsTheShowAndItsFans()
 	{
 		StartShow();
 		int tFansBefore = GameData.SharedData.PoolBandAddFans;
@@ -343,7 +343,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J16_TheLockedDrumsOpenTheMiniStoreAndOnlyAPaidDrumEnablesThem()
+	public void TheLockedDrumsOpenTheMiniStoreAndOnlyAPaidDrumEnablesThem()
 	{
 		EnterDance();
 		AppStoreBilling.TestPurchaseSucceeds = true;
@@ -367,7 +367,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J17_TheLockedConcertOpensOnlyAfterAPaidUnlock()
+	public void TheLockedConcertOpensOnlyAfterAPaidUnlock()
 	{
 		EnterDance();
 		Assert.False(GameData.SharedData.IsSceneAllowEnter(GameSceneId.Dance));
@@ -387,7 +387,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J8_MyBandRanksTheBandAmongTheOthersUntilClosed()
+	public void MyBandRanksTheBandAmongTheOthersUntilClosed()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
@@ -413,7 +413,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_BackOnTheMapAfterASecondShowTheRateUsPopupShowsOnceClearsTheVisitsAndRatesPastTheGate()
+	public void BackOnTheMapAfterASecondShowTheRateUsPopupShowsOnceClearsTheVisitsAndRatesPastTheGate()
 	{
 		GameHarness.BootToMap();
 		GameHarness.Click("Invitation_Close");
