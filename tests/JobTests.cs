@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game (JOBS.md section 1), each through the game's own code booted on the engine loop.
+/// One test a job of the game, each through the game's own code booted on the engine loop.
 /// </summary>
 public class JobTests : IDisposable
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on (JOBS.md sections 3 and 4): scene unlocks, invitations, band fans, concert scoring, back key.
+/// The rules the jobs rest on: scene unlocks, invitations, band fans, concert scoring, back key.
 /// </summary>
 public class RuleTests : IDisposable
 {

@@ -3,8 +3,8 @@ using TallenorCommon.DressOrganization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The mended slips of the first commit.</summary>
-public class SlipTests : System.IDisposable
+/// <summary>The band's drum stays unlocked across a save, and its members' faces differ from the player's.</summary>
+public class BandTests : System.IDisposable
 {
 	public void Dispose()
 	{
