@@ -1051,7 +1051,7 @@ public class GameMainController : MonoBehaviour, ITallenorSceneManagerController
         PlayBgMusic(mGameBgMusinContentInfo);
     }
 
-    public GameBgMusicContentInfo BgMusicName
+    public GameBgMusicContentInfo BgMusicContentInfo
     {
         get
         {
